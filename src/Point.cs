@@ -1,0 +1,33 @@
+/// <summary> Represent A Point
+/// 
+/// </summary>
+public class Point
+{
+	public Point()
+	{
+		X = 0;
+		Y = 0;
+	}
+
+	public Point(int x, int y)
+	{
+		X = x;
+		Y = y;
+	}
+
+	//x Column
+	public int X { get; set; }
+
+	//y Row
+	public int Y { get; set; }
+
+	public bool IsNeighbor(Point p)
+	{
+		return UnityEngine.Mathf.Abs(p.X - X) == 1 || UnityEngine.Mathf.Abs(p.Y - Y) == 1;
+	}
+
+	public override string ToString()
+	{
+		return string.Format("[Point: X={0}, Y={1}]", X, Y);
+	}
+}

@@ -1,0 +1,8 @@
+/*
+ * Declares a subclass of Pushwoosh that adds no members of its own.
+ */
+using SampleClassLibrary;
+public class PushNotificationsIOS : Pushwoosh
+{
+
+}
