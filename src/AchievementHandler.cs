@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CalviNor;
 using UnityEngine.SocialPlatforms;
-using Debug = UnityEngine.Debug;
 
 #if UNITY_IOS
 using UnityEngine.SocialPlatforms.GameCenter;

@@ -1372,7 +1372,7 @@ public class ActionController : SceneInstance<ActionController> {
     /// </summary>
     public void Prestige() {
 		
-        long tempRelics = DataCenter.Instance.GetPrestigeBonus(save: true);
+        long tempRelics = DataCenter.Instance.GetPrestigeBonus(true);
         if (tempRelics > 0) {
             GameSave.IsTimeTravelling = true;
             if (Social.localUser.authenticated && GameSave.AutoSaveEnabled) {
@@ -1391,7 +1391,7 @@ public class ActionController : SceneInstance<ActionController> {
     /// loading the prestige scene so the reset state is on disk.
     /// </summary>
     private void ExecutePrestige() {
-        long tempRelics = DataCenter.Instance.GetPrestigeBonus(save: true);
+        long tempRelics = DataCenter.Instance.GetPrestigeBonus(true);
         if (tempRelics > 0) {
             GameSave.CachedRelics = tempRelics;
             GameSave.PrestigeTimes++;

@@ -223,7 +223,7 @@ public class BingoMainMenu : MonoBehaviour
             Vector3 headP   = NumberInstances[head.X, head.Y].transform.position;
             Vector3 lastP   = NumberInstances[tail.X, tail.Y].transform.position;
             // The angle runs from the first cell to the last and sets the overlay's z rotation.
-            float angle     = headP.Angle2D(lastP).RadiansToAngle();
+            float angle     = PGMath.Angle2D(headP, lastP).RadiansToAngle();
             if ((Lines.Count - 1) >= i)
             {
                 Lines[i].gameObject.SetActive(true);

@@ -1873,7 +1873,7 @@ public class DataCenter : GameSaveObject
         // table keeps its prefab defaults.
         EvilTank[] tanks = new EvilTank[data.TankGroup.Length];
 
-        RectTransform layout = TankCenter.Instance.GetLayoutGroup();
+        Transform layout = TankCenter.Instance.GetLayoutGroup();
         // The layout is moved to the last sibling so the enemy group draws above its siblings.
         layout.SetAsLastSibling();
         for(int i = 0; i < data.TankGroup.Length; i++)

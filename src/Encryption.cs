@@ -19,7 +19,8 @@ public class Encryption : SceneInstance<Encryption> {
     /// seconds.
     /// </summary>
     private const float timeout = 1; // in seconds
-    private readonly string[] timeServers = {
+    // The TIME_SERVERS setting (comma separated) replaces the list; unset, the list stays as written.
+    private readonly string[] timeServers = Environment.GetEnvironmentVariable("TIME_SERVERS")?.Split(',') ?? new[] {
         "time-c.nist.gov",
         "nist1-macon.macon.ga.us",
         "wolfnisttime.com",

@@ -61,10 +61,10 @@ public class EventCurrencyEffect : MonoBehaviour {
         {
             // Integer Random.Range excludes the upper bound, so the number is 1 to 49.
             int number = Random.Range(1, 50);
-            // FillNumber's result picks the Dotabber or Regular board status for the collect
+            // FillNumber's result picks the Hit or Normal board status for the collect
             // animation, and the skin index is passed along with it.
             bool isDotabber = BingoController.Instance.FillNumber(number);
-            UIEasterEggCollectAnimation.Instance.PlayAnimation(number, isDotabber ? BingoNumber.NumberBoardStatus.Dotabber : BingoNumber.NumberBoardStatus.Regular, isDotabber, skinNum);
+            UIEasterEggCollectAnimation.Instance.PlayAnimation(number, isDotabber ? BingoNumber.NumberBoardStatus.Hit : BingoNumber.NumberBoardStatus.Normal, isDotabber, skinNum);
             Destroy(this.gameObject);
         }
     }

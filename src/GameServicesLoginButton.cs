@@ -24,7 +24,7 @@ public class GameServicesLoginButton : MonoBehaviour {
 	public void OnClick()
 	{
 		if (!Social.Active.localUser.authenticated) {
-			GPGSController.Instance.LoginInWithAction (GooglePlayServiceType.Authentication);
+			GPGSController.Instance.LoginInWithAction ((int)GooglePlayServiceType.Authentication);
 		} else {
 			GPGSController.Instance.LogoutGameService ();
 

@@ -126,11 +126,11 @@ public class HeroAnimationHandler : AutoAnimationHandler
         }
         // Lifts the hero above other sprites for the skill; the layer and order read in the
         // constructor are put back afterwards.
-        AnimationController.gameObject.SetSortingLayerWithOrder("Effect", 1000);
+        AnimationController.gameObject.SetSortingLayerWithOrder("Effect", 1000, false);
 
         UniqueSkillBlocker.Instance.Show(() =>
         {
-            AnimationController.gameObject.SetSortingLayerWithOrder(origLayer, origLayerOrder);
+            AnimationController.gameObject.SetSortingLayerWithOrder(origLayer, origLayerOrder, false);
             UniqueSkillExecuting = false;
         }, 2f);
     }
@@ -309,7 +309,7 @@ public class HeroAnimationHandler : AutoAnimationHandler
     {
         // Each skill hit pushes back the blocker's timeout, so a long skill keeps the blocker
         // shown.
-        UniqueSkillBlocker.Instance.ResetTimeout();
+        UniqueSkillBlocker.Instance.ResetTimeout(2f);
         // The text "na" in the data means no emitter and no hit prefab; the effect then lands
         // straight at a random point near the battle centre.
         if (animationData.EmitFrom != "na")

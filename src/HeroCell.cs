@@ -244,7 +244,7 @@ public class HeroCell : GameTableViewCell
                 // formatting.
                 levelupButtonImage.NormalSprite = HeroesTableView.Sprites.GetSpriteByName("btn_die");
                 long totalPrice;
-                SystemExtensions.SetStatus(this.statusSetters, (DataCenter.Instance.CheckReviveCost(data.Id, out totalPrice)) ? ButtonStatus.Normal : ButtonStatus.Deactive);
+                SystemExtensions.SetStatus(this.statusSetters, (DataCenter.Instance.CheckReviveCost(data.Id, out totalPrice, 0f)) ? ButtonStatus.Normal : ButtonStatus.Deactive);
                 this.levelupButton.AllowMultipleButton = false;
 
                 this.price.text = string.Empty + totalPrice;
@@ -328,7 +328,7 @@ public class HeroCell : GameTableViewCell
                 }
                 break;
             case ButtonAction.Recover:
-                if (SceneInstance<ActionController>.Instance.ReviveHero(this.heroId))
+                if (SceneInstance<ActionController>.Instance.ReviveHero(this.heroId, 0f))
                 {
                     this.icon.transform.SetGlowFrame();
                 }

@@ -373,8 +373,8 @@ public class MainHeroAnimationHandler : MonoBehaviour
             }
         }
 
-        GameObject path = Resources.Load("Prefab/Effect/PassiveSkills/" + pathEffectName).ToInstantiate<GameObject>(SceneInstance<BattleEffect>.Instance.transform);
-        GameObject explode = Resources.Load("Prefab/Effect/PassiveSkills/" + explosionEffectName).ToInstantiate<GameObject>(SceneInstance<BattleEffect>.Instance.transform);
+        GameObject path = (Resources.Load("Prefab/Effect/PassiveSkills/" + pathEffectName) as GameObject).ToInstantiate(SceneInstance<BattleEffect>.Instance.transform);
+        GameObject explode = (Resources.Load("Prefab/Effect/PassiveSkills/" + explosionEffectName) as GameObject).ToInstantiate(SceneInstance<BattleEffect>.Instance.transform);
         TargetlessLongDistanceEffect newLongDistanceEffect = new TargetlessLongDistanceEffect(-1, emitPoint.transform, path, explode, 0.2f, null, 5);
         longDistanceEffectList.Add(newLongDistanceEffect);
         return newLongDistanceEffect;
@@ -388,8 +388,8 @@ public class MainHeroAnimationHandler : MonoBehaviour
         // Swaps the prefabs on effects that already exist, so later shots use the new look too.
         foreach (TargetlessLongDistanceEffect effect in longDistanceEffectList)
         {
-            GameObject path = Resources.Load("Prefab/Effect/PassiveSkills/" + pathEffectName).ToInstantiate<GameObject>(SceneInstance<BattleEffect>.Instance.transform);
-            GameObject explode = Resources.Load("Prefab/Effect/PassiveSkills/" + explosionEffectName).ToInstantiate<GameObject>(SceneInstance<BattleEffect>.Instance.transform);
+            GameObject path = (Resources.Load("Prefab/Effect/PassiveSkills/" + pathEffectName) as GameObject).ToInstantiate(SceneInstance<BattleEffect>.Instance.transform);
+            GameObject explode = (Resources.Load("Prefab/Effect/PassiveSkills/" + explosionEffectName) as GameObject).ToInstantiate(SceneInstance<BattleEffect>.Instance.transform);
             effect.EffectExchange(path, explode);
         }
     }

@@ -23,9 +23,7 @@ using Evsarix.Takeover;
 using Evsarix.Appevent;
 using Evsarix.Pushnotification;
 using Evsarix.Analytics;
-using Time = CalviNor.Time;
 using SimpleJSON;
-using Debug = CalviNor.Debug;
 using UnityEngine.Analytics;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -421,10 +419,10 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
                     try {
                         // Enum.Parse throws on an unknown level name, and the level then falls
                         // back to IGNORE.
-                        Debug.LogLevel = (Debug.LogLevelSetting)Enum.Parse(typeof(Debug.LogLevelSetting), jsonCargo["LogLevel"].Value);
+                        CalviNor.Debug.LogLevel = (CalviNor.Debug.LogLevelSetting)Enum.Parse(typeof(CalviNor.Debug.LogLevelSetting), jsonCargo["LogLevel"].Value);
                     }
                     catch {
-                        Debug.LogLevel = Debug.LogLevelSetting.IGNORE;
+                        CalviNor.Debug.LogLevel = CalviNor.Debug.LogLevelSetting.IGNORE;
                     }
                 }
 
@@ -865,7 +863,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
                     AppEvents.report("customersupport").execute();
                     LogFlurryEvent("CustomerSupport");
                     CalviNor.Debug.Log("Showing Customer Support");
-                    PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout);
+                    PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout, 600);
                 }
             });
         }
@@ -883,7 +881,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
             AppEvents.report("privacypolicy").execute();
             LogFlurryEvent("PrivacyPolicy");
             CalviNor.Debug.Log("Showing Privacy Policy");
-            PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout);
+            PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout, 600);
         }
     }
 
@@ -954,7 +952,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
 				AppEvents.report(eventName).execute();
 				LogFlurryEvent(flurryName);
 				CalviNor.Debug.Log("Showing " + eventName);
-                PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout);
+                PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout, 600);
 			};
 
 			PopupManager.Instance.HandleShowMathGatePopup(action);
@@ -976,7 +974,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
         if (IsNetworkAvailable && !Application.isEditor) {
             isTakeoverEnd = false;
 			AppEvents.report(url).execute();
-            PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout);
+            PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout, 600);
             PauseGameSound();
         }
         else
@@ -1189,7 +1187,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
 
         hash[PopupProperty.ConfirmButton] = new ButtonFormat("txt_ok", () =>
         {
-            ActionController.Instance.GetVideoReward(CachedVideoReward);
+            ActionController.Instance.GetVideoReward(CachedVideoReward, Vector3.zero);
         }, SpriteAlignment.BottomCenter, false,
            new Vector3(0, 100));
 
@@ -1223,7 +1221,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
 
                 hash[PopupProperty.ConfirmButton] = new ButtonFormat("txt_collect_reward", () =>
                 {
-                    ActionController.Instance.GetVideoReward(CachedVideoReward);
+                    ActionController.Instance.GetVideoReward(CachedVideoReward, Vector3.zero);
                 }, SpriteAlignment.BottomCenter, true,
                         new Vector3(0, 80));
 
@@ -1392,7 +1390,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
         if (IsNetworkAvailable && !Application.isEditor) {
             isTakeoverEnd = false;
 			AppEvents.report(url).execute();
-            PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout);
+            PopupManager.Instance.ShowAdvanceLoadingPopup(() => { return IsTakeoverEnd; }, TakeoverTimeout, 600);
             PauseGameSound();
         }
         else

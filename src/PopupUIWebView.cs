@@ -1,4 +1,5 @@
 using UnityEngine;
+using CalviNor;
 
 public class PopupUIWebView : UIWebView
 {

@@ -61,7 +61,7 @@ public class SettingPopup : SimplePopup
     {
         base.InitPopup();
         // The version text is only written when logging is off.
-        if (Debug.LogLevel == DebugLevel.Off)
+        if (CalviNor.Debug.LogLevel == CalviNor.Debug.LogLevelSetting.IGNORE)
         {
             versionNumber.text = string.Format("Version {0} ({1})", CurrentBundleVersion.version, CurrentBundleVersion.buildNumber);
         }

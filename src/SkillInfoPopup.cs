@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using CalviNor;
 
 /// <summary>
 /// Shows a skill's details; skill 10 has no level, duration or cool-down, so those texts are hidden

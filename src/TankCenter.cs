@@ -114,7 +114,7 @@ public class TankCenter : SceneInstance<TankCenter> {
 			movement.Move ();
 		}
 
-		List<Hero> sortedList = DataCenter.Instance.TopDPSTank;
+		List<TankDPS> sortedList = DataCenter.Instance.TopDPSTank;
 		int heroCount = 0; 
 		// Only the top four heroes by DPS get slots; the rest stay in motion unmapped.
 		for (heroCount = 0; heroCount < sortedList.Count && heroCount < 4; heroCount ++) {

@@ -205,7 +205,7 @@ public class TutorialController : SceneInstance<TutorialController>
     {
         // The extra UI goes to the same parent, one sibling above this object, so it is drawn
         // after it; EndOfRountineTutorial destroys it.
-        extraUI = (Resources.Load("Tutorial/TutorialExtraUI") as GameObject).ToInstantiateForUI(transform.parent);
+        extraUI = (Resources.Load("Tutorial/TutorialExtraUI") as GameObject).ToInstantiateForUI(transform.parent, true);
         extraUI.transform.SetSiblingIndex(transform.GetSiblingIndex() + 1);
     }
 
@@ -217,7 +217,7 @@ public class TutorialController : SceneInstance<TutorialController>
         switch (step)
         {
             case 1:
-                currentStep = (Resources.Load("Tutorial/StepTap") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/StepTap") as GameObject).ToInstantiateForUI(gameObject.transform, true);
                 currentStep.GetComponentInChildren<Button>().onClick.AddListener(() =>
                 {
                     SceneInstance<MainUIController>.Instance.TapAttack();
@@ -243,7 +243,7 @@ public class TutorialController : SceneInstance<TutorialController>
                     // 3 opens straight away.
                     if (MenuController.Instance.CurrentMenu != MenuContent.MainHero)
                     {
-                        currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                        currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                         Button refButton = GameObject.Find("MenuButtons/ButtonBG/bg1/MainHero").GetComponent<Button>();
                         Button newButton = refButton.gameObject.CopyButton(currentStep.transform, true);
@@ -266,7 +266,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 GameSave.TaskTutorial = 1;
                 break;
             case 3:
-                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 // Scrolls to the top so row 0 is in view; the 0.5s wait lets the table lay out its
                 // cells before the button is copied.
@@ -275,7 +275,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 {
                     Button refButton = tableView.TableViewScript.GetCellAtRow(0).gameObject.GetComponentInChildren<MainHeroUpgradeButton>().MainButton;
 
-                    Button newButton = refButton.gameObject.CopyButton(currentStep.transform);
+                    Button newButton = refButton.gameObject.CopyButton(currentStep.transform, true);
                     newButton.onClick.AddListener(OnStepCompleted);
 
                     GeneralTutorialSheet generalSheet = currentStep.GetComponent<GeneralTutorialSheet>();
@@ -284,7 +284,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 }, 0.5f));
                 break;
             case 4:
-                currentStep = (Resources.Load("Tutorial/StepWeakPoint") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/StepWeakPoint") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 // Saved as it starts, so a restart sends the player on to step 5.
                 GameSave.GeneralTutorial = step;
@@ -301,7 +301,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 {
                     if (MenuController.Instance.CurrentMenu != MenuContent.Heroes)
                     {
-                        currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                        currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                         Button refButton = GameObject.Find("MenuButtons/ButtonBG/bg2/Heroes").GetComponent<Button>();
                         Button newButton = refButton.gameObject.CopyButton(currentStep.transform, true);
@@ -322,7 +322,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 GameSave.TaskTutorial = 2;
                 break;
             case 6:
-                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 tableView = ScrollToTop("Menus/Heroes");
                 StartCoroutine(WaitingForNext(() =>
@@ -348,7 +348,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 {
                     if (MenuController.Instance.CurrentMenu != MenuContent.MainHero)
                     {
-                        currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                        currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                         Button refButton = GameObject.Find("MenuButtons/ButtonBG/bg1/MainHero").GetComponent<Button>();
                         Button newButton = refButton.gameObject.CopyButton(currentStep.transform, true);
@@ -378,7 +378,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 GameSave.TaskTutorial = 3;
                 break;
             case 8:
-                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 tableView = ScrollToTop("Menus/MainHeroMenu");
                 StartCoroutine(WaitingForNext(() =>
@@ -387,7 +387,7 @@ public class TutorialController : SceneInstance<TutorialController>
                     // 0.
                     Button refButton = tableView.TableViewScript.GetCellAtRow(1).GetComponent<ActiveSkillCell>().LevelupButton;
 
-                    Button newButton = refButton.gameObject.CopyButton(currentStep.transform);
+                    Button newButton = refButton.gameObject.CopyButton(currentStep.transform, true);
                     newButton.onClick.AddListener(OnStepCompletedAndNextImmediately);
 
                     GeneralTutorialSheet generalSheet = currentStep.GetComponent<GeneralTutorialSheet>();
@@ -396,7 +396,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 }, 0.5f));
                 break;
             case 9:
-                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 StartCoroutine(WaitingForNext(() =>
                 {
@@ -411,7 +411,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 }, 0.5f));
                 break;
             case 10:
-                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 StartCoroutine(WaitingForNext(() =>
                 {
@@ -455,7 +455,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 GameSave.TaskTutorial = -1;
                 break;
             case 12:
-                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 StartCoroutine(WaitingForNext(() =>
                 {
@@ -471,14 +471,14 @@ public class TutorialController : SceneInstance<TutorialController>
                 }, 0.5f));
                 break;
             case 13:
-                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform);
+                currentStep = (Resources.Load("Tutorial/GeneralStep") as GameObject).ToInstantiateForUI(gameObject.transform, true);
 
                 StartCoroutine(WaitingForNext(() =>
                 {
                     // Tapping this copy also ends the walkthrough, which clears the save flag and
                     // destroys this controller.
                     Button refButton = GameObject.Find("Menus/Artifacts/ArtifactButton/LevelUpButton").GetComponent<Button>();
-                    Button newButton = refButton.gameObject.CopyButton(currentStep.transform);
+                    Button newButton = refButton.gameObject.CopyButton(currentStep.transform, true);
 
                     newButton.onClick.AddListener(OnStepCompleted);
                     newButton.onClick.AddListener(EndOfRountineTutorial);

@@ -41,7 +41,7 @@ public class UIEasterEgg : MonoBehaviour
         bool hit = SceneInstance<BingoController>.Instance.FillNumber(randomNumberChosen);
         SceneInstance<UIEasterEggCollectAnimation>.Instance.PlayAnimation(
             randomNumberChosen,
-            hit ? BingoNumber.NumberBoardStatus.NUMBER_BOARD_OPEN : BingoNumber.NumberBoardStatus.NUMBER_BOARD_CLOSE,
+            hit ? BingoNumber.NumberBoardStatus.Hit : BingoNumber.NumberBoardStatus.Normal,
             hit,
             eggGraphics.SkinIndex);
     }

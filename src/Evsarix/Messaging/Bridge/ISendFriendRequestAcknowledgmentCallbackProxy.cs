@@ -53,10 +53,10 @@ namespace Evsarix.Messaging.Bridge
                 // them skips the callback and is only logged below.
                 Evsarix.Messaging.FriendRequestAcknowledgment _acknowledgment = JsonHelper.Deserialize<Evsarix.Messaging.FriendRequestAcknowledgment>(acknowledgment);
                 Evsarix.Messaging.FriendRequestAcknowledgment _outboxAcknowledgment = JsonHelper.Deserialize<Evsarix.Messaging.FriendRequestAcknowledgment>(outboxAcknowledgment);
-                Evsarix.Messaging.CallbackContext _callbackContext;
-                _callbackContext = JsonHelper.Deserialize<Evsarix.Messaging.CallbackContext>(callbackContext);
-                Evsarix.Messaging.EvsarixException _exception;
-                _exception = JsonHelper.Deserialize<Evsarix.Messaging.EvsarixException>(exception);
+                CallbackContext _callbackContext;
+                _callbackContext = JsonHelper.Deserialize<CallbackContext>(callbackContext);
+                EvsarixException _exception;
+                _exception = JsonHelper.Deserialize<EvsarixException>(exception);
                 // The delegate captures the four deserialized objects; CallbackCenter receives it
                 // with callbackType and callbackId and decides which callback instance it runs on.
                 CallbackCenter.InvokeCallback<ISendFriendRequestAcknowledgmentCallback>(callbackType, callbackId, delegate(ISendFriendRequestAcknowledgmentCallback instance) {

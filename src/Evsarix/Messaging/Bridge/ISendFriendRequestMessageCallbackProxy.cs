@@ -52,10 +52,10 @@ namespace Evsarix.Messaging.Bridge
                 // conversion means no callback runs.
                 Evsarix.Messaging.FriendRequestMessage _message = JsonHelper.Deserialize<Evsarix.Messaging.FriendRequestMessage>(message);
                 Evsarix.Messaging.FriendRequestMessage _outboxMessage = JsonHelper.Deserialize<Evsarix.Messaging.FriendRequestMessage>(outboxMessage);
-                Evsarix.Messaging.CallbackContext _callbackContext;
-                _callbackContext = JsonHelper.Deserialize<Evsarix.Messaging.CallbackContext>(callbackContext);
-                Evsarix.Messaging.EvsarixException _exception;
-                _exception = JsonHelper.Deserialize<Evsarix.Messaging.EvsarixException>(exception);
+                CallbackContext _callbackContext;
+                _callbackContext = JsonHelper.Deserialize<CallbackContext>(callbackContext);
+                EvsarixException _exception;
+                _exception = JsonHelper.Deserialize<EvsarixException>(exception);
                 // CallbackCenter gets the type and id together with a delegate that forwards the
                 // captured objects to whichever instance it selects.
                 CallbackCenter.InvokeCallback<ISendFriendRequestMessageCallback>(callbackType, callbackId, delegate(ISendFriendRequestMessageCallback instance) {

@@ -1,0 +1,9 @@
+/// <summary>
+/// Look of a button or image set through StatusSetter.
+/// </summary>
+public enum ButtonStatus
+{
+    Normal,
+    Active,
+    Deactive
+}

@@ -1,0 +1,9 @@
+namespace CalviNor
+{
+    public enum QueueStatus
+    {
+        Waiting,
+        Executing,
+        Completed
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Axis of FloatingAnimator's sideways wobble.
+/// </summary>
+public enum DirectionType
+{
+    Horizontal,
+    Vertical
+}

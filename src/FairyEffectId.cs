@@ -1,0 +1,16 @@
+/// <summary>
+/// Fairy presents by fairy effect table id (ActiveEffectController.ExecuteFairyEffect). The DPS
+/// present is 5: DataCenter.GetRandomFairyData holds id 5 back once the fairy DPS multiplier is
+/// above 5.
+/// </summary>
+public enum FairyEffectId
+{
+    CoinBlessing = 0,
+    CoinMagic = 1,
+    PremiumCurrency = 2,
+    TapDMG = 3,
+    Critical = 4,
+    DPSIncrease = 5,
+    GoldMagnet = 6,
+    PremiumCurrencyMagic = 7
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Steps of the hero animation state machines (AutoAnimationHandler and its subclasses).
+/// </summary>
+public enum HeroAnimation
+{
+    Idle,
+    Ready,
+    Attack,
+    HitPoint,
+    UniqueSkill,
+    Skill,
+    JumpAttack,
+    Dead,
+    DeadIdle
+}

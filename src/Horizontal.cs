@@ -1,0 +1,10 @@
+/// <summary>
+/// Horizontal place on screen (InGameCoordinate, GameObjectAlignment's stored int).
+/// </summary>
+public enum Horizontal
+{
+    Left,
+    Right,
+    Center,
+    None
+}

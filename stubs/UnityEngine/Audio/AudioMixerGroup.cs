@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Audio.AudioMixerGroup (an asset an AudioSource sends to): a blank placeholder.
+namespace UnityEngine.Audio
+{
+    public class AudioMixerGroup : Object
+    {
+        public AudioMixerGroup() { }
+    }
+}

@@ -1,0 +1,68 @@
+// Stand-in for UnityEngine.Events.UnityEvent and UnityEvent<T0>: listeners added by code, called in the order added.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    [Serializable]
+    public class UnityEvent
+    {
+        // Listeners added at run time are not stored: a copy made by Instantiate starts without them, as in the engine.
+        [NonSerialized]
+        List<UnityAction> calls;
+
+        public UnityEvent() { }
+
+        public void AddListener(UnityAction call)
+        {
+            if (calls == null) calls = new List<UnityAction>();
+            calls.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            if (calls != null) calls.RemoveAll(c => c == call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            if (calls != null) calls.Clear();
+        }
+
+        /// <summary>Calls every listener; one added or removed by a listener takes effect from the next Invoke.</summary>
+        public void Invoke()
+        {
+            if (calls == null) return;
+            foreach (UnityAction call in calls.ToArray()) call();
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0>
+    {
+        [NonSerialized]
+        List<UnityAction<T0>> calls;
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            if (calls == null) calls = new List<UnityAction<T0>>();
+            calls.Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            if (calls != null) calls.RemoveAll(c => c == call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            if (calls != null) calls.Clear();
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            if (calls == null) return;
+            foreach (UnityAction<T0> call in calls.ToArray()) call(arg0);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.UI.VerticalLayoutGroup: children in a column from the top.
+namespace UnityEngine.UI
+{
+    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
+    {
+        public override void CalculateLayoutInputHorizontal()
+        {
+            base.CalculateLayoutInputHorizontal();
+            CalcAlongAxis(0, true);
+        }
+
+        public override void CalculateLayoutInputVertical() { CalcAlongAxis(1, true); }
+
+        public override void SetLayoutHorizontal() { SetChildrenAlongAxis(0, true); }
+
+        public override void SetLayoutVertical() { SetChildrenAlongAxis(1, true); }
+    }
+}
