@@ -156,7 +156,8 @@ namespace Evsarix.Bridge.Impl
             {
                 string field = name.Substring(name[0] == 'g' ? 3 : 2);
                 string key = values.Length == 1 ? field + ":" + values[0] : field;
-                return Reply(self[key] ?? self[ret], replyType);
+                // A service's own query (no object, e.g. ScreenRecorders.isRecording) finds nothing set: false, 0, null.
+                return Reply(self?[key] ?? self?[ret], replyType);
             }
             if ((name.StartsWith("set", StringComparison.Ordinal) || name.StartsWith("add", StringComparison.Ordinal)) && (ret == cls || ret == "void"))
             {

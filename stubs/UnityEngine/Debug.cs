@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Debug: prints each line as it comes; errors are kept in Engine.Errors.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -38,7 +39,11 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context)
         {
             Engine.Errors.Add(exception.ToString());
-            Write("Exception: ", exception);
+            // the message and the game's frame nearest to where it was thrown; the whole trace is kept in Engine.Errors
+            string[] frames = (exception.StackTrace ?? "").Split('\n');
+            string at = (frames.FirstOrDefault(f => f.Contains("/src/")) ?? frames[0]).Trim();
+            if (at.Length == 0) at = null;
+            Write("Exception: ", exception.GetType().Name + ": " + exception.Message + (at == null ? "" : " (" + at + ")"));
         }
 
         public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }

@@ -165,8 +165,14 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            // a method with the one argument, else one without (an animation event may carry a parameter the method
+            // doesn't take)
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb) Engine.CallMessage(mb, methodName, value == null ? null : new[] { value });
+                if (c is MonoBehaviour mb && !mb.destroyed)
+                {
+                    if (value != null && Engine.HasMessage(mb, methodName, 1)) Engine.CallMessage(mb, methodName, new[] { value });
+                    else Engine.CallMessage(mb, methodName, null);
+                }
         }
 
         public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

@@ -1,9 +1,10 @@
 // The plainest form of the missing scenes and prefabs: one JSON file, Resources/Layout.json, lists for each scene
 // and each prefab path its objects, their components, children, and any field value, array length or link that the
 // wiring cannot infer. Building a scene or prefab then wires each stored field that is still empty, as the scene
-// file would have: a component of the game's gets the object of that type that the layout placed, else (and for the
-// engine's own parts) a new child named after the field; a GameObject or Transform gets a new child; art gets a blank placeholder named after the field; an array
-// gets the length the layout gives, else stays empty.
+// file would have: a component gets the one of that type that the layout placed on the same object, else (for the
+// game's own types) anywhere in the scene or prefab, else a new child named after the field carrying one; a
+// GameObject or Transform gets a new child; art gets a blank placeholder named after the field; an array gets the
+// length the layout gives, else stays empty.
 //
 // Object:    { "name": "X", "active": false, "prefab": "Prefab/Path", "transform": {...}, "components": [...], "children": [...] }
 // Component: "TypeName" or { "type": "TypeName", "enabled": false, "fields": { "field": value } }
@@ -61,7 +62,7 @@ namespace UnityEngine
             public readonly List<GameObject> roots = new List<GameObject>();
             public readonly List<Component> placed = new List<Component>();
             public readonly List<KeyValuePair<Component, JObject>> fieldSpecs = new List<KeyValuePair<Component, JObject>>();
-            public readonly HashSet<string> explicitFields = new HashSet<string>();
+            public readonly HashSet<string> keptEmpty = new HashSet<string>(); // fields the layout set to null
             public readonly Dictionary<GameObject, int> autoDepth = new Dictionary<GameObject, int>();
         }
 
@@ -193,7 +194,7 @@ namespace UnityEngine
                 foreach (JProperty p in spec.Value.Properties())
                 {
                     SetMember(spec.Key, p.Name, p.Value, b);
-                    b.explicitFields.Add(spec.Key.GetInstanceID() + "." + p.Name);
+                    if (p.Value.Type == JTokenType.Null) b.keptEmpty.Add(spec.Key.GetInstanceID() + "." + p.Name);
                 }
             var queue = new Queue<Component>(b.roots.SelectMany(Subtree).SelectMany(g => g.components).Where(c => !(c is Transform)));
             while (queue.Count > 0)
@@ -201,7 +202,7 @@ namespace UnityEngine
                 Component c = queue.Dequeue();
                 foreach (FieldInfo f in SerializedFields.Fields(c.GetType()))
                 {
-                    if (b.explicitFields.Contains(c.GetInstanceID() + "." + f.Name)) continue;
+                    if (b.keptEmpty.Contains(c.GetInstanceID() + "." + f.Name)) continue;
                     object value = f.GetValue(c);
                     object wired = Wire(value, f.FieldType, f.Name, c.gameObject, b, queue, 0);
                     if (!ReferenceEquals(wired, value)) f.SetValue(c, wired);
@@ -225,9 +226,10 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type))
             {
                 if (value != null) return value;
-                // The game's own types link to the one the layout placed; the engine's parts (Text, Image ...) get their own.
-                Component placed = type.Assembly == typeof(Layout).Assembly ? null
-                    : b.placed.FirstOrDefault(p => type.IsInstanceOfType(p) && !p.destroyed);
+                // The one the layout placed on the same object, else, for the game's own types, the one placed anywhere;
+                // the engine's parts (Text, Image ...) otherwise get their own.
+                Component placed = b.placed.FirstOrDefault(p => type.IsInstanceOfType(p) && !p.destroyed && p.gameObject == owner)
+                    ?? (type.Assembly == typeof(Layout).Assembly ? null : b.placed.FirstOrDefault(p => type.IsInstanceOfType(p) && !p.destroyed));
                 if (placed != null) return placed;
                 if (type.IsAbstract) return null;
                 GameObject child = NewChild(owner, name, b);

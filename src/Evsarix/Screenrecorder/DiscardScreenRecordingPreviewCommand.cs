@@ -25,37 +25,38 @@ namespace Evsarix.Screenrecorder
 			// CallbackCenter keeps the callback under the integer id it returns. Registration runs
 			// before deserialization, so it has already happened even if that later step throws.
 			int __callback_id = CallbackCenter.RegisterInlineCallback<IDiscardScreenRecordingPreviewCallback>(callback);
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "setCallback___DiscardScreenRecordingPreviewCommand_DiscardScreenRecordingPreviewCallback", GetObjectId(), __callback_id);
 			return JsonHelper.Deserialize<DiscardScreenRecordingPreviewCommand>(_result);
 		}
 
 		public IDiscardScreenRecordingPreviewCallback getCallback()
 		{
-			int __callback_id = 0;
+			int __callback_id = JniHelper.CallStatic<int>(_bridgeClassName, "getCallback___DiscardScreenRecordingPreviewCallback", GetObjectId());
 			return CallbackCenter.GetInlineCallback<IDiscardScreenRecordingPreviewCallback>(__callback_id);
 		}
 
 
 		public void execute()
 		{
+			JniHelper.CallStatic(_bridgeClassName, "execute___Void", GetObjectId());
 		}
 
 		public DiscardScreenRecordingPreviewCommand setCallbackContext(CallbackContext callbackContext)
 		{
 			string callbackContext_json = JsonHelper.Serialize(callbackContext);
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "setCallbackContext___DiscardScreenRecordingPreviewCommand_CallbackContext", GetObjectId(), callbackContext_json);
 			return JsonHelper.Deserialize<DiscardScreenRecordingPreviewCommand>(_result);
 		}
 
 		public CallbackContext getCallbackContext()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "getCallbackContext___CallbackContext", GetObjectId());
 			return JsonHelper.Deserialize<CallbackContext>(_result);
 		}
 
 		public void validate()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "validate___void", GetObjectId());
 			BridgeResult<object> result = JsonHelper.DeserializeBridgeResult<object>(_result);
 			// Only a result whose Kind is Exception throws, and it rethrows the exception object
 			// that the result carries. Every other kind returns normally, so validate reports

@@ -21,50 +21,46 @@ namespace Evsarix.Screenrecorder
 		/// </summary>
 		public static StartScreenRecordingCommand startRecording()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "startRecording___StartScreenRecordingCommand");
 			return JsonHelper.Deserialize<StartScreenRecordingCommand>(_result);
 		}
 
 		public static StopScreenRecordingCommand stopRecording()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "stopRecording___StopScreenRecordingCommand");
 			return JsonHelper.Deserialize<StopScreenRecordingCommand>(_result);
 		}
 
 		public static PreviewScreenRecordingCommand previewRecording()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "previewRecording___PreviewScreenRecordingCommand");
 			return JsonHelper.Deserialize<PreviewScreenRecordingCommand>(_result);
 		}
 
 		public static DiscardScreenRecordingPreviewCommand discardPreview()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "discardPreview___DiscardScreenRecordingPreviewCommand");
 			return JsonHelper.Deserialize<DiscardScreenRecordingPreviewCommand>(_result);
 		}
 
-		/// <summary>
-		/// Each of the four queries returns false on every call, so none of them can tell whether a
-		/// start or stop command took effect.
-		/// </summary>
 		public static bool isRecorderAvailable()
 		{
-			return false;
+			return JniHelper.CallStatic<bool>(_bridgeClassName, "isRecorderAvailable___boolean");
 		}
 
 		public static bool isRecording()
 		{
-			return false;
+			return JniHelper.CallStatic<bool>(_bridgeClassName, "isRecording___boolean");
 		}
 
 		public static bool isPreviewAvailable()
 		{
-			return false;
+			return JniHelper.CallStatic<bool>(_bridgeClassName, "isPreviewAvailable___boolean");
 		}
 
 		public static bool isPreviewShowing()
 		{
-			return false;
+			return JniHelper.CallStatic<bool>(_bridgeClassName, "isPreviewShowing___boolean");
 		}
 	}
 }

@@ -22,24 +22,24 @@ namespace Evsarix.Screenrecorder
 
 		public StartScreenRecordingCommand setMicrophoneEnabled(bool microphoneEnabled)
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "setMicrophoneEnabled___StartScreenRecordingCommand_boolean", GetObjectId(), microphoneEnabled);
 			return JsonHelper.Deserialize<StartScreenRecordingCommand>(_result);
 		}
 
 		public bool isMicrophoneEnabled()
 		{
-			return false;
+			return JniHelper.CallStatic<bool>(_bridgeClassName, "isMicrophoneEnabled___boolean", GetObjectId());
 		}
 
 		public StartScreenRecordingCommand setDuration(double timeInterval)
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "setDuration___StartScreenRecordingCommand_double", GetObjectId(), timeInterval);
 			return JsonHelper.Deserialize<StartScreenRecordingCommand>(_result);
 		}
 
 		public double getDuration()
 		{
-			return 0d;
+			return JniHelper.CallStatic<double>(_bridgeClassName, "getDuration___double", GetObjectId());
 		}
 
 		public StartScreenRecordingCommand setCallback(IStartScreenRecordingCallback callback)
@@ -48,38 +48,39 @@ namespace Evsarix.Screenrecorder
 			// onInterruptRecording to plain delegates, is a typical argument here. CallbackCenter
 			// stores the callback under the returned id.
 			int __callback_id = CallbackCenter.RegisterInlineCallback<IStartScreenRecordingCallback>(callback);
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "setCallback___StartScreenRecordingCommand_StartScreenRecordingCallback", GetObjectId(), __callback_id);
 			return JsonHelper.Deserialize<StartScreenRecordingCommand>(_result);
 		}
 
 		public IStartScreenRecordingCallback getCallback()
 		{
-			int __callback_id = 0;
-			// Reads the inline callback that CallbackCenter holds under id 0.
+			int __callback_id = JniHelper.CallStatic<int>(_bridgeClassName, "getCallback___StartScreenRecordingCallback", GetObjectId());
+			// Reads the inline callback that CallbackCenter holds under the id the bridge returns.
 			return CallbackCenter.GetInlineCallback<IStartScreenRecordingCallback>(__callback_id);
 		}
 
 
 		public void execute()
 		{
+			JniHelper.CallStatic(_bridgeClassName, "execute___Void", GetObjectId());
 		}
 
 		public StartScreenRecordingCommand setCallbackContext(CallbackContext callbackContext)
 		{
 			string callbackContext_json = JsonHelper.Serialize(callbackContext);
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "setCallbackContext___StartScreenRecordingCommand_CallbackContext", GetObjectId(), callbackContext_json);
 			return JsonHelper.Deserialize<StartScreenRecordingCommand>(_result);
 		}
 
 		public CallbackContext getCallbackContext()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "getCallbackContext___CallbackContext", GetObjectId());
 			return JsonHelper.Deserialize<CallbackContext>(_result);
 		}
 
 		public void validate()
 		{
-			string _result = null;
+			string _result = JniHelper.CallStatic<string>(_bridgeClassName, "validate___void", GetObjectId());
 			BridgeResult<object> result = JsonHelper.DeserializeBridgeResult<object>(_result);
 			// A BridgeResult of Kind Exception is rethrown unchanged to the caller of validate.
 			// Any other kind lets validate return without effect.

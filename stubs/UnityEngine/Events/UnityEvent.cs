@@ -1,15 +1,27 @@
-// Stand-in for UnityEngine.Events.UnityEvent and UnityEvent<T0>: listeners added by code, called in the order added.
+// Stand-in for UnityEngine.Events.UnityEvent and UnityEvent<T0>: listeners added by code, called in the order added;
+// a UnityEvent also calls the persistent calls that a scene sets (a method by name on an object, with its argument).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
     [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string method;
+        public string argument;
+    }
+
+    [Serializable]
     public class UnityEvent
     {
         // Listeners added at run time are not stored: a copy made by Instantiate starts without them, as in the engine.
         [NonSerialized]
         List<UnityAction> calls;
+
+        [SerializeField]
+        List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         public UnityEvent() { }
 
@@ -32,6 +44,11 @@ namespace UnityEngine.Events
         /// <summary>Calls every listener; one added or removed by a listener takes effect from the next Invoke.</summary>
         public void Invoke()
         {
+            foreach (PersistentCall p in m_PersistentCalls)
+            {
+                GameObject target = p.target as GameObject ?? (p.target as Component)?.gameObject;
+                if (target != null) target.SendMessage(p.method, p.argument);
+            }
             if (calls == null) return;
             foreach (UnityAction call in calls.ToArray()) call();
         }
