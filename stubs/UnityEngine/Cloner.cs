@@ -75,7 +75,6 @@ namespace UnityEngine
                 if (c is Transform || c.destroyed) continue;
                 var n = (Component)Activator.CreateInstance(c.GetType(), true);
                 n.attachedObject = dst;
-                n.name = dst.name;
                 if (c is Behaviour b) ((Behaviour)n).enabledFlag = b.enabledFlag;
                 dst.components.Add(n);
                 Engine.ComponentAdded(n);

@@ -157,7 +157,7 @@ namespace UnityEngine
             object result = null;
             try
             {
-                result = m.Invoke(m.IsStatic ? null : mb, args);
+                result = m.Invoke(m.IsStatic ? null : mb, ConvertArguments(m, args));
             }
             catch (TargetInvocationException e)
             {
@@ -167,6 +167,22 @@ namespace UnityEngine
             if (result is IEnumerator routine && (name == "Start" || name == "OnMouseDown" || name == "OnEnable"))
                 StartCoroutine(mb, routine);
             return result;
+        }
+
+        /// <summary>A text argument (an animation event's or a scene's persistent call's) given to a method that takes
+        /// a number, a flag or an enum is read as one, as the engine stores those arguments typed.</summary>
+        internal static object[] ConvertArguments(MethodBase m, object[] args)
+        {
+            if (args == null) return null;
+            ParameterInfo[] ps = m.GetParameters();
+            var converted = (object[])args.Clone();
+            for (int i = 0; i < ps.Length && i < args.Length; i++)
+            {
+                Type t = ps[i].ParameterType;
+                if (!(args[i] is string text) || t == typeof(string) || t == typeof(object)) continue;
+                converted[i] = t.IsEnum ? Enum.Parse(t, text) : System.Convert.ChangeType(text, t, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            return converted;
         }
 
         static void Call(MonoBehaviour mb, string name) { CallMessage(mb, name, null); }

@@ -27,7 +27,6 @@ namespace UnityEngine
             this.name = name;
             isAsset = asAsset;
             ownTransform = new RectTransform();
-            ownTransform.name = name;
             ownTransform.attachedObject = this;
             components.Add(ownTransform);
             Engine.Register(this);
@@ -68,7 +67,6 @@ namespace UnityEngine
                     if (req != null && !req.IsAbstract && GetComponent(req) == null) AddComponent(req);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.attachedObject = this;
-            c.name = name;
             components.Add(c);
             Engine.ComponentAdded(c);
             return c;

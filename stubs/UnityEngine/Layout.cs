@@ -193,7 +193,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Component, JObject> spec in b.fieldSpecs)
                 foreach (JProperty p in spec.Value.Properties())
                 {
-                    SetMember(spec.Key, p.Name, p.Value, b);
+                    SetMember(spec.Key, p.Name, p.Value, spec.Key, b);
                     if (p.Value.Type == JTokenType.Null) b.keptEmpty.Add(spec.Key.GetInstanceID() + "." + p.Name);
                 }
             var queue = new Queue<Component>(b.roots.SelectMany(Subtree).SelectMany(g => g.components).Where(c => !(c is Transform)));
@@ -279,18 +279,18 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- explicit values
 
-        static void SetMember(object target, string name, JToken value, Build b)
+        static void SetMember(object target, string name, JToken value, Component owner, Build b)
         {
             Type type = target.GetType();
             FieldInfo f = SerializedFields.FindAnyField(type, name);
             if (f != null)
             {
-                f.SetValue(target, Convert(value, f.FieldType, f.GetValue(target), target as Component, b));
+                f.SetValue(target, Convert(value, f.FieldType, f.GetValue(target), owner, b));
                 return;
             }
             PropertyInfo p = type.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (p == null || !p.CanWrite) throw new InvalidOperationException("The layout sets an unknown member " + type.Name + "." + name + ".");
-            p.SetValue(target, Convert(value, p.PropertyType, p.CanRead ? p.GetValue(target) : null, target as Component, b));
+            p.SetValue(target, Convert(value, p.PropertyType, p.CanRead ? p.GetValue(target) : null, owner, b));
         }
 
         static object Convert(JToken value, Type type, object current, Component owner, Build b)
@@ -322,7 +322,7 @@ namespace UnityEngine
             if (value is JObject obj && !typeof(Object).IsAssignableFrom(type))
             {
                 object target = current ?? SerializedFields.NewPlain(type);
-                foreach (JProperty p in obj.Properties()) SetMember(target, p.Name, p.Value, b);
+                foreach (JProperty p in obj.Properties()) SetMember(target, p.Name, p.Value, owner, b);
                 return target;
             }
             return value.ToObject(type);

@@ -11,7 +11,18 @@ namespace UnityEngine
         readonly int instanceId = nextId++;
         internal bool destroyed;
 
-        public string name { get; set; }
+        string ownName;
+
+        /// <summary>A component's name is its GameObject's, as on the engine.</summary>
+        public string name
+        {
+            get => this is Component c && c.attachedObject != null ? c.attachedObject.name : ownName;
+            set
+            {
+                if (this is Component c && c.attachedObject != null) c.attachedObject.name = value;
+                else ownName = value;
+            }
+        }
 
         public int GetInstanceID() { return instanceId; }
 

@@ -6,19 +6,6 @@ namespace Game.Tests
     public class EngineTests
     {
         [Fact]
-        public void InitGameCoroutineLoadsTheBattleSceneOnANewGame()
-        {
-            using (var run = new GameRun())
-            {
-                Assert.Equal("InitScene", Engine.SceneName);
-                Assert.True(GameSave.IsNewGame);
-                run.Run(0.2f);
-                Assert.Equal("BattleScene", Engine.SceneName);
-                Assert.False(GameSave.IsNewGame);
-            }
-        }
-
-        [Fact]
         public void TimerCountsDownOnInGameTimerFramesAndCallsBackOnce()
         {
             using (var run = new GameRun())

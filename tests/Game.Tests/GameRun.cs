@@ -40,6 +40,30 @@ namespace Game.Tests
 
         public T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
+        /// <summary>Runs frames until the battle scene is up and its first monster is ready to be hit.</summary>
+        public void UntilBattle()
+        {
+            if (!RunUntil(() => Engine.SceneName == "BattleScene" && DataCenter.Instance != null && DataCenter.Instance.CurrentEnemy.EnemyAnimation.IsAllowAttack))
+                throw new InvalidOperationException("the battle did not start");
+        }
+
+        /// <summary>Taps until the condition holds; false after the given number of taps.</summary>
+        public bool TapUntil(Func<bool> condition, int taps = 400)
+        {
+            for (int i = 0; i < taps && !condition(); i++) Tap();
+            return condition();
+        }
+
+        /// <summary>A tap on the battle field, as the host's `call MainUIController.TapAttack`, then a few frames.</summary>
+        public void Tap(int times = 1)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                SceneInstance<MainUIController>.Instance.TapAttack();
+                Run(0.1f);
+            }
+        }
+
         public void Dispose()
         {
             Engine.Shutdown();

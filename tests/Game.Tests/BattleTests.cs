@@ -1,0 +1,166 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs 1 to 9: the start, saving, server time, offline gold and the battle, from the host's start.</summary>
+    public class BattleTests
+    {
+        [Fact]
+        public void NewGameDrawsSeedsAndOpensTheBattleWithAMonsterAndNoGold()
+        {
+            using (var run = new GameRun())
+            {
+                Assert.Equal("InitScene", Engine.SceneName);
+                Assert.True(GameSave.IsNewGame);
+                run.UntilBattle();
+                Assert.False(GameSave.IsNewGame);
+                Assert.True(DataCenter.AllDataReady);
+                Assert.Equal(1, DataCenter.Instance.CurrentStage.CurrentRound);
+                Assert.Equal(0, DataCenter.Instance.MainCurrency);
+                Assert.Equal(EnemyType.NormalMonster, DataCenter.Instance.CurrentEnemy.Type);
+                Assert.Empty(Engine.Errors);
+            }
+        }
+
+        [Fact]
+        public void QuitSavesAndANewStartResumesGoldAndRound()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                run.Tap(40);
+                run.Run(3f);
+                double gold = DataCenter.Instance.MainCurrency;
+                int index = DataCenter.Instance.CurrentStage.CurrentIndexOfEnemy;
+                Assert.True(gold > 0);
+                Engine.Quit();
+                run.Start();
+                run.UntilBattle();
+                Assert.Equal(gold, DataCenter.Instance.MainCurrency);
+                Assert.Equal(index, DataCenter.Instance.CurrentStage.CurrentIndexOfEnemy);
+            }
+        }
+
+        [Fact]
+        public void TapsKillMonstersAndTheirCoinsAreCollectedIntoGold()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                double hp = DataCenter.Instance.CurrentEnemy.Hp;
+                run.Tap();
+                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Hp < hp, 2f));
+                run.Tap(20);
+                Assert.True(run.RunUntil(() => DataCenter.Instance.MainCurrency > 0, 5f));
+            }
+        }
+
+        static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+        [Fact]
+        public void ServerTimeArrivesAndANewCalendarDayResetsTheDailyThings()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
+                Assert.InRange(GameSave.LastEffectiveServerGameTime, Now - 30, Now + 5);
+                GameSave.TodayBingoHit = 5;
+                GameSave.ResetPowerCoreReward = false;
+                GameSave.LastEffectiveServerGameTime = Now - 86400;
+                Engine.Quit();
+                GameSave.LastEffectiveServerGameTime = Now - 86400;
+                GameSave.Save();
+                run.Start();
+                run.UntilBattle();
+                Assert.True(run.RunUntil(() => GameSave.TodayBingoHit == 0));
+                Assert.True(GameSave.ResetPowerCoreReward);
+            }
+        }
+
+        [Fact]
+        public void AfterFiveMinutesAwayTheOfflineGoldIsOfferedAndCollected()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
+                Engine.Quit();
+                GameSave.LastEffectiveServerGameTime = Now - 1000;
+                GameSave.Save();
+                run.Start();
+                run.UntilBattle();
+                Assert.True(run.RunUntil(() => GameSave.OfflineBonus > 0));
+                double bonus = GameSave.OfflineBonus;
+                SceneInstance<MainUIController>.Instance.CollectOfflineBonus(false);
+                Assert.Equal(0, GameSave.OfflineBonus);
+                Assert.True(run.RunUntil(() => DataCenter.Instance.MainCurrency >= bonus * 0.99, 10f));
+            }
+        }
+
+        [Fact]
+        public void ADragOnTheBattleFieldSlashesTheMonster()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                double hp = DataCenter.Instance.CurrentEnemy.Hp;
+                var input = run.Find<InputHandler>();
+                input.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { delta = new Vector2(80f, 0f) });
+                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Hp < hp, 2f));
+            }
+        }
+
+        [Fact]
+        public void AWaveOfKillsBringsTheBossAndKillingItMovesToTheNextRound()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.Boss));
+                Assert.True(DataCenter.Instance.CurrentEnemy.BossTimer.IsCounting);
+                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentStage.CurrentRound == 2));
+                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.NormalMonster && DataCenter.Instance.CurrentEnemy.Hp > 0));
+                Assert.Equal(1, GameSave.TotalRound);
+            }
+        }
+
+        [Fact]
+        public void TheBossCanBeLeftAndRetriedAndItsTimerEndsTheFight()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                Engine.Quit();
+                GameSave.SetHeroLevel(1, 0); // no hero fights, so the boss outlives its timer
+                GameSave.Save();
+                run.Start();
+                run.UntilBattle();
+                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.Boss));
+                var ui = SceneInstance<MainUIController>.Instance;
+                ui.BossSwitch();
+                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Type != EnemyType.Boss, 2f));
+                Assert.False(GameSave.IsOnProgress);
+                ui.BossSwitch();
+                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.Boss, 2f));
+                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Type != EnemyType.Boss, 40f));
+                Assert.False(GameSave.IsOnProgress);
+                Assert.Equal(1, DataCenter.Instance.CurrentStage.CurrentRound);
+            }
+        }
+
+        [Fact]
+        public void HiredHeroesDamageTheMonsterWithoutTaps()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                Assert.True(DataCenter.Instance.TotalHeroDPS > 0);
+                double hp = DataCenter.Instance.CurrentEnemy.Hp;
+                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Hp < hp, 10f));
+            }
+        }
+    }
+}
