@@ -24,5 +24,36 @@ namespace Game.Tests
                 Assert.False(timer.IsCounting);
             }
         }
+
+        [Fact]
+        public void APooledObjectComesBackActiveAndAwakeFromReuseableObjectManager()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                GameObject first = CalviNor.ReuseableObjectManager.Instantiate("Prefab/Effect/DamageEffectObject", Vector3.zero, Quaternion.identity);
+                Assert.True(first.activeInHierarchy);
+                first.SetActive(false);
+                GameObject again = CalviNor.ReuseableObjectManager.Instantiate("Prefab/Effect/DamageEffectObject", Vector3.zero, Quaternion.identity);
+                Assert.Same(first, again);
+                Assert.True(again.activeInHierarchy);
+                GameObject second = CalviNor.ReuseableObjectManager.Instantiate("Prefab/Effect/DamageEffectObject", Vector3.zero, Quaternion.identity);
+                Assert.NotSame(first, second);
+            }
+        }
+
+        [Fact]
+        public void TheHeroTableMakesACellForEveryHeroWhenItsMenuOpens()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                MenuController.Instance.SwitchMenu(MenuContent.Heroes);
+                run.Run(0.5f);
+                var table = run.Find<HeroesTableView>();
+                Assert.Equal(20, System.Linq.Enumerable.Count(table.TableViewScript.GetAllCell()));
+                Assert.NotNull(table.TableViewScript.GetCellAtRow(19).GetComponent<HeroCell>());
+            }
+        }
     }
 }
