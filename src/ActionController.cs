@@ -1377,8 +1377,11 @@ public class ActionController : SceneInstance<ActionController> {
             GameSave.IsTimeTravelling = true;
             if (Social.localUser.authenticated && GameSave.AutoSaveEnabled) {
                 PGCloudSavedGameManager.Instance.UploadToCloud();
-                PGCloudSavedGameManager.SaveGameDataDidSuccessEvent += (msg) => {ExecutePrestige();}; 
-                PGCloudSavedGameManager.SaveGameDataDidFailEvent += (msg) => {ExecutePrestige();};
+                // Heard once: a later cloud save must not travel in time again.
+                PGCloudSavedGameManager.msgCallback saved = null;
+                saved = (msg) => {PGCloudSavedGameManager.SaveGameDataDidSuccessEvent -= saved; PGCloudSavedGameManager.SaveGameDataDidFailEvent -= saved; ExecutePrestige();};
+                PGCloudSavedGameManager.SaveGameDataDidSuccessEvent += saved; 
+                PGCloudSavedGameManager.SaveGameDataDidFailEvent += saved;
             } else {
                 ExecutePrestige();
             }

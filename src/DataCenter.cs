@@ -527,6 +527,7 @@ public class DataCenter : GameSaveObject
 
     public void ReviveHero(int heroId)
     {
+        HeroDic[heroId].Revive();
     }
 
 
@@ -1598,8 +1599,9 @@ public class DataCenter : GameSaveObject
         double bossDamage = baseDamage * (1 + passiveSkillEffect.AllDamageOnBossModifier);
         hero.SetDamage(Math.Round(baseDamage), Math.Round(bossDamage), Math.Round(deltaDamage));
         // The top-four list is updated only from the per-hero path. A full refresh through
-        // UpdatePurchasedHeroInfo leaves it unchanged.
-        UpdateTopDPSTank(hero.Id, hero.Damage);
+        // UpdatePurchasedHeroInfo leaves it unchanged. As in GenerateTopDPSTank, only a hero that
+        // is alive takes a tank: a weapon draw also updates heroes not hired yet, which have none.
+        if (hero.IsAlive) UpdateTopDPSTank(hero.Id, hero.Damage);
     }
 
     private void UpdateMainHeroInfo()

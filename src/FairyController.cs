@@ -88,12 +88,12 @@ public class FairyController : SceneInstance<FairyController> {
         fairyTimer = new Timer(0, DataCenter.Instance.GetFairyFrequency(), false);
         fairyTimer.OnTimeIsUp += ShowFairy;
         fairyTimer.OnCounting += OnFairyCounting;
+        Reset();
         // A saved countdown of -1 means there is nothing to restore.
         if (GameSave.FairyCountDown != -1)
         {
             fairyTimer.SetRemainTime(GameSave.FairyCountDown);
         }
-        Reset();
     }
 
     public void ShowFairy(int timerId)

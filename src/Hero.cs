@@ -9,19 +9,24 @@ public class Hero : BaseHero
     public bool IsAvaliable;
     public List<int> OwnedSkill = new List<int>();
 
-	public bool IsAlive { get { return IsAvaliable; }}
-	public float DeadTime { get { return 0f; } }
+	// A wounded hero counts down to its revival, as HeroAnimationHandler's dead timer does.
+	private readonly Timer deadTimer = new Timer(0f);
+
+	public bool IsAlive { get { return IsAvaliable && !deadTimer.IsCounting; }}
+	public float DeadTime { get { return deadTimer.IsCounting ? deadTimer.RemainTime : 0f; } }
 
 	public Hero(int id, int level, HeroData data) : base(id, level, data)
 	{
 		EvolveCount = GameSave.GetHeroEvolveCount (id);
         UpdateInfo();
+        deadTimer.OnTimeIsUp += timerId => SceneInstance<ActionController>.Instance.HeroRevived(Id);
 	}
 
     public void Activate(Tank tank)
     {
         IsAvaliable = true;
         TankObject = tank;
+        Die(GameSave.GetHeroDeadTime(Id));
 
         if (GameSave.GetPowerCoreDamageModifier(Id) > 0)
         {
@@ -81,11 +86,25 @@ public class Hero : BaseHero
 	{
 		if (IsAvaliable && !IsAlive)
 		{
+			deadTimer.ReduceCountTime(duration);
 		}
 	}
 
 	public void Die(float deadTime)
 	{
+		if (deadTime > 0)
+		{
+			deadTimer.Reset(deadTime);
+			deadTimer.StartTimer();
+		}
+	}
+
+	public void Revive()
+	{
+		if (IsAvaliable && !IsAlive)
+		{
+			deadTimer.StopTimerAndExecuteCallback();
+		}
 	}
 
 	public override double GetPrice(int amount)

@@ -68,7 +68,7 @@ namespace Game.Tests
                 Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
                 Assert.InRange(GameSave.LastEffectiveServerGameTime, Now - 30, Now + 5);
                 GameSave.TodayBingoHit = 5;
-                GameSave.ResetPowerCoreReward = false;
+                GameSave.PowerCoreRewardAvailabilities = 0;
                 GameSave.LastEffectiveServerGameTime = Now - 86400;
                 Engine.Quit();
                 GameSave.LastEffectiveServerGameTime = Now - 86400;
@@ -76,7 +76,7 @@ namespace Game.Tests
                 run.Start();
                 run.UntilBattle();
                 Assert.True(run.RunUntil(() => GameSave.TodayBingoHit == 0));
-                Assert.True(GameSave.ResetPowerCoreReward);
+                Assert.Equal(~0, GameSave.PowerCoreRewardAvailabilities);
             }
         }
 
@@ -89,6 +89,7 @@ namespace Game.Tests
                 Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
                 Engine.Quit();
                 GameSave.LastEffectiveServerGameTime = Now - 1000;
+                GameSave.GeneralTutorial = -1; // no offline gold while the first-run tutorial runs
                 GameSave.Save();
                 run.Start();
                 run.UntilBattle();

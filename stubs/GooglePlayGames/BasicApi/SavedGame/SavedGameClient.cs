@@ -36,7 +36,8 @@ namespace GooglePlayGames.BasicApi.SavedGame
             File.WriteAllText(MetadataPath(metadata.Filename), JsonConvert.SerializeObject(metadata, Formatting.Indented));
         }
 
-        /// <summary>The player picks the most recently written save when there is one, else closes the picker.</summary>
+        /// <summary>The player picks the most recently written save when there is one, else closes the picker; the answer
+        /// comes on the next frame, after the picker was shown.</summary>
         public void ShowSelectSavedGameUI(string uiTitle, uint maxDisplayedSavedGames, bool showCreateSaveUI, bool showDeleteSaveUI, Action<SelectUIStatus, ISavedGameMetadata> callback)
         {
             SavedGameMetadata latest = null;
@@ -52,7 +53,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 }
             }
             Debug.Log("[PlayGames] " + uiTitle + ": " + (latest != null ? latest.Filename + " selected" : "no saved game, closed"));
-            callback(latest != null ? SelectUIStatus.SavedGameSelected : SelectUIStatus.UserClosedUI, latest);
+            LaterAnswer.Post(() => callback(latest != null ? SelectUIStatus.SavedGameSelected : SelectUIStatus.UserClosedUI, latest));
         }
 
         /// <summary>Opens the save, creating an empty one when there is none by that name.</summary>
@@ -72,7 +73,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
             completedCallback(SavedGameRequestStatus.Success, File.ReadAllBytes(DataPath(metadata.Filename)));
         }
 
-        /// <summary>Writes the bytes and the updated metadata, then answers with the save's new, closed metadata.</summary>
+        /// <summary>Writes the bytes and the updated metadata, then answers on the next frame with the save's new, closed metadata.</summary>
         public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData, Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
             SavedGameMetadata saved = ReadMetadata(metadata.Filename, false);
@@ -93,7 +94,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
             }
             saved.LastModifiedTimestamp = DateTime.Now;
             WriteMetadata(saved);
-            callback(SavedGameRequestStatus.Success, saved);
+            LaterAnswer.Post(() => callback(SavedGameRequestStatus.Success, saved));
         }
     }
 }

@@ -1,0 +1,293 @@
+using System;
+using System.Linq;
+using CalviNor;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs 28 to 34, 36 and 37: achievements, tasks, the first-run tutorial, notice badges, statistics, the
+    /// daily reward, the fairy, bingo and the event eggs, from the host's start with the state set through the save
+    /// before a restart.</summary>
+    public class GoalRewardTests
+    {
+        static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+        /// <summary>A launch of the game in a new process: the statics the game keeps between scenes start unset.</summary>
+        static void Launch(GameRun run)
+        {
+            TutorialController.IsTutorial = false;
+            TaskPopup.IsShowing = false;
+            run.Start();
+        }
+
+        static GameRun NewGame()
+        {
+            var run = new GameRun(false);
+            Launch(run);
+            run.UntilBattle();
+            return run;
+        }
+
+        /// <summary>Starts a new game, quits, sets the save and starts again, as a later launch of the same game.</summary>
+        static GameRun StartWith(Action setSave)
+        {
+            GameRun run = NewGame();
+            Engine.Quit();
+            setSave();
+            PlayerPrefs.Save();
+            Launch(run);
+            run.UntilBattle();
+            return run;
+        }
+
+        /// <summary>A player who has finished the first-run tutorial and its tasks.</summary>
+        static void PastTheTutorial()
+        {
+            GameSave.GeneralTutorial = -1;
+            GameSave.TaskTutorial = -1;
+        }
+
+        /// <summary>A tap on the button at the path, as the host's `click`.</summary>
+        static void Click(string path)
+        {
+            GameObject go = Engine.Find(path);
+            Assert.True(go != null, "no active object at " + path);
+            go.GetComponent<Button>().onClick.Invoke();
+        }
+
+        static bool Open(string path) { return Engine.Find(path) != null; }
+
+        static string TextAt(string path) { return Engine.Find(path)?.GetComponent<Text>()?.text; }
+
+        [Fact]
+        public void DefeatedMonstersCompleteAnAchievementWhoseGemsAreClaimedFromTheList()
+        {
+            using (var run = StartWith(() => GameSave.KilledMonster = 99))
+            {
+                long gems = DataCenter.Instance.PremiumCurrency;
+                Assert.True(run.TapUntil(() => GameSave.GetAchievementLevel((int)Achievement.DEFEAT_MONSTERS) == 1));
+                Click("Canvas/AchievementButton");
+                Assert.True(run.RunUntil(() => Open("AchievementPopup(Clone)"), 2f));
+                run.Run(0.5f);
+                AchievementCell cell = UnityEngine.Object.FindObjectsOfType<AchievementCell>().Single(c => c.RowNumber == (int)Achievement.DEFEAT_MONSTERS);
+                Assert.Equal("+1", cell.transform.Find("reward").GetComponent<Text>().text);
+                cell.transform.Find("collectButton").GetComponent<Button>().onClick.Invoke();
+                Assert.Equal(gems + 1, DataCenter.Instance.PremiumCurrency);
+                Assert.Equal(1, GameSave.GetAchievementRewardLevel((int)Achievement.DEFEAT_MONSTERS));
+                cell.OnButtonClick();
+                Assert.Equal(gems + 1, DataCenter.Instance.PremiumCurrency);
+            }
+        }
+
+        [Fact]
+        public void GoldFinishesTheFirstTaskStepAndTheTaskPopupLeadsOnToTheNextTask()
+        {
+            using (var run = StartWith(() => GameSave.MainCurrency = 1000))
+            {
+                var preview = Engine.Find("Canvas/TaskHandler/TaskPreview/textProgress").GetComponent<TMPro.TextMeshProUGUI>();
+                Assert.Equal("Gold\n0/50", preview.text);
+                Assert.True(run.TapUntil(() => TaskPopup.IsShowing, 50));
+                Click("Canvas/PopupContainer/TaskPopup(Clone)/Frame/closeButton");
+                Assert.True(run.RunUntil(() => !TaskPopup.IsShowing, 2f));
+                Assert.Equal("Level up\n0/5", preview.text);
+                Click("Canvas/MenuButtons/ButtonBG/bg1/MainHero");
+                run.Run(1f);
+                for (int i = 0; i < 5; i++) run.Find<MainHeroCell>().OnFirstClick();
+                Assert.True(run.RunUntil(() => Open("Canvas/PopupContainer/TaskPopup(Clone)/Frame/completedButton"), 2f));
+                Click("Canvas/PopupContainer/TaskPopup(Clone)/Frame/completedButton");
+                run.Run(1f);
+                Assert.Equal("Hire\n0/3", preview.text);
+                Assert.True(TaskPopup.IsShowing);
+                Assert.False(Open("Canvas/PopupContainer/TaskPopup(Clone)/Frame/completedButton"));
+                Click("Canvas/PopupContainer/TaskPopup(Clone)/Frame/closeButton");
+                Assert.True(run.RunUntil(() => !TaskPopup.IsShowing, 2f));
+            }
+        }
+
+        [Fact]
+        public void BadgesMarkAnAffordableHeroAndAnUnclaimedAchievement()
+        {
+            using (var run = StartWith(() => { PastTheTutorial(); GameSave.KilledMonster = 99; GameSave.MainCurrency = 1e6; }))
+            {
+                var heroes = Engine.Find("Canvas/MenuButtons/ButtonBG/bg2/Heroes").GetComponent<NoticeIcon>();
+                var achievements = Engine.Find("Canvas/AchievementButton").GetComponent<NoticeIcon>();
+                Assert.True(heroes.CurrentStatus);
+                Assert.False(achievements.CurrentStatus);
+                Assert.True(run.TapUntil(() => GameSave.GetAchievementLevel((int)Achievement.DEFEAT_MONSTERS) == 1));
+                Assert.True(achievements.CurrentStatus);
+                Assert.True(Open("Canvas/AchievementButton/New(Clone)"));
+                SceneInstance<ActionController>.Instance.CollectAchievementReward((int)Achievement.DEFEAT_MONSTERS);
+                Assert.False(achievements.CurrentStatus);
+                Assert.False(Open("Canvas/AchievementButton/New(Clone)"));
+            }
+        }
+
+        [Fact]
+        public void TheSettingsStatisticsPageShowsTheCountsOfPlay()
+        {
+            using (var run = NewGame())
+            {
+                run.Tap(30);
+                SceneInstance<MainUIController>.Instance.ShowSetting();
+                Assert.True(run.RunUntil(() => Open("SettingPopup(Clone)"), 2f));
+                run.Run(1f);
+                run.Find<SettingPopup>().SwitchPage((int)SettingPopup.SettingPage.Statistics);
+                run.Run(1f);
+                const string page = "Canvas/PopupContainer/SettingPopup(Clone)/Frame/StatisticsPage/";
+                Assert.Equal("30", TextAt(page + "totalHit"));
+                Assert.Equal(GameSave.KilledMonster.ToString(), TextAt(page + "totalMonsterDefeated"));
+                Assert.NotEqual("0", TextAt(page + "totalMonsterDefeated"));
+            }
+        }
+
+        [Fact]
+        public void ANewGameWalksTheTutorialFromTheTapStepToTheCommanderUpgrade()
+        {
+            using (var run = NewGame())
+            {
+                const string steps = "Canvas/TutorialController/";
+                Assert.True(run.RunUntil(() => Open(steps + "StepTap(Clone)"), 2f));
+                Assert.True(TutorialController.IsTutorial);
+                Click(steps + "StepTap(Clone)/TapButton");
+                Assert.Equal(1, GameSave.GeneralTutorial);
+                run.Run(0.1f);
+                Assert.False(Open(steps + "StepTap(Clone)"));
+                Assert.True(run.TapUntil(() => Open(steps + "GeneralStep(Clone)/MainHero(Clone)"), 100));
+                Click(steps + "GeneralStep(Clone)/MainHero(Clone)");
+                Assert.Equal(MenuContent.MainHero, MenuController.Instance.CurrentMenu);
+                Assert.True(run.RunUntil(() => Open(steps + "GeneralStep(Clone)/Button0(Clone)"), 2f));
+                int level = DataCenter.Instance.Vellafen.Level;
+                Click(steps + "GeneralStep(Clone)/Button0(Clone)");
+                Assert.Equal(level + 1, DataCenter.Instance.Vellafen.Level);
+                Assert.Equal(3, GameSave.GeneralTutorial);
+                Assert.Equal(1, GameSave.TaskTutorial);
+                run.Run(0.1f);
+                Assert.False(Open(steps + "GeneralStep(Clone)"));
+            }
+        }
+
+        [Fact]
+        public void TheRelicStepsEndTheTutorialAtTheFirstArtifact()
+        {
+            using (var run = StartWith(() => { GameSave.GeneralTutorial = 10; GameSave.TaskTutorial = 3; GameSave.Relics = 100; }))
+            {
+                const string steps = "Canvas/TutorialController/";
+                Assert.True(TutorialController.IsTutorial);
+                Assert.True(Open("Canvas/TutorialExtraUI(Clone)"));
+                SceneInstance<ActionController>.Instance.GainRelics(1);
+                Assert.True(run.RunUntil(() => Open("TutorialHints(Clone)"), 2f));
+                Assert.Equal(-1, GameSave.GeneralTutorial);
+                Click("Canvas/PopupContainer/TutorialHints(Clone)/Frame/confirmButton");
+                Assert.True(run.RunUntil(() => Open(steps + "GeneralStep(Clone)/Artifacts(Clone)"), 2f));
+                Click(steps + "GeneralStep(Clone)/Artifacts(Clone)");
+                Assert.Equal(MenuContent.Artifacts, MenuController.Instance.CurrentMenu);
+                Assert.True(run.RunUntil(() => Open(steps + "GeneralStep(Clone)/LevelUpButton(Clone)"), 2f));
+                Click(steps + "GeneralStep(Clone)/LevelUpButton(Clone)");
+                run.Run(0.1f);
+                Assert.False(TutorialController.IsTutorial);
+                Assert.False(Open("Canvas/TutorialController"));
+                Assert.False(Open("Canvas/TutorialExtraUI(Clone)"));
+                Click("Canvas/PopupContainer/TaskPopup(Clone)/Frame/closeButton");
+                Assert.True(run.RunUntil(() => run.Find<SpinPopup>() != null, 2f));
+            }
+        }
+
+        [Fact]
+        public void TheDailyRewardIsOfferedAfterADayAndItsClaimWaitsForTheNextDay()
+        {
+            using (var run = StartWith(PastTheTutorial))
+            {
+                const string button = "Canvas/MainUI/rewardButtonGroup/DailyRewardButton(Clone)";
+                Assert.True(run.RunUntil(() => Open(button)));
+                Click(button);
+                Assert.True(run.RunUntil(() => Open("DailyRewardPopup(Clone)"), 2f));
+                run.Run(0.5f);
+                long gems = DataCenter.Instance.PremiumCurrency;
+                Click("Canvas/PopupContainer/DailyRewardPopup(Clone)/Frame/collectButton");
+                Assert.Equal(1, GameSave.DailyRewardIndex);
+                Assert.InRange(GameSave.LastDailyRewardCollectTime, Now - 30, Now + 5);
+                Assert.False(Open(button));
+                Assert.True(run.RunUntil(() => DataCenter.Instance.PremiumCurrency == gems + 5, 10f));
+                run.Run(2f);
+                Assert.False(SceneInstance<DailyRewardHandler>.Instance.IsDailyRewardReady);
+                Assert.False(Open(button));
+                Assert.False(SceneInstance<DailyRewardHandler>.Instance.ClaimDailyReward());
+            }
+        }
+
+        [Fact]
+        public void TheFairyComesWhenItsCountdownEndsAndItsBonusIsCollectedFromThePopup()
+        {
+            using (var run = StartWith(() => GameSave.FairyCountDown = 1f))
+            {
+                const string button = "Canvas/ButtonLayoutGroupRight/FairyButton(Clone)";
+                Assert.True(run.RunUntil(() => TextAt(button + "/TimeText") == Localization.Get("txt_daily_bonus_collect_btn"), 3f));
+                Click(button);
+                Assert.True(run.RunUntil(() => Open("FairyPopup(Clone)"), 2f));
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<FairyPopup>());
+                FairyEffectData bonus = SceneInstance<FairyController>.Instance.FairyBonus;
+                Click("Canvas/PopupContainer/FairyPopup(Clone)/Frame/comfirmButton");
+                if (bonus.Price == "Video")
+                {
+                    Assert.True(run.RunUntil(() => Open("VideoRewardPopup(Clone)"), 5f));
+                    Click("Canvas/PopupContainer/VideoRewardPopup(Clone)/Frame/comfirmButton");
+                }
+                run.Run(1f);
+                GameSave.Save();
+                Assert.Equal(1, GameSave.GetFairy);
+                Assert.True(SceneInstance<FairyController>.Instance.FairyTimer.IsCounting);
+                Assert.NotEqual(Localization.Get("txt_daily_bonus_collect_btn"), TextAt(button + "/TimeText"));
+            }
+        }
+
+        [Fact]
+        public void AFilledLineOnTheBingoBoardGivesItsPrizeAndANewDayBringsANewBoard()
+        {
+            using (var run = NewGame())
+            {
+                BingoController bingo = BingoController.Instance;
+                for (int y = 0; y < 5; y++)
+                    if (y != 2) Assert.True(bingo.FillNumber(bingo.Bingo.Board[2, y]));
+                Assert.Equal(1, bingo.LineCount);
+                Assert.Equal("1", Engine.Find("Canvas/ButtonLayoutGroupRight/BingoButton/alter/newLineCount").GetComponent<TMPro.TextMeshProUGUI>().text);
+                Click("Canvas/ButtonLayoutGroupRight/BingoButton");
+                Assert.True(run.RunUntil(() => Open("BingoPrizesCollectPopup(Clone)"), 5f));
+                long gems = DataCenter.Instance.PremiumCurrency;
+                Click("Canvas/PopupContainer/BingoPrizesCollectPopup(Clone)/Frame/collectButton");
+                Assert.Equal(gems + 5, DataCenter.Instance.PremiumCurrency);
+                Assert.Equal(1, GameSave.BingoPoint);
+                Assert.Empty(bingo.Prizes.CachedPrizes);
+                Assert.False(Open("Canvas/ButtonLayoutGroupRight/BingoButton/alter"));
+                Engine.Quit();
+                GameSave.LastEffectiveServerGameTime = Now - 86400;
+                PlayerPrefs.Save();
+                Launch(run);
+                run.UntilBattle();
+                Assert.True(run.RunUntil(() => GameSave.TodayBingoHit == 0));
+                Assert.Equal(0, BingoController.Instance.LineCount);
+            }
+        }
+
+        [Fact]
+        public void ADroppedEventEggIsCollectedIntoABingoNumber()
+        {
+            using (var run = NewGame())
+            {
+                Transform eggs = EventCurrencyController.Instance.transform;
+                for (int i = 0; i < 1000 && eggs.childCount == 0; i++) SceneInstance<ActionController>.Instance.DropEventCurrency();
+                Assert.Equal(1, eggs.childCount);
+                GameObject egg = eggs.GetChild(0).gameObject;
+                egg.SendMessage("OnMouseDown");
+                run.Run(1f);
+                Assert.True(egg == null);
+                int number = int.Parse(TextAt("Canvas/UIEasterEggCollectAnimation/bingoNumber/number"));
+                Bingo board = BingoController.Instance.Bingo;
+                bool onBoard = Enumerable.Range(0, 25).Any(i => board.Board[i / 5, i % 5] == number && board.FilledBoard[i / 5, i % 5]);
+                Assert.Equal(onBoard ? 1 : 0, GameSave.TodayBingoHit);
+                Assert.True(Open(onBoard ? "Canvas/TopLayerTransitionHandler/hitAnimation" : "Canvas/TopLayerTransitionHandler/missAnimation"));
+            }
+        }
+    }
+}

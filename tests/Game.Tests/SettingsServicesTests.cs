@@ -1,0 +1,425 @@
+using System;
+using System.IO;
+using System.Linq;
+using CalviNor;
+using Evsarix.Appevent;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs 45 to 52, 54 and 55: the settings popup's switches, language, info pages and news, rating, cloud
+    /// save, game services, Facebook, local notifications and the back key, from the host's start.</summary>
+    public class SettingsServicesTests
+    {
+        const string Settings = "SettingPopup(Clone)/Frame/";
+
+        /// <summary>A tap on the object at the path, as the host's `click`: its Button, else its click handlers.</summary>
+        static void Click(string path)
+        {
+            GameObject go = Engine.Find(path);
+            Assert.True(go != null, "no active object at " + path);
+            var data = new PointerEventData(null);
+            Button button = go.GetComponent<Button>();
+            if (button != null)
+            {
+                button.OnPointerClick(data);
+                return;
+            }
+            foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+        }
+
+        static T Shown<T>(GameRun run) where T : UnityEngine.Object
+        {
+            Assert.True(run.RunUntil(() => run.Find<T>() != null, 3f), typeof(T).Name + " did not show");
+            run.Run(0.5f);
+            return run.Find<T>();
+        }
+
+        static SettingPopup OpenSettings(GameRun run, SettingPopup.SettingPage page = SettingPopup.SettingPage.MainPage)
+        {
+            Click("Canvas/settingButton");
+            SettingPopup popup = Shown<SettingPopup>(run);
+            if (page != SettingPopup.SettingPage.MainPage)
+            {
+                popup.SwitchPage((int)page);
+                run.Run(0.5f);
+            }
+            return popup;
+        }
+
+        static string Text(string path) { return Engine.Find(path).GetComponent<Text>().text; }
+
+        static string Description(Component popup) { return popup.transform.Find("Frame/descriptionText").GetComponent<Text>().text; }
+
+        [Fact]
+        public void SoundButtonsSwitchMusicEffectsAndVoiceAndTheNotificationButtonSwitchesReminders()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                OpenSettings(run);
+                Click(Settings + "MainPage/musicButton");
+                Click(Settings + "MainPage/sfxButton");
+                Click(Settings + "MainPage/voButton");
+                Click(Settings + "MainPage/notificationButton");
+                Assert.False(GameSave.MusicOn);
+                Assert.False(GameSave.SfxOn);
+                Assert.False(GameSave.VoiceOverOn);
+                Assert.False(GameSave.NotificationOn);
+                Assert.Equal("deactiveSprite", Engine.Find(Settings + "MainPage/musicButton").GetComponent<Image>().sprite.name);
+                Assert.Null(SoundManager.Instance.Play("UIButtonClick"));
+                Click(Settings + "MainPage/musicButton");
+                Click(Settings + "MainPage/notificationButton");
+                Assert.True(GameSave.MusicOn);
+                Assert.True(GameSave.NotificationOn);
+                Assert.Equal("normalSprite", Engine.Find(Settings + "MainPage/notificationButton").GetComponent<Image>().sprite.name);
+            }
+        }
+
+        [Fact]
+        public void WithoutAValidAgeNotificationsComeBackOnlyThroughTheMathGate()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                OpenSettings(run);
+                Click(Settings + "MainPage/notificationButton");
+                PluginWrapper.Instance.IsValidAge = false;
+                Click(Settings + "MainPage/notificationButton");
+                Shown<MathGatePopup>(run);
+                Assert.False(GameSave.NotificationOn);
+            }
+        }
+
+        [Fact]
+        public void ChoosingFrenchRedrawsTheLabelsAndIsSaved()
+        {
+            using (var run = new GameRun())
+            {
+                try
+                {
+                    run.UntilBattle();
+                    OpenSettings(run, SettingPopup.SettingPage.Language);
+                    Assert.Equal("Restore Purchases", Text(Settings + "MainPage/restoreButton/Label"));
+                    Click(Settings + "LanguagePage/French");
+                    Assert.Equal("Restaurer les achats", Text(Settings + "MainPage/restoreButton/Label"));
+                    Assert.Equal("French", GameSave.GameLanguage);
+                }
+                finally
+                {
+                    Localization.language = "English";
+                }
+            }
+        }
+
+        [Fact]
+        public void TheNewsLinksFollowTheLanguageAsCargoNamesThem()
+        {
+            using (var run = new GameRun(false))
+            {
+                Directory.CreateDirectory(run.DataFolder);
+                File.WriteAllText(Path.Combine(run.DataFolder, "cargo.json"),
+                    "{\"EventNews\":{\"English\":\"http://news.test/event-en\",\"French\":\"http://news.test/event-fr\"}}");
+                run.Start();
+                try
+                {
+                    run.UntilBattle();
+                    Assert.True(run.RunUntil(() => PluginWrapper.Instance.EventNewsLink == "http://news.test/event-en"));
+                    OpenSettings(run, SettingPopup.SettingPage.Language);
+                    Click(Settings + "LanguagePage/French");
+                    Assert.Equal("http://news.test/event-fr", PluginWrapper.Instance.EventNewsLink);
+                }
+                finally
+                {
+                    Localization.language = "English";
+                }
+            }
+        }
+
+        [Fact]
+        public void SupportAndInfoButtonsOpenTheirOverlaysWhileTheLoadingPopupWaits()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                OpenSettings(run);
+                AppEvents.Reported.Clear();
+                Click(Settings + "MainPage/supportButton");
+                Assert.NotNull(Shown<LoadingPopup>(run));
+                Assert.True(run.RunUntil(() => PluginWrapper.Instance.IsTakeoverEnd, 5f));
+                Assert.True(run.RunUntil(() => run.Find<LoadingPopup>() == null, 2f));
+                foreach (string button in new[] { "privacyButton", "moreAppsButton", "fbPageButton", "newsButton" })
+                {
+                    Click(Settings + "MainPage/" + button);
+                    run.Run(3f);
+                }
+                run.Find<SettingPopup>().SwitchPage((int)SettingPopup.SettingPage.Tutorial);
+                Click(Settings + "TutorialPage/tutorialButton");
+                run.Run(3f);
+                run.Find<SettingPopup>().SwitchPage((int)SettingPopup.SettingPage.Credits);
+                Click(Settings + "CreditsPage/creditsButton");
+                run.Run(3f);
+                var opened = new[] { "customersupport", "privacypolicy", "moreapps", "FBPage", "News_Eng", "Tutorial_Eng", "Credits" };
+                Assert.Equal(opened, AppEvents.Reported.Select(e => e.Name).Where(opened.Contains));
+                Assert.True(PluginWrapper.Instance.IsTakeoverEnd);
+                Assert.True(GameSave.SfxOn);
+            }
+        }
+
+        [Fact]
+        public void OfflineTheInfoButtonsOpenNothingAndSayThereIsNoInternet()
+        {
+            using (var run = new GameRun())
+            {
+                try
+                {
+                    run.UntilBattle();
+                    OpenSettings(run);
+                    AppEvents.Reported.Clear();
+                    Application.internetReachability = NetworkReachability.NotReachable;
+                    Click(Settings + "MainPage/supportButton");
+                    run.Run(2f);
+                    Assert.DoesNotContain(AppEvents.Reported, e => e.Name == "customersupport");
+                    Assert.Contains(Engine.AllGameObjects(), g => g.activeInHierarchy && g.name == "SimplePopup(Clone)");
+                }
+                finally
+                {
+                    Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSettingsNewsPageLoadsTheEventPageAndItsTabLoadsTheUpdatePage()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                OpenSettings(run, SettingPopup.SettingPage.WhatsNew);
+                WebViewObject view = Engine.Find(Settings + "WhatsNewPage/WebViewObject").GetComponent<WebViewObject>();
+                Assert.True(run.RunUntil(() => view.Url == PluginWrapper.Instance.EventNewsLink, 2f));
+                Assert.True(view.Visible);
+                Click(Settings + "WhatsNewPage/updateButton");
+                run.Run(0.2f);
+                Assert.Equal(PluginWrapper.Instance.UpdateNewsLink, view.Url);
+                Assert.Equal("blueButton", Engine.Find(Settings + "WhatsNewPage/updateButton").GetComponent<Image>().sprite.name);
+                run.Find<SettingPopup>().BackAction();
+                Assert.False(view.Visible);
+            }
+        }
+
+        [Fact]
+        public void UnreadNewsShowTheWhatsNewPopupUntilDontShowAgainIsTicked()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                Engine.Quit();
+                GameSave.GeneralTutorial = -1;
+                PlayerPrefs.Save();
+                File.WriteAllText(Path.Combine(run.DataFolder, "cargo.json"), "{\"NewsVersion\":3}");
+                run.Start();
+                run.UntilBattle();
+                Assert.True(run.RunUntil(() => PluginWrapper.Instance.NewsVersionNum == 3));
+                run.Find<WhatsNewHandler>().CheckAndDisplayWhatsNewPopup();
+                WhatsNewPopup popup = Shown<WhatsNewPopup>(run);
+                WebViewObject view = popup.GetComponentInChildren<WebViewObject>();
+                Assert.Equal(PluginWrapper.Instance.EventNewsLink, view.Url);
+                Assert.True(view.Visible);
+                popup.DontShowAgain();
+                popup.BackAction();
+                Assert.True(run.RunUntil(() => run.Find<WhatsNewPopup>() == null, 3f));
+                Assert.Equal(3, GameSave.NewsVersion);
+                run.Find<WhatsNewHandler>().CheckAndDisplayWhatsNewPopup();
+                run.Run(1f);
+                Assert.Null(run.Find<WhatsNewPopup>());
+            }
+        }
+
+        [Fact]
+        public void TheFiveHundredthKillAsksForARatingAndRatingEndsTheAsking()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                GameSave.TotalMonstersDefeated = 499;
+                Assert.True(run.TapUntil(() => GameSave.TotalMonstersDefeated >= 500));
+                Assert.Equal("Are you enjoying the game?", Description(Shown<HintsPopup>(run)));
+                Click("TutorialHints(Clone)/Frame/confirmButton");
+                run.Run(2f);
+                Assert.Equal("Would you rate the game?", Description(run.Find<HintsPopup>()));
+                AppEvents.Reported.Clear();
+                Click("TutorialHints(Clone)/Frame/confirmButton");
+                Assert.Equal(2, GameSave.RatingStatus);
+                Assert.Contains(AppEvents.Reported, e => e.Name == "Rate");
+            }
+        }
+
+        [Fact]
+        public void MaybeLaterAsksAgainAtTheNextFiveHundredKills()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                GameSave.TotalMonstersDefeated = 499;
+                Assert.True(run.TapUntil(() => GameSave.TotalMonstersDefeated >= 500));
+                Shown<HintsPopup>(run);
+                Click("TutorialHints(Clone)/Frame/confirmButton");
+                run.Run(2f);
+                Assert.Equal("Would you rate the game?", Description(run.Find<HintsPopup>()));
+                Click("TutorialHints(Clone)/Frame/dismissButton");
+                Assert.True(run.RunUntil(() => run.Find<HintsPopup>() == null, 3f));
+                Assert.Equal(1, GameSave.RatingStatus);
+                GameSave.TotalMonstersDefeated = 999;
+                Assert.True(run.TapUntil(() => GameSave.TotalMonstersDefeated >= 1000));
+                Assert.Equal("Having fun so far?", Description(Shown<HintsPopup>(run)));
+            }
+        }
+
+        [Fact]
+        public void DownloadingTheCloudSaveBringsBackTheUploadedProgressThroughTheReloadScene()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                run.Tap(30);
+                run.Run(3f);
+                double uploaded = DataCenter.Instance.MainCurrency;
+                Assert.True(uploaded > 0);
+                OpenSettings(run, SettingPopup.SettingPage.CloudSave);
+                Click(Settings + "CloudSavePage/uploadButton");
+                run.Run(0.5f);
+                Click("SimplePopup(Clone)/Frame/confirmButton");
+                Assert.True(run.RunUntil(() => GameSave.LastCloudUpdate != "-", 3f));
+                Assert.True(File.Exists(Path.Combine(run.DataFolder, "savedgames", GPGSController.ICouldSaveName + ".bin")));
+                run.Run(1f);
+                Click("SimplePopup(Clone)/Frame/confirmButton");
+                run.Run(1f);
+                run.Find<SettingPopup>().BackAction();
+                run.Find<SettingPopup>().BackAction();
+                run.Run(1f);
+                Assert.True(run.TapUntil(() => DataCenter.Instance.MainCurrency > uploaded + 5));
+                run.Run(3f);
+                OpenSettings(run, SettingPopup.SettingPage.CloudSave);
+                Click(Settings + "CloudSavePage/downloadButton");
+                Assert.True(run.RunUntil(() => Engine.Find("SimplePopup(Clone)/Frame/confirmButton") != null, 3f));
+                run.Run(0.5f);
+                Assert.Null(run.Find<LoadingPopup>());
+                PGCloudSavedGameManager.IsGameSaveRestored = false;
+                Click("SimplePopup(Clone)/Frame/confirmButton");
+                Assert.True(run.RunUntil(() => PGCloudSavedGameManager.IsGameSaveRestored, 3f));
+                run.UntilBattle();
+                Assert.InRange(DataCenter.Instance.MainCurrency, uploaded, uploaded + 5);
+            }
+        }
+
+        [Fact]
+        public void GameServicesSignOutAndInAndOpenLeaderboardsAndAchievements()
+        {
+            using (var run = new GameRun())
+            {
+                var log = new StringWriter();
+                try
+                {
+                    run.UntilBattle();
+                    Assert.True(Social.localUser.authenticated);
+                    UnityEngine.Debug.Output = log;
+                    Click("Canvas/gameServicesButton");
+                    Shown<GameServicesPopup>(run);
+                    Click("GameServicesPopup(Clone)/Frame/MainPage/loginButton");
+                    Assert.False(Social.localUser.authenticated);
+                    Assert.True(run.RunUntil(() => run.Find<GameServicesPopup>() == null, 3f));
+                    Click("Canvas/gameServicesButton");
+                    Shown<GameServicesPopup>(run);
+                    Assert.Equal("Log In", Text("GameServicesPopup(Clone)/Frame/MainPage/loginButton/Label"));
+                    Click("GameServicesPopup(Clone)/Frame/MainPage/leaderboardsButton");
+                    Assert.True(Social.localUser.authenticated);
+                    Click("GameServicesPopup(Clone)/Frame/MainPage/achievementsButton");
+                    Assert.Contains("leaderboard UI shown", log.ToString());
+                    Assert.Contains("achievements UI shown", log.ToString());
+                }
+                finally
+                {
+                    UnityEngine.Debug.Output = TextWriter.Null;
+                }
+            }
+        }
+
+        [Fact]
+        public void FacebookLogsInAndOutInvitesFriendsAndSharesTheStatistics()
+        {
+            using (var run = new GameRun())
+            {
+                try
+                {
+                    run.UntilBattle();
+                    OpenSettings(run, SettingPopup.SettingPage.Facebook);
+                    string page = Settings + "FacebookPage/";
+                    Click(page + "loginButton");
+                    Assert.True(Facebook.Unity.FB.IsLoggedIn);
+                    run.Run(0.2f);
+                    Assert.Equal("Log Out", Engine.Find(page + "loginButton/Label").GetComponent<TMPro.TextMeshProUGUI>().text);
+                    Click(page + "inviteButton");
+                    Assert.True(SocialMenu.Instance.IsReadPermissionGranted());
+                    AppEvents.Reported.Clear();
+                    Click(page + "selfieButton");
+                    Assert.True(run.RunUntil(() => AppEvents.Reported.Any(e => e.Name == "Share_Statistics"), 2f));
+                    run.Run(1f);
+                    Click(page + "shareButton");
+                    FacebookSharePopup share = Shown<FacebookSharePopup>(run);
+                    Assert.Equal(GameSave.TotalMonstersDefeated.ToString(), share.transform.Find("monsterDefeatedText").GetComponent<TMPro.TextMeshProUGUI>().text);
+                    share.BackAction();
+                    run.Run(1f);
+                    OpenSettings(run, SettingPopup.SettingPage.Facebook);
+                    Click(page + "loginButton");
+                    Assert.False(Facebook.Unity.FB.IsLoggedIn);
+                }
+                finally
+                {
+                    Facebook.Unity.FB.LogOut();
+                }
+            }
+        }
+
+        [Fact]
+        public void PausingSchedulesTheGoldRemindersOutsideQuietHoursAndNoneWhenSwitchedOff()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                int hour = DateTime.Now.Hour;
+                int expected = new[] { 6, 12 }.Count(h => hour + h >= 9 && hour + h <= 21);
+                Engine.SetPaused(true);
+                Assert.Equal(expected, Pushwoosh.Instance.LocalNotifications.Count);
+                Assert.All(Pushwoosh.Instance.LocalNotifications, n => Assert.Contains("gold is waiting", n.Key));
+                Engine.SetPaused(false);
+                GameSave.NotificationOn = false;
+                Engine.SetPaused(true);
+                Assert.Empty(Pushwoosh.Instance.LocalNotifications);
+            }
+        }
+
+        [Fact]
+        public void TheBackKeyClosesTheTopPopupOrAsksToQuit()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                OpenSettings(run, SettingPopup.SettingPage.Language);
+                Engine.PressKey(KeyCode.Escape);
+                run.Run(1.5f);
+                Assert.NotNull(run.Find<SettingPopup>());
+                Engine.PressKey(KeyCode.Escape);
+                Assert.True(run.RunUntil(() => run.Find<SettingPopup>() == null, 3f));
+                Engine.PressKey(KeyCode.Escape);
+                SimplePopup quit = Shown<SimplePopup>(run);
+                Assert.Equal("Quit", quit.transform.Find("Frame/Title/titleText").GetComponent<Text>().text);
+                Click("SimplePopup(Clone)/Frame/confirmButton");
+                Assert.True(Engine.QuitRequested);
+            }
+        }
+    }
+}
