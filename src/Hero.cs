@@ -39,6 +39,7 @@ public class Hero : BaseHero
     {
         if (IsAlive)
         {
+            SceneInstance<ActionController>.Instance.HeroUniqueAttack(Id);
         }
     }
 

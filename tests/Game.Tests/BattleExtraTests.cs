@@ -291,7 +291,9 @@ namespace Game.Tests
                 HeroAnimationHandler.UniqueSkillExecuting = true;
                 try { Assert.Null(DataCenter.Instance.IsUniqueSkill()); }
                 finally { HeroAnimationHandler.UniqueSkillExecuting = false; }
+                double hp = DataCenter.Instance.CurrentEnemy.Hp;
                 DataCenter.Instance.ExecuteUniqueSkill();
+                Assert.True(DataCenter.Instance.CurrentEnemy.Hp < hp);
                 Assert.Empty(Engine.Errors);
             }
         }
