@@ -4,40 +4,14 @@ using CalviNor;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.GameRun;
+
 namespace Game.Tests
 {
     /// <summary>Jobs 21, 22, 24 to 27: prestige, drawing, salvaging and browsing artifacts, drawing weapons and the
     /// weapon collection, from the host's start with the state set through the save before a restart.</summary>
     public class ArtifactWeaponTests
     {
-        /// <summary>Starts, quits, sets the save and starts again, as a later launch of the same game.</summary>
-        static GameRun StartWith(Action setSave)
-        {
-            var run = new GameRun();
-            run.UntilBattle();
-            Engine.Quit();
-            setSave();
-            PlayerPrefs.Save();
-            run.Start();
-            run.UntilBattle();
-            return run;
-        }
-
-        /// <summary>A tap on the button at the path, as the host's `click`.</summary>
-        static void Click(string path)
-        {
-            GameObject go = Engine.Find(path);
-            Assert.NotNull(go);
-            go.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        }
-
-        static T Shown<T>(GameRun run) where T : UnityEngine.Object
-        {
-            Assert.True(run.RunUntil(() => run.Find<T>() != null, 3f), typeof(T).Name + " did not show");
-            run.Run(0.5f);
-            return run.Find<T>();
-        }
-
         static void OpenArtifactMenu(GameRun run)
         {
             run.Find<MenuController>().SwitchMenu(3);
@@ -52,7 +26,7 @@ namespace Game.Tests
                 long relics = DataCenter.Instance.GetPrestigeBonus(true);
                 Assert.True(relics > 0);
                 Click("Canvas/Menus/ActiveSkill/timeTravelSkillButton");
-                Shown<PrestigePopup>(run).Comfirm();
+                run.Shown<PrestigePopup>().Comfirm();
                 Assert.True(run.RunUntil(() => Engine.SceneName == "PrestigeScene", 5f));
                 run.UntilBattle();
                 Assert.Equal(1, GameSave.PrestigeTimes);
@@ -69,7 +43,7 @@ namespace Game.Tests
             {
                 OpenArtifactMenu(run);
                 Click("Canvas/Menus/Artifacts/ArtifactButton/LevelUpButton");
-                Shown<SpinPopup>(run).StartSpin();
+                run.Shown<SpinPopup>().StartSpin();
                 Assert.Single(DataCenter.Instance.ArtifactsList);
                 Assert.True(DataCenter.Instance.Relics < 100);
                 Assert.True(run.RunUntil(() => Engine.Find("Canvas/SpinResultHandler/resultIconEffect") != null, 3f));
@@ -88,7 +62,7 @@ namespace Game.Tests
             {
                 OpenArtifactMenu(run);
                 Click("Canvas/Menus/Artifacts/ArtifactButton/LevelUpButton");
-                Shown<SpinPopup>(run).StartSpin();
+                run.Shown<SpinPopup>().StartSpin();
                 run.Run(2f);
                 Click("Canvas/SpinResultHandler/resultIconEffect");
                 run.Run(1f);
@@ -96,8 +70,8 @@ namespace Game.Tests
                 int id = DataCenter.Instance.ArtifactsList[0];
                 long gems, refund;
                 Assert.True(DataCenter.Instance.CheckSellArtifactPrice(id, out gems, out refund));
-                Shown<ArtifactCell>(run).OnCellButtonClick();
-                Shown<ArtifactPopup>(run);
+                run.Shown<ArtifactCell>().OnCellButtonClick();
+                run.Shown<ArtifactPopup>();
                 Click("Canvas/PopupContainer/ArtifactPopup(Clone)/Frame/sellButton");
                 Assert.Empty(DataCenter.Instance.ArtifactsList);
                 Assert.Equal(0, GameSave.GetArtifactLevel(id));
@@ -114,7 +88,7 @@ namespace Game.Tests
                 run.UntilBattle();
                 OpenArtifactMenu(run);
                 Click("Canvas/Menus/Artifacts/ArtifactListButton");
-                Shown<ArtifactListPopup>(run);
+                run.Shown<ArtifactListPopup>();
                 run.Run(1f);
                 var name = "Canvas/PopupContainer/ArtifactListPopup(Clone)/Frame/DetailPage/artifactName";
                 foreach (int index in new[] { 3, 10 })
@@ -135,13 +109,13 @@ namespace Game.Tests
             using (var run = StartWith(() => GameSave.WeaponPoints = 12))
             {
                 Click("Canvas/MainUI/rewardButtonGroup/WeaponUpgrade(Clone)");
-                Shown<WeaponSpinPopup>(run).StartSpin();
+                run.Shown<WeaponSpinPopup>().StartSpin();
                 Assert.Equal(2, DataCenter.Instance.WeaponPoint);
                 Assert.Equal(10, DataCenter.WeaponDataDic.Keys.Sum(GameSave.GetWeaponLevel));
                 Assert.True(run.RunUntil(() => Engine.Find("Canvas/SpinResultHandler/weaponResultMenu/weaponResultCenterPoint") != null, 3f));
                 run.Run(3f);
                 Click("Canvas/SpinResultHandler/weaponResultMenu/showResultPopup");
-                Shown<WeaponResultPopup>(run);
+                run.Shown<WeaponResultPopup>();
                 run.Run(1f);
                 Click("Canvas/SpinResultHandler/resultCanvas/WeaponResultPopup(Clone)/Frame/spinAgainButton");
                 run.Run(1f);
@@ -160,12 +134,12 @@ namespace Game.Tests
             {
                 var cell = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Cells/WeaponCell"), Engine.Find("Canvas").transform);
                 cell.GetComponent<WeaponCell>().ShowWeaponListPopup();
-                Shown<WeaponListPopup>(run);
+                run.Shown<WeaponListPopup>();
                 run.Run(1f);
                 var icons = UnityEngine.Object.FindObjectsOfType<WeaponListIcon>();
                 Assert.Equal(DataCenter.WeaponDataDic.Count, icons.Length);
                 icons.First(i => i.Id == 3).ShowWeaponDetail();
-                Shown<WeaponDetailPopup>(run);
+                run.Shown<WeaponDetailPopup>();
                 Assert.Equal("2", Engine.Find("WeaponDetailPopup(Clone)/weaponLevel").GetComponent<UnityEngine.UI.Text>().text);
             }
         }

@@ -4,25 +4,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.GameRun;
+
 namespace Game.Tests
 {
     /// <summary>Jobs 10, 11, 12, 19 and 20: weak points, drawn gestures, hero death and revive, the active skills and
     /// the heroes' unique skills.</summary>
     public class BattleExtraTests
     {
-        /// <summary>Plays to the battle, quits, changes the save and starts again, as a player coming back would. The
-        /// change comes after the old objects are gone, so that none of them saves over it.</summary>
-        static void Restart(GameRun run, Action changeSave)
-        {
-            run.UntilBattle();
-            Engine.Quit();
-            Engine.Shutdown();
-            changeSave();
-            GameSave.Save();
-            run.Start();
-            run.UntilBattle();
-        }
-
         /// <summary>Records the kinds of hit that reach the monster while the action runs.</summary>
         static List<AttackType> HitsDuring(Action action)
         {
@@ -65,7 +54,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                Restart(run, () => GameSave.SetHeroLevel(1, 0)); // no hero kills the monster meanwhile
+                run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero kills the monster meanwhile
                 var generator = run.Find<WeakPointGenerator>();
                 Assert.True(run.RunUntil(() => MovingWeakPoint(generator) != null, 40f));
                 WeakPointHandler first = MovingWeakPoint(generator);
@@ -129,7 +118,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                Restart(run, () =>
+                run.Restart(() =>
                 {
                     GameSave.TotalRound = 4; // the last round of the first region, near its boss
                     GameSave.EnemyIndex = 9;
@@ -153,7 +142,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                Restart(run, () => { GameSave.SetActiveSkillLevel((int)SkillId.HeroicLeap, 1); GameSave.PremiumCurrency = 100; });
+                run.Restart(() => { GameSave.SetActiveSkillLevel((int)SkillId.HeroicLeap, 1); GameSave.PremiumCurrency = 100; });
                 int wounded = -1;
                 CalviNor.MethodInt record = id => wounded = id;
                 ActionController.OnHeroDead += record;
@@ -200,7 +189,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                Restart(run, () => { for (int id = 0; id < 10; id++) GameSave.SetActiveSkillLevel(id, 1); });
+                run.Restart(() => { for (int id = 0; id < 10; id++) GameSave.SetActiveSkillLevel(id, 1); });
                 Assert.Equal(10, SkillButtons.Count);
                 DataCenter data = DataCenter.Instance;
                 int[] modifierSkills = { (int)SkillId.WeakPoint, (int)SkillId.GoldMagnet, (int)SkillId.RapidFire, (int)SkillId.MonsterGoldIncrease };
@@ -243,7 +232,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                Restart(run, () =>
+                run.Restart(() =>
                 {
                     GameSave.SetActiveSkillLevel((int)SkillId.RapidFire, 1);
                     GameSave.SetActiveSkillCoolDownTime((int)SkillId.RapidFire, 3);
@@ -263,7 +252,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                Restart(run, () => { foreach (SkillId id in new[] { SkillId.GoldMagnet, SkillId.Abjuration, SkillId.Energize }) GameSave.SetActiveSkillLevel((int)id, 1); });
+                run.Restart(() => { foreach (SkillId id in new[] { SkillId.GoldMagnet, SkillId.Abjuration, SkillId.Energize }) GameSave.SetActiveSkillLevel((int)id, 1); });
                 var cooldowns = ActiveEffectController.Instance.CoolDownTimer;
                 SkillButtons[(int)SkillId.Energize].OnButtonClick();
                 SkillButtons[(int)SkillId.GoldMagnet].OnButtonClick();
@@ -279,7 +268,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                Restart(run, () =>
+                run.Restart(() =>
                 {
                     GameSave.WeaponCollectionLevel = 90; // the skill always triggers
                     GameSave.SetHeroLevel(2, 5);

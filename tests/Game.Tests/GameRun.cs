@@ -20,8 +20,60 @@ namespace Game.Tests
             if (start) Start();
         }
 
-        /// <summary>Starts (or starts again, as a new launch) on the same data folder.</summary>
-        public void Start() { Engine.Start(DataFolder); }
+        /// <summary>Starts (or starts again, as a new launch) on the same data folder, with the statics a new process
+        /// of the game begins with.</summary>
+        public void Start()
+        {
+            TutorialController.IsTutorial = false;
+            TaskPopup.IsShowing = false;
+            Engine.Start(DataFolder);
+        }
+
+        /// <summary>A later launch of the same game: into the battle, quit, the objects gone, the save changed, and in
+        /// again.</summary>
+        public void Restart(Action changeSave)
+        {
+            UntilBattle();
+            Engine.Quit();
+            Engine.Shutdown();
+            changeSave();
+            PlayerPrefs.Save();
+            Start();
+            UntilBattle();
+        }
+
+        /// <summary>A new game launched again with the save changed.</summary>
+        public static GameRun StartWith(Action changeSave)
+        {
+            var run = new GameRun();
+            run.Restart(changeSave);
+            return run;
+        }
+
+        /// <summary>A tap on the object at the path, as the host's `click`: its Button, else its click handlers.</summary>
+        public static void Click(string path)
+        {
+            GameObject go = Engine.Find(path);
+            Assert.True(go != null, "no active object at " + path);
+            var data = new UnityEngine.EventSystems.PointerEventData(null);
+            var button = go.GetComponent<UnityEngine.UI.Button>();
+            if (button != null)
+            {
+                button.OnPointerClick(data);
+                return;
+            }
+            foreach (UnityEngine.EventSystems.IPointerClickHandler h in go.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>()) h.OnPointerClick(data);
+        }
+
+        public static bool Open(string path) { return Engine.Find(path) != null; }
+
+        /// <summary>Waits for an object of the type to show and lets its opening run.</summary>
+        public T Shown<T>() where T : UnityEngine.Object
+        {
+            Assert.True(RunUntil(() => Find<T>() != null, 3f), typeof(T).Name + " did not show");
+            Run(0.5f);
+            return Find<T>();
+        }
 
         public void Run(float seconds) { Engine.Run(seconds); }
 

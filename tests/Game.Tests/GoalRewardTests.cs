@@ -5,6 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.GameRun;
+
 namespace Game.Tests
 {
     /// <summary>Jobs 28 to 34, 36 and 37: achievements, tasks, the first-run tutorial, notice badges, statistics, the
@@ -14,30 +16,9 @@ namespace Game.Tests
     {
         static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
-        /// <summary>A launch of the game in a new process: the statics the game keeps between scenes start unset.</summary>
-        static void Launch(GameRun run)
-        {
-            TutorialController.IsTutorial = false;
-            TaskPopup.IsShowing = false;
-            run.Start();
-        }
-
         static GameRun NewGame()
         {
-            var run = new GameRun(false);
-            Launch(run);
-            run.UntilBattle();
-            return run;
-        }
-
-        /// <summary>Starts a new game, quits, sets the save and starts again, as a later launch of the same game.</summary>
-        static GameRun StartWith(Action setSave)
-        {
-            GameRun run = NewGame();
-            Engine.Quit();
-            setSave();
-            PlayerPrefs.Save();
-            Launch(run);
+            var run = new GameRun();
             run.UntilBattle();
             return run;
         }
@@ -48,16 +29,6 @@ namespace Game.Tests
             GameSave.GeneralTutorial = -1;
             GameSave.TaskTutorial = -1;
         }
-
-        /// <summary>A tap on the button at the path, as the host's `click`.</summary>
-        static void Click(string path)
-        {
-            GameObject go = Engine.Find(path);
-            Assert.True(go != null, "no active object at " + path);
-            go.GetComponent<Button>().onClick.Invoke();
-        }
-
-        static bool Open(string path) { return Engine.Find(path) != null; }
 
         static string TextAt(string path) { return Engine.Find(path)?.GetComponent<Text>()?.text; }
 
@@ -263,7 +234,7 @@ namespace Game.Tests
                 Engine.Quit();
                 GameSave.LastEffectiveServerGameTime = Now - 86400;
                 PlayerPrefs.Save();
-                Launch(run);
+                run.Start();
                 run.UntilBattle();
                 Assert.True(run.RunUntil(() => GameSave.TodayBingoHit == 0));
                 Assert.Equal(0, BingoController.Instance.LineCount);

@@ -8,6 +8,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.GameRun;
+
 namespace Game.Tests
 {
     /// <summary>Jobs 45 to 52, 54 and 55: the settings popup's switches, language, info pages and news, rating, cloud
@@ -16,32 +18,10 @@ namespace Game.Tests
     {
         const string Settings = "SettingPopup(Clone)/Frame/";
 
-        /// <summary>A tap on the object at the path, as the host's `click`: its Button, else its click handlers.</summary>
-        static void Click(string path)
-        {
-            GameObject go = Engine.Find(path);
-            Assert.True(go != null, "no active object at " + path);
-            var data = new PointerEventData(null);
-            Button button = go.GetComponent<Button>();
-            if (button != null)
-            {
-                button.OnPointerClick(data);
-                return;
-            }
-            foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
-        }
-
-        static T Shown<T>(GameRun run) where T : UnityEngine.Object
-        {
-            Assert.True(run.RunUntil(() => run.Find<T>() != null, 3f), typeof(T).Name + " did not show");
-            run.Run(0.5f);
-            return run.Find<T>();
-        }
-
         static SettingPopup OpenSettings(GameRun run, SettingPopup.SettingPage page = SettingPopup.SettingPage.MainPage)
         {
             Click("Canvas/settingButton");
-            SettingPopup popup = Shown<SettingPopup>(run);
+            SettingPopup popup = run.Shown<SettingPopup>();
             if (page != SettingPopup.SettingPage.MainPage)
             {
                 popup.SwitchPage((int)page);
@@ -89,7 +69,7 @@ namespace Game.Tests
                 Click(Settings + "MainPage/notificationButton");
                 PluginWrapper.Instance.IsValidAge = false;
                 Click(Settings + "MainPage/notificationButton");
-                Shown<MathGatePopup>(run);
+                run.Shown<MathGatePopup>();
                 Assert.False(GameSave.NotificationOn);
             }
         }
@@ -148,7 +128,7 @@ namespace Game.Tests
                 OpenSettings(run);
                 AppEvents.Reported.Clear();
                 Click(Settings + "MainPage/supportButton");
-                Assert.NotNull(Shown<LoadingPopup>(run));
+                Assert.NotNull(run.Shown<LoadingPopup>());
                 Assert.True(run.RunUntil(() => PluginWrapper.Instance.IsTakeoverEnd, 5f));
                 Assert.True(run.RunUntil(() => run.Find<LoadingPopup>() == null, 2f));
                 foreach (string button in new[] { "privacyButton", "moreAppsButton", "fbPageButton", "newsButton" })
@@ -225,7 +205,7 @@ namespace Game.Tests
                 run.UntilBattle();
                 Assert.True(run.RunUntil(() => PluginWrapper.Instance.NewsVersionNum == 3));
                 run.Find<WhatsNewHandler>().CheckAndDisplayWhatsNewPopup();
-                WhatsNewPopup popup = Shown<WhatsNewPopup>(run);
+                WhatsNewPopup popup = run.Shown<WhatsNewPopup>();
                 WebViewObject view = popup.GetComponentInChildren<WebViewObject>();
                 Assert.Equal(PluginWrapper.Instance.EventNewsLink, view.Url);
                 Assert.True(view.Visible);
@@ -247,7 +227,7 @@ namespace Game.Tests
                 run.UntilBattle();
                 GameSave.TotalMonstersDefeated = 499;
                 Assert.True(run.TapUntil(() => GameSave.TotalMonstersDefeated >= 500));
-                Assert.Equal("Are you enjoying the game?", Description(Shown<HintsPopup>(run)));
+                Assert.Equal("Are you enjoying the game?", Description(run.Shown<HintsPopup>()));
                 Click("TutorialHints(Clone)/Frame/confirmButton");
                 run.Run(2f);
                 Assert.Equal("Would you rate the game?", Description(run.Find<HintsPopup>()));
@@ -266,7 +246,7 @@ namespace Game.Tests
                 run.UntilBattle();
                 GameSave.TotalMonstersDefeated = 499;
                 Assert.True(run.TapUntil(() => GameSave.TotalMonstersDefeated >= 500));
-                Shown<HintsPopup>(run);
+                run.Shown<HintsPopup>();
                 Click("TutorialHints(Clone)/Frame/confirmButton");
                 run.Run(2f);
                 Assert.Equal("Would you rate the game?", Description(run.Find<HintsPopup>()));
@@ -275,7 +255,7 @@ namespace Game.Tests
                 Assert.Equal(1, GameSave.RatingStatus);
                 GameSave.TotalMonstersDefeated = 999;
                 Assert.True(run.TapUntil(() => GameSave.TotalMonstersDefeated >= 1000));
-                Assert.Equal("Having fun so far?", Description(Shown<HintsPopup>(run)));
+                Assert.Equal("Having fun so far?", Description(run.Shown<HintsPopup>()));
             }
         }
 
@@ -328,12 +308,12 @@ namespace Game.Tests
                     Assert.True(Social.localUser.authenticated);
                     UnityEngine.Debug.Output = log;
                     Click("Canvas/gameServicesButton");
-                    Shown<GameServicesPopup>(run);
+                    run.Shown<GameServicesPopup>();
                     Click("GameServicesPopup(Clone)/Frame/MainPage/loginButton");
                     Assert.False(Social.localUser.authenticated);
                     Assert.True(run.RunUntil(() => run.Find<GameServicesPopup>() == null, 3f));
                     Click("Canvas/gameServicesButton");
-                    Shown<GameServicesPopup>(run);
+                    run.Shown<GameServicesPopup>();
                     Assert.Equal("Log In", Text("GameServicesPopup(Clone)/Frame/MainPage/loginButton/Label"));
                     Click("GameServicesPopup(Clone)/Frame/MainPage/leaderboardsButton");
                     Assert.True(Social.localUser.authenticated);
@@ -369,7 +349,7 @@ namespace Game.Tests
                     Assert.True(run.RunUntil(() => AppEvents.Reported.Any(e => e.Name == "Share_Statistics"), 2f));
                     run.Run(1f);
                     Click(page + "shareButton");
-                    FacebookSharePopup share = Shown<FacebookSharePopup>(run);
+                    FacebookSharePopup share = run.Shown<FacebookSharePopup>();
                     Assert.Equal(GameSave.TotalMonstersDefeated.ToString(), share.transform.Find("monsterDefeatedText").GetComponent<TMPro.TextMeshProUGUI>().text);
                     share.BackAction();
                     run.Run(1f);
@@ -415,7 +395,7 @@ namespace Game.Tests
                 Engine.PressKey(KeyCode.Escape);
                 Assert.True(run.RunUntil(() => run.Find<SettingPopup>() == null, 3f));
                 Engine.PressKey(KeyCode.Escape);
-                SimplePopup quit = Shown<SimplePopup>(run);
+                SimplePopup quit = run.Shown<SimplePopup>();
                 Assert.Equal("Quit", quit.transform.Find("Frame/Title/titleText").GetComponent<Text>().text);
                 Click("SimplePopup(Clone)/Frame/confirmButton");
                 Assert.True(Engine.QuitRequested);

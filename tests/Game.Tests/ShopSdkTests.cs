@@ -7,6 +7,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.GameRun;
+
 namespace Game.Tests
 {
     /// <summary>Jobs 35, 38 to 40, 42 to 44 and 53: video rewards, power core toys, event bundles, gifted credits, the
@@ -14,16 +16,6 @@ namespace Game.Tests
     public class ShopSdkTests
     {
         static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-
-        /// <summary>A tap on a button, as the host's `click PATH`.</summary>
-        static void Click(string path)
-        {
-            GameObject go = Engine.Find(path);
-            Assert.True(go != null, "no active object at " + path);
-            go.GetComponent<Button>().onClick.Invoke();
-        }
-
-        static bool Open(string name) { return Engine.Find(name) != null; }
 
         /// <summary>The text of an open simple popup with this title, or null.</summary>
         static string PopupText(string title)
