@@ -19,7 +19,7 @@ namespace Game.Tests
                 Assert.True(DataCenter.AllDataReady);
                 Assert.Equal(1, DataCenter.Instance.CurrentStage.CurrentRound);
                 Assert.Equal(0, DataCenter.Instance.MainCurrency);
-                Assert.Equal(EnemyType.NormalMonster, DataCenter.Instance.CurrentEnemy.Type);
+                Assert.NotEqual(EnemyType.Boss, DataCenter.Instance.CurrentEnemy.Type); // a monster of the wave, or its chest
                 Assert.Empty(Engine.Errors);
             }
         }
