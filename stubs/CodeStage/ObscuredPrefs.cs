@@ -35,13 +35,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static int GetInt(string key, int defaultValue)
         {
-            string raw = PlayerPrefs.GetRaw(key);
-            return raw != null && int.TryParse(raw, NumberStyles.Integer, Invariant, out int value) ? value : defaultValue;
+            return PlayerPrefs.GetInt(key, defaultValue);
         }
 
         public static void SetInt(string key, int value)
         {
-            PlayerPrefs.SetRaw(key, value.ToString(Invariant));
+            PlayerPrefs.SetInt(key, value);
         }
 
         public static long GetLong(string key)
@@ -67,13 +66,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static float GetFloat(string key, float defaultValue)
         {
-            string raw = PlayerPrefs.GetRaw(key);
-            return raw != null && float.TryParse(raw, NumberStyles.Float, Invariant, out float value) ? value : defaultValue;
+            return PlayerPrefs.GetFloat(key, defaultValue);
         }
 
         public static void SetFloat(string key, float value)
         {
-            PlayerPrefs.SetRaw(key, value.ToString("R", Invariant));
+            PlayerPrefs.SetFloat(key, value);
         }
 
         public static double GetDouble(string key)
@@ -115,12 +113,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static string GetString(string key, string defaultValue)
         {
-            return PlayerPrefs.GetRaw(key) ?? defaultValue;
+            return PlayerPrefs.GetString(key, defaultValue);
         }
 
         public static void SetString(string key, string value)
         {
-            PlayerPrefs.SetRaw(key, value ?? "");
+            PlayerPrefs.SetString(key, value);
         }
     }
 }

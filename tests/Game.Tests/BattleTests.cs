@@ -67,14 +67,12 @@ namespace Game.Tests
                 run.UntilBattle();
                 Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
                 Assert.InRange(GameSave.LastEffectiveServerGameTime, Now - 30, Now + 5);
-                GameSave.TodayBingoHit = 5;
-                GameSave.PowerCoreRewardAvailabilities = 0;
-                GameSave.LastEffectiveServerGameTime = Now - 86400;
-                Engine.Quit();
-                GameSave.LastEffectiveServerGameTime = Now - 86400;
-                GameSave.Save();
-                run.Start();
-                run.UntilBattle();
+                run.Restart(() =>
+                {
+                    GameSave.TodayBingoHit = 5;
+                    GameSave.PowerCoreRewardAvailabilities = 0;
+                    GameSave.LastEffectiveServerGameTime = Now - 86400;
+                });
                 Assert.True(run.RunUntil(() => GameSave.TodayBingoHit == 0));
                 Assert.Equal(~0, GameSave.PowerCoreRewardAvailabilities);
             }
@@ -87,12 +85,11 @@ namespace Game.Tests
             {
                 run.UntilBattle();
                 Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
-                Engine.Quit();
-                GameSave.LastEffectiveServerGameTime = Now - 1000;
-                GameSave.GeneralTutorial = -1; // no offline gold while the first-run tutorial runs
-                GameSave.Save();
-                run.Start();
-                run.UntilBattle();
+                run.Restart(() =>
+                {
+                    GameSave.LastEffectiveServerGameTime = Now - 1000;
+                    GameSave.GeneralTutorial = -1; // no offline gold while the first-run tutorial runs
+                });
                 Assert.True(run.RunUntil(() => GameSave.OfflineBonus > 0));
                 double bonus = GameSave.OfflineBonus;
                 SceneInstance<MainUIController>.Instance.CollectOfflineBonus(false);
@@ -134,11 +131,7 @@ namespace Game.Tests
             using (var run = new GameRun())
             {
                 run.UntilBattle();
-                Engine.Quit();
-                GameSave.SetHeroLevel(1, 0); // no hero fights, so the boss outlives its timer
-                GameSave.Save();
-                run.Start();
-                run.UntilBattle();
+                run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero fights, so the boss outlives its timer
                 Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.Boss));
                 var ui = SceneInstance<MainUIController>.Instance;
                 ui.BossSwitch();

@@ -32,13 +32,12 @@ namespace Game.Tests
             {
                 run.UntilBattle();
                 Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
-                Engine.Quit();
-                GameSave.LastEffectiveServerGameTime = Now - 1000;
-                GameSave.GeneralTutorial = -1; // no offline gold while the first-run tutorial runs
-                GameSave.IsShownHintsOffline = true;
-                GameSave.Save();
-                run.Start();
-                run.UntilBattle();
+                run.Restart(() =>
+                {
+                    GameSave.LastEffectiveServerGameTime = Now - 1000;
+                    GameSave.GeneralTutorial = -1; // no offline gold while the first-run tutorial runs
+                    GameSave.IsShownHintsOffline = true;
+                });
                 Assert.True(run.RunUntil(() => GameSave.OfflineBonus > 0 && Open("OfflineBonus(Clone)")));
                 double bonus = GameSave.OfflineBonus;
                 Click("OfflineBonus(Clone)");
@@ -59,11 +58,7 @@ namespace Game.Tests
             using (var run = new GameRun())
             {
                 run.UntilBattle();
-                Engine.Quit();
-                GameSave.SetActiveSkillLevel(skill, 1);
-                GameSave.Save();
-                run.Start();
-                run.UntilBattle();
+                run.Restart(() => GameSave.SetActiveSkillLevel(skill, 1));
                 ActionController.Instance.UseActiveSkill(skill);
                 Assert.True(run.RunUntil(() => ActiveEffectController.Instance.VerifyCoolingDownSkill(skill), 5f));
                 ActionController.Instance.UseActiveSkill(skill);
@@ -242,11 +237,7 @@ namespace Game.Tests
             using (var run = new GameRun())
             {
                 run.UntilBattle();
-                Engine.Quit();
-                GameSave.SetHeroLevel(0, 50);
-                GameSave.Save();
-                run.Start();
-                run.UntilBattle();
+                run.Restart(() => GameSave.SetHeroLevel(0, 50));
                 ActionController.Instance.GainPremiumCurrency(150);
                 Click("Canvas/MenuButtons/ButtonBG/bg1/MainHero");
                 run.Run(0.5f);
