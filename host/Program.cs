@@ -1,5 +1,5 @@
 // The console host: it plays the engine's part. It starts the engine stand-in on the layout's first scene and reads
-// one command a line from standard input (wait, call, click, key, show, quit), printing Debug.Log lines as they come.
+// one command a line from standard input (wait, call, click, drag, key, show, quit), printing Debug.Log lines as they come.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -54,6 +54,9 @@ public static class Program
             case "click":
                 Click(rest);
                 break;
+            case "drag":
+                Drag(words[1], words.Skip(2).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray());
+                break;
             case "key":
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                 Engine.Step();
@@ -65,7 +68,7 @@ public static class Program
                 Engine.Quit();
                 break;
             default:
-                Console.WriteLine("! unknown command: " + words[0] + " (wait S, call Type.Method args, click PATH, key NAME, show [PATH|Type], quit)");
+                Console.WriteLine("! unknown command: " + words[0] + " (wait S, call Type.Method args, click PATH, drag PATH x1 y1 x2 y2 ..., key NAME, show [PATH|Type], quit)");
                 break;
         }
     }
@@ -142,6 +145,29 @@ public static class Program
         foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) { h.OnPointerUp(data); handled = true; }
         foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) { h.OnPointerClick(data); handled = true; }
         if (!handled) go.SendMessage("OnMouseDown");
+    }
+
+    /// <summary>A drag on the object at PATH through screen points: pointer down at the first, a frame and a drag
+    /// to each next one, then pointer up, with Input.mousePosition following.</summary>
+    static void Drag(string path, float[] xy)
+    {
+        GameObject go = Engine.Find(path);
+        if (go == null) throw new InvalidOperationException("no active object at " + path);
+        if (xy.Length < 4 || xy.Length % 2 != 0) throw new InvalidOperationException("drag takes two points or more: x1 y1 x2 y2 ...");
+        var data = new PointerEventData(null) { position = new Vector2(xy[0], xy[1]) };
+        Input.mousePosition = data.position;
+        foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+        for (int i = 2; i < xy.Length; i += 2)
+        {
+            Engine.Step();
+            var point = new Vector2(xy[i], xy[i + 1]);
+            data.delta = point - data.position;
+            data.position = point;
+            Input.mousePosition = point;
+            foreach (IDragHandler h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
+        }
+        Engine.Step();
+        foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
     }
 
     static void Show(string what)

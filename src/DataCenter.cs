@@ -1768,7 +1768,8 @@ public class DataCenter : GameSaveObject
     //玩家傷害
     public bool HeroAttackEnemy(int id, float frequency)
     {
-        if (CurrentEnemy.Status != EnemyStatus.Dead)
+        // Only a living hero's attack counts; a wounded one waits for its revival.
+        if (CurrentEnemy.Status != EnemyStatus.Dead && HeroDic[id].IsAlive)
         {
             double damage = GetHeroDamage(id) * frequency;
             return CurrentEnemy.GotAttacked(damage, AttackType.Heroes);

@@ -14,6 +14,7 @@ public class Hero : BaseHero
 
 	public bool IsAlive { get { return IsAvaliable && !deadTimer.IsCounting; }}
 	public float DeadTime { get { return deadTimer.IsCounting ? deadTimer.RemainTime : 0f; } }
+	public Timer DeadTimer { get { return deadTimer; } }
 
 	public Hero(int id, int level, HeroData data) : base(id, level, data)
 	{

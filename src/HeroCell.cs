@@ -134,7 +134,16 @@ public class HeroCell : GameTableViewCell
 
     public override void UpdateInformations()
     {
+        // The countdown follows the hero the row shows now.
+        if (isAddedListener)
+        {
+            this.data.DeadTimer.OnCounting -= CountDown;
+            this.data.DeadTimer.OnTimeIsUp -= Completed;
+        }
         this.data = DataCenter.Instance.GetHeroByOrder(this.RowNumber);
+        this.data.DeadTimer.OnCounting += CountDown;
+        this.data.DeadTimer.OnTimeIsUp += Completed;
+        isAddedListener = true;
         int lv = this.data.Level;
         this.levelupButton.id = data.Id;
         this.heroId = data.Id;

@@ -44,6 +44,7 @@ public class InputHandler : MonoBehaviour, IPointerUpHandler, IPointerDownHandle
     }
     public void OnDrag(PointerEventData eventData)
     {
+        gestureSample.Add(Input.mousePosition);
         // The gap of 0.0667 s between slashes caps them at roughly fifteen per second, whatever
         // the drag event rate.
         if (eventData.delta.magnitude >= minDragDelta && !IsAutoTap && Time.realtimeSinceStartup - slashTime >= 0.0667f)
@@ -57,6 +58,10 @@ public class InputHandler : MonoBehaviour, IPointerUpHandler, IPointerDownHandle
     }
 
     public void OnPointerUp(PointerEventData eventData) {
+        // A stroke of three points or more, drawn within the detection time, is handed on as a gesture.
+        gestureSample.Add(Input.mousePosition);
+        if (gestureSample.Count >= 3 && Time.realtimeSinceStartup - slashStartTime <= GestureDetector.MaxDetectionTime)
+            GestureDetector.Instance.StartAnalyze(gestureSample);
         isHold = false;
         isDrag = false;
         isDetectJump = false;
@@ -73,6 +78,8 @@ public class InputHandler : MonoBehaviour, IPointerUpHandler, IPointerDownHandle
 		isDetectJump = true;
 
 		pressPosition = Input.mousePosition.ScreenToWorldPoint();
+		gestureSample = new List<Vector3> { Input.mousePosition };
+		slashStartTime = Time.realtimeSinceStartup;
 		SceneInstance<MainUIController>.Instance.TapAttack ();
     }
 

@@ -64,6 +64,9 @@ public class RevivePopup : SimplePopup
             // cost charged could differ.
             enoughGem = DataCenter.Instance.CheckReviveCost(heroId, out reCost, 0.7f);
             buttonDescription.text = " " + reCost + " " + Localization.Get("txt_master_recover_now");
+            CountDown(data.DeadTime, 0f);
+            data.DeadTimer.OnCounting += CountDown;
+            data.DeadTimer.OnTimeIsUp += End;
         }
     }
 
@@ -71,6 +74,11 @@ public class RevivePopup : SimplePopup
     protected override void OnDisable()
     {
         base.OnDisable();
+        if (data != null)
+        {
+            data.DeadTimer.OnCounting -= CountDown;
+            data.DeadTimer.OnTimeIsUp -= End;
+        }
     }
 
     protected void CountDown(float remain, float total)

@@ -106,7 +106,21 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return children.Where(c => !c.destroyed).ToList().GetEnumerator(); }
 
-        public Vector3 localPosition { get => localPos; set { localPos = value; hasChanged = true; } }
+        public Vector3 localPosition
+        {
+            get => localPos;
+            set
+            {
+                // As the engine: a position that is not a number is refused with an error, the old one kept.
+                if (float.IsNaN(value.x) || float.IsNaN(value.y) || float.IsNaN(value.z))
+                {
+                    Debug.LogError("transform.localPosition assign attempt for '" + name + "' is not valid. Input localPosition is { " + value.x + ", " + value.y + ", " + value.z + " }.");
+                    return;
+                }
+                localPos = value;
+                hasChanged = true;
+            }
+        }
         public Quaternion localRotation { get => localRot; set { localRot = value; hasChanged = true; } }
         public Vector3 localScale { get => localScl; set { localScl = value; hasChanged = true; } }
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRotation = Quaternion.Euler(value); }

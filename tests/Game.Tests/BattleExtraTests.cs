@@ -33,14 +33,17 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                run.UntilBattle();
+                run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero kills the monster meanwhile
                 var generator = run.Find<WeakPointGenerator>();
                 Assert.True(run.RunUntil(() => MovingWeakPoint(generator) != null, 40f));
                 Assert.Equal(1, generator.WeakPointCount);
                 WeakPointHandler point = MovingWeakPoint(generator);
+                run.Run(0.5f); // in round 1 its path has no length: the engine keeps it where it is
+                Assert.Equal(1, DataCenter.Instance.CurrentStage.CurrentRound);
+                Assert.False(float.IsNaN(point.transform.position.x));
                 var hits = HitsDuring(() =>
                 {
-                    point.OnMouseDown();
+                    Click(point.name);
                     Assert.False(point.IsMoving);
                     Assert.Equal(0, generator.WeakPointCount);
                     run.Run(1f);
@@ -85,14 +88,13 @@ namespace Game.Tests
                 run.UntilBattle();
                 Assert.Equal(GestureShape.Triangle, DataCenter.Instance.CurrentStage.EffectSymbol);
                 double dps = DataCenter.Instance.TotalHeroDPS;
-                // Nothing in the game hands drawn points on; TestPointInput.OnPointerUp shows the call.
-                GestureDetector.Instance.StartAnalyze(Stroke(300, 300, 400, 450, 500, 600, 600, 450, 700, 300, 500, 300, 300, 300));
+                Drag("Canvas/MainUI", 300, 300, 400, 450, 500, 600, 600, 450, 700, 300, 500, 300, 300, 300);
                 Assert.True(run.RunUntil(() => DataCenter.Instance.GestureDPSModifier > 0, 3f));
                 Assert.Equal(0.5f, DataCenter.Instance.GestureDPSModifier);
                 Assert.True(DataCenter.Instance.TotalHeroDPS > dps);
                 Transform bar = SceneInstance<FairyEffectTimerHandler>.Instance.GestureBarContainer;
                 Assert.True(run.RunUntil(() => bar.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.enabled && t.text == "+50% DPS"), 3f));
-                Assert.Empty(Engine.Errors);
+                Assert.Empty(GameRun.GameErrors);
             }
         }
 
@@ -165,6 +167,30 @@ namespace Game.Tests
                 Assert.True(run.RunUntil(() => run.Find<RevivePopup>() == null, 2f));
                 Assert.True(cost > 0);
                 Assert.Equal(gems - cost, DataCenter.Instance.PremiumCurrency);
+                Assert.True(hero.IsAlive);
+            }
+        }
+
+        [Fact]
+        public void AWoundedHeroDealsNoDamageAndItsTimeRunsInThePopupAndTheCellUntilItReturns()
+        {
+            using (var run = new GameRun())
+            {
+                run.UntilBattle();
+                Hero hero = DataCenter.Instance.HeroDic[1]; // the only hero of a new game
+                SceneInstance<ActionController>.Instance.KillRandomHero(); // as a boss's blow
+                var popup = run.Shown<RevivePopup>();
+                Assert.False(hero.IsAlive);
+                double hp = DataCenter.Instance.CurrentEnemy.Hp;
+                run.Run(3f);
+                Assert.Equal(hp, DataCenter.Instance.CurrentEnemy.Hp);
+                string Remain() => popup.GetComponentsInChildren<UnityEngine.UI.Text>(true).First(t => t.name == "remainTime").text;
+                Assert.NotEqual("", Remain());
+                Click("Canvas/MenuButtons/ButtonBG/bg2/Heroes");
+                run.Run(1f);
+                Assert.NotEqual("", run.Find<HeroCell>().GetComponentsInChildren<UnityEngine.UI.Text>(true).First(t => t.name == "countDownText").text);
+                SceneInstance<ActionController>.Instance.OfflineRevive((int)hero.DeadTime - 2);
+                Assert.True(run.RunUntil(() => run.Find<RevivePopup>() == null, 4f));
                 Assert.True(hero.IsAlive);
             }
         }
@@ -283,7 +309,7 @@ namespace Game.Tests
                 double hp = DataCenter.Instance.CurrentEnemy.Hp;
                 DataCenter.Instance.ExecuteUniqueSkill();
                 Assert.True(DataCenter.Instance.CurrentEnemy.Hp < hp);
-                Assert.Empty(Engine.Errors);
+                Assert.Empty(GameRun.GameErrors);
             }
         }
     }

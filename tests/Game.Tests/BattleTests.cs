@@ -20,7 +20,7 @@ namespace Game.Tests
                 Assert.Equal(1, DataCenter.Instance.CurrentStage.CurrentRound);
                 Assert.Equal(0, DataCenter.Instance.MainCurrency);
                 Assert.NotEqual(EnemyType.Boss, DataCenter.Instance.CurrentEnemy.Type); // a monster of the wave, or its chest
-                Assert.Empty(Engine.Errors);
+                Assert.Empty(GameRun.GameErrors);
             }
         }
 
@@ -104,10 +104,12 @@ namespace Game.Tests
             using (var run = new GameRun())
             {
                 run.UntilBattle();
-                double hp = DataCenter.Instance.CurrentEnemy.Hp;
-                var input = run.Find<InputHandler>();
-                input.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { delta = new Vector2(80f, 0f) });
-                Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Hp < hp, 2f));
+                int attacks = 0;
+                CalviNor.MethodVoid count = () => attacks++;
+                ActionController.OnTap += count;
+                try { GameRun.Drag("Canvas/MainUI", 300f, 500f, 380f, 500f, 460f, 500f, 540f, 500f, 620f, 500f); }
+                finally { ActionController.OnTap -= count; }
+                Assert.True(attacks >= 3, attacks + " attacks"); // the press, then slashes, fifteen a second at most
             }
         }
 
@@ -126,6 +128,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PastTheFifthBossTheNextStageFightsOnAndTheStageStripMoves()
+        {
+            using (var run = GameRun.StartWith(() =>
+            {
+                GameSave.TotalRound = 4; // round 5, before its boss
+                GameSave.EnemyIndex = 9;
+                GameSave.SetHeroLevel(0, 300);
+            }))
+            {
+                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentStage.CurrentRound == 7));
+                int Size(int icon) => Engine.Find("Canvas/TopProgress/Icon_" + icon + "/stageNumber").GetComponent<UnityEngine.UI.Text>().fontSize;
+                Assert.Equal(25, Size(4));
+                Assert.Equal(20, Size(3));
+            }
+        }
+
+        [Fact]
         public void TheBossCanBeLeftAndRetriedAndItsTimerEndsTheFight()
         {
             using (var run = new GameRun())
@@ -133,11 +152,10 @@ namespace Game.Tests
                 run.UntilBattle();
                 run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero fights, so the boss outlives its timer
                 Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.Boss));
-                var ui = SceneInstance<MainUIController>.Instance;
-                ui.BossSwitch();
+                GameRun.Click("Canvas/MainUI/leaveBattleButton");
                 Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Type != EnemyType.Boss, 2f));
                 Assert.False(GameSave.IsOnProgress);
-                ui.BossSwitch();
+                GameRun.Click("Canvas/MainUI/leaveBattleButton");
                 Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.Boss, 2f));
                 Assert.True(run.RunUntil(() => DataCenter.Instance.CurrentEnemy.Type != EnemyType.Boss, 40f));
                 Assert.False(GameSave.IsOnProgress);

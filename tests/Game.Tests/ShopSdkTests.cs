@@ -227,7 +227,7 @@ namespace Game.Tests
                 run.Run(0.5f);
                 PowerCoreController.Instance.OnScanComplete(DataCenter.PowerCoreDataDic[0]);
                 Assert.Equal(PowerCorePopup.PowerCorePopupPage.FailPage, run.Find<PowerCorePopup>().CurrentPage);
-                Assert.Empty(Engine.Errors);
+                Assert.Empty(GameRun.GameErrors);
             }
         }
 
@@ -262,7 +262,7 @@ namespace Game.Tests
                 Assert.Equal("effect_01", GameSave.GetSelectedCustomization("effect"));
                 Assert.Equal(0.1f, DataCenter.Instance.CustomizationEffect.GetEffectModifier("effect"), 4);
                 Assert.True(DataCenter.Instance.GetTapDamage() > tapDamage);
-                Assert.Empty(Engine.Errors);
+                Assert.Empty(GameRun.GameErrors);
             }
         }
     }
