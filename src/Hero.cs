@@ -40,6 +40,10 @@ public class Hero : BaseHero
     {
         if (IsAlive)
         {
+            // As HeroAnimationHandler.UniqueSkill: no other unique skill starts until the blocker clears it after 2 s.
+            HeroAnimationHandler.UniqueSkillExecuting = true;
+            HeroAnimationHandler.UniqueSkillUsed(Id);
+            UniqueSkillBlocker.Instance.Show(() => HeroAnimationHandler.UniqueSkillExecuting = false, 2f);
             SceneInstance<ActionController>.Instance.HeroUniqueAttack(Id);
         }
     }
@@ -133,8 +137,8 @@ public class Hero : BaseHero
 			return 0;
 
 		// Inverts the geometric sum to find how many levels the currency buys, capped so the level
-		// does not pass 1000.
-		return Mathf.Min(1000 - Level, (int)(Math.Log(1 - currency * (1 - 1.075) / BaseUpgradePrice) / Math.Log(1.075)));
+		// does not pass MaxLevel.
+		return Mathf.Min(MaxLevel - Level, (int)(Math.Log(1 - currency * (1 - 1.075) / BaseUpgradePrice) / Math.Log(1.075)));
 	}
 
 

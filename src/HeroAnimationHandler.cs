@@ -72,6 +72,14 @@ public class HeroAnimationHandler : AutoAnimationHandler
     public bool IsAlive { get; private set; }
     #endregion
 
+    /// <summary>
+    /// Raises OnUniqueSkillUsed for a hero whose unique skill starts outside a handler (a hero tank).
+    /// </summary>
+    public static void UniqueSkillUsed(int heroId)
+    {
+        OnUniqueSkillUsed.SafeInvoke(heroId);
+    }
+
     public HeroAnimationHandler(HeroData data, SkeletonAnimation controller) : base(data.Id, data.AttackFrequency[0])
     {
         animationData = data;

@@ -66,7 +66,7 @@ public class HeroPopup : SimplePopup {
 
 	/// <summary>
 	/// Needs "title", "name", "lv", "dps", "description", "isUnlocked", "id" and, when id is not 0,
-	/// "icon" in the parameters; a missing key throws.
+	/// "icon" in the parameters; a missing key throws. "weaponDesc" may be left out.
 	/// </summary>
 	protected override void InitPopup (){
 		base.InitPopup ();
@@ -75,6 +75,7 @@ public class HeroPopup : SimplePopup {
 		lvText.text = parameters["lv"].ToString();
 		dpsText.text = parameters["dps"].ToString();
 		descriptionText.text = parameters["description"].ToString();
+		weaponButtonDesc.text = (string)parameters["weaponDesc"];
 
 		bool isUnlocked = (bool) parameters["isUnlocked"];
 

@@ -240,6 +240,7 @@ public class TankCenter : SceneInstance<TankCenter> {
 		} else {
 			// heroes tank
 			SceneInstance<ActionController>.Instance.HeroAttack (data.AttackerId, data.AttackerFrequency);
+			DataCenter.Instance.ExecuteUniqueSkill ();
 		}
 	}
 

@@ -290,7 +290,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AUniqueSkillFallsToALivingHeroByWeaponLevelAndNotWhileOneRuns()
+        public void UniqueSkillsFallByThemselvesToALivingHeroByWeaponLevelAtMostOneEveryTwoSeconds()
         {
             using (var run = new GameRun())
             {
@@ -301,14 +301,22 @@ namespace Game.Tests
                     GameSave.SetWeaponLevel(1, 0);
                     GameSave.SetWeaponLevel(2, 3);
                 });
-                Assert.True(DataCenter.Instance.HeroDic[1].IsAlive);
-                for (int i = 0; i < 20; i++) Assert.Same(DataCenter.Instance.HeroDic[2], DataCenter.Instance.IsUniqueSkill());
-                HeroAnimationHandler.UniqueSkillExecuting = true;
-                try { Assert.Null(DataCenter.Instance.IsUniqueSkill()); }
-                finally { HeroAnimationHandler.UniqueSkillExecuting = false; }
-                double hp = DataCenter.Instance.CurrentEnemy.Hp;
-                DataCenter.Instance.ExecuteUniqueSkill();
-                Assert.True(DataCenter.Instance.CurrentEnemy.Hp < hp);
+                var used = new List<float>();
+                var sounds = new List<string>();
+                CalviNor.MethodInt record = id =>
+                {
+                    used.Add(Time.time);
+                    // SFXController heard the skill first and plays its sound.
+                    sounds.AddRange(CalviNor.SoundManager.Instance.GetComponents<CalviNor.AdvanceAudioSource>().Select(a => a.BaseAudioSource.clip.name));
+                };
+                HeroAnimationHandler.OnUniqueSkillUsed += record;
+                List<AttackType> hits;
+                try { hits = HitsDuring(() => run.Run(6f)); }
+                finally { HeroAnimationHandler.OnUniqueSkillUsed -= record; }
+                Assert.InRange(used.Count, 2, 3);
+                Assert.True(used[1] - used[0] >= 2f);
+                Assert.Contains(AttackType.Heroes, hits);
+                Assert.Contains(sounds, name => name.EndsWith("WindSlash"));
                 Assert.Empty(GameRun.GameErrors);
             }
         }

@@ -27,6 +27,7 @@ namespace Game.Tests
         {
             TutorialController.IsTutorial = false;
             TaskPopup.IsShowing = false;
+            HeroAnimationHandler.UniqueSkillExecuting = false;
             Engine.Start(DataFolder);
         }
 
