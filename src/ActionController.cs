@@ -461,11 +461,12 @@ public class ActionController : SceneInstance<ActionController> {
     }
     
     /// <summary>
-    /// Creates an egg when the random value is at most 0.066, so on about 6.6 percent of calls.
+    /// Creates an egg when the random value is at most GameSetting.EventCurrencyChance (0.066), so
+    /// on about 6.6 percent of kills.
     /// </summary>
     public void DropEventCurrency()
     {
-        if (UnityEngine.Random.Range(0f, 1f) <= 0.066f)
+        if (UnityEngine.Random.Range(0f, 1f) <= GameSetting.EventCurrencyChance)
         {
             EventCurrencyController.Instance.CreateEgg();
         }

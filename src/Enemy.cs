@@ -121,6 +121,7 @@ public class Enemy {
                     DropRelics();
                 else
                     DropGold();
+                SceneInstance<ActionController>.Instance.DropEventCurrency();
                 return true;
             }
         }

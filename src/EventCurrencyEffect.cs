@@ -59,8 +59,8 @@ public class EventCurrencyEffect : MonoBehaviour {
         // A call with isClick false does nothing.
         if (isClick)
         {
-            // Integer Random.Range excludes the upper bound, so the number is 1 to 49.
-            int number = Random.Range(1, 50);
+            // Integer Random.Range excludes the upper bound, so the number is 1 to 50, the board's range.
+            int number = Random.Range(BingoController.BingoNumberRangeMin, BingoController.BingoNumberRangeMax + 1);
             // FillNumber's result picks the Hit or Normal board status for the collect
             // animation, and the skin index is passed along with it.
             bool isDotabber = BingoController.Instance.FillNumber(number);

@@ -140,7 +140,7 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
 	private string updateNewsLink = "http://images.example/news-en/";
 
     /// <summary>
-    /// Nothing in this class reassigns it; EventEndDate returns it as it is.
+    /// Replaced by the cargo's EventEndDate, which is also saved as GameSave.EasterEventEndDate.
     /// </summary>
     private string eventEndDate = "2017-03-14";
 
@@ -510,6 +510,11 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
                 // Read through the ActiveBundles property; stays false until cargo sets it.
                 if (jsonCargo["ActiveBundles"] != null) {
                     activeBundles = jsonCargo["ActiveBundles"].AsBool;
+                }
+
+                if (jsonCargo["EventEndDate"] != null) {
+                    GameSave.EasterEventEndDate = eventEndDate = jsonCargo["EventEndDate"].Value;
+                    if (OnEventDateReceived != null) OnEventDateReceived();
                 }
 
                 if (OnReceivedCargo != null) OnReceivedCargo();

@@ -18,6 +18,17 @@ public class PowerCoreCallbackHandler : SceneInstance<PowerCoreCallbackHandler> 
 		instance = this;
 	}
 
+	//called by the device's camera scan with the scanned toy's SKU, empty when it found none
+	public void OnScanResult (string sku) {
+		foreach (PowerCoreData data in DataCenter.PowerCoreDataDic.Values) {
+			if (data.SKU == sku) {
+				if (OnScanComplete != null) OnScanComplete (data);
+				return;
+			}
+		}
+		Debug.Log ("PowerCore not found: " + sku);
+	}
+
 	public bool GetRewardAvalibility(int id) {
 		return (GameSave.PowerCoreRewardAvailabilities >> id & 1) == 1;
 	}

@@ -85,12 +85,14 @@ public class PowerCoreController : MonoBehaviour
         // scans and day changes.
         PowerCoreCallbackHandler.OnScanComplete += OnScanComplete;
         InGameTimer.OnNewDay += OnNewDay;
+        PluginWrapper.OnReceivedCargo += OnReceivedCargo;
     }
 
     private void OnDisable ()
     {
         PowerCoreCallbackHandler.OnScanComplete -= OnScanComplete;
         InGameTimer.OnNewDay -= OnNewDay;
+        PluginWrapper.OnReceivedCargo -= OnReceivedCargo;
     }
 
     private void OnReceivedCargo ()
@@ -122,8 +124,13 @@ public class PowerCoreController : MonoBehaviour
         popup.SwitchPage(page, id);
     }
 
+    /// <summary>
+    /// The device scans a toy with the camera and answers PowerCoreCallbackHandler.OnScanResult
+    /// with the toy's SKU.
+    /// </summary>
     public void OpenPowerCoreScanning ()
     {
+        new AndroidJavaClass("com.calvinor.powercore.PowerCoreScanner").CallStatic("startScan", SceneInstance<PowerCoreCallbackHandler>.Instance.name, "OnScanResult");
     }
 
     /// <summary>

@@ -26,8 +26,8 @@ public class UIEasterEgg : MonoBehaviour
     {
         UIEasterEggManager.Instance.SetEasterEggCollected(id, true);
         // The int overload of Random.Range leaves out the top value, so the number is from 1 to
-        // 49.
-        randomNumberChosen = UnityEngine.Random.Range(1, 50);
+        // 50, the board's range.
+        randomNumberChosen = UnityEngine.Random.Range(BingoController.BingoNumberRangeMin, BingoController.BingoNumberRangeMax + 1);
         eggGraphics.Collect();
     }
 

@@ -1,6 +1,9 @@
 // Stand-in for UnityEngine.AndroidJavaObject / AndroidJavaClass / AndroidJavaProxy: the Java side is the device
 // stand-in, which knows the few Java classes and members the game calls (the activity's installed packages, which hold
-// only this app; the Evsarix internals' geo IP country); any other member throws as a missing Java method would.
+// only this app; the Evsarix internals' geo IP country; the power core camera scan, which sees the toy whose SKU is
+// written in toy.txt in the data folder, none when there is no file, and answers the named object's method with that SKU,
+// empty when it found none, on the next frame as UnitySendMessage does); any other member throws as a missing Java
+// method would.
 using System;
 using System.Collections.Generic;
 
@@ -51,9 +54,20 @@ namespace UnityEngine
                     return new AndroidJavaObject("evsarix.android.GeoIpLocation", null);
                 case "evsarix.android.GeoIpLocation.getCountry":
                     return Evsarix.Analytics.GeoIpLocation.Current.getCountry();
+                case "com.calvinor.powercore.PowerCoreScanner.startScan":
+                    string toy = System.IO.Path.Combine(Application.persistentDataPath, "toy.txt");
+                    GameObject receiver = GameObject.Find((string)args[0]);
+                    receiver.GetComponent<MonoBehaviour>().StartCoroutine(SendLater(receiver, (string)args[1], System.IO.File.Exists(toy) ? System.IO.File.ReadAllText(toy).Trim() : string.Empty));
+                    return null;
                 default:
                     throw new MissingMemberException(target.className, member);
             }
+        }
+
+        static System.Collections.IEnumerator SendLater(GameObject receiver, string method, string message)
+        {
+            yield return null;
+            receiver.SendMessage(method, message);
         }
 
         internal static object Static(string className, string member, object[] args)
@@ -71,6 +85,11 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args)
         {
             return (T)Static(className, methodName, args);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Static(className, methodName, args);
         }
 
         public T GetStatic<T>(string fieldName)

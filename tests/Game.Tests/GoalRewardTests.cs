@@ -242,18 +242,38 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ADroppedEventEggIsCollectedIntoABingoNumber()
+        public void BingoPointsUnlockTheCostumePrizesWhichAreCollectedFromThePopup()
+        {
+            using (var run = StartWith(() => GameSave.BingoPoint = 20))
+            {
+                BingoController bingo = BingoController.Instance;
+                for (int y = 0; y < 5; y++)
+                    if (y != 2) Assert.True(bingo.FillNumber(bingo.Bingo.Board[2, y]));
+                Assert.Equal(new[] { 0, 4, 5, 6 }, bingo.Prizes.CachedPrizes.OrderBy(id => id));
+                Click("Canvas/ButtonLayoutGroupRight/BingoButton");
+                Assert.True(run.RunUntil(() => Open("BingoPrizesCollectPopup(Clone)"), 5f));
+                Click("Canvas/PopupContainer/BingoPrizesCollectPopup(Clone)/Frame/collectButton");
+                Assert.All(new[] { "easter_2_headpiece", "easter_2_weapon", "easter_2_outfit" },
+                    mark => Assert.True(DataCenter.Instance.VellafenCustomization[DataCenter.CustomizationContentDic[mark].SaveCode]));
+                Assert.Empty(GameErrors);
+            }
+        }
+
+        [Fact]
+        public void AnEggDroppedByAKilledMonsterIsCollectedIntoABingoNumberUpToFifty()
         {
             using (var run = NewGame())
             {
                 Transform eggs = EventCurrencyController.Instance.transform;
-                for (int i = 0; i < 1000 && eggs.childCount == 0; i++) SceneInstance<ActionController>.Instance.DropEventCurrency();
-                Assert.Equal(1, eggs.childCount);
+                Assert.True(run.TapUntil(() => eggs.childCount > 0, 3000));
                 GameObject egg = eggs.GetChild(0).gameObject;
-                egg.SendMessage("OnMouseDown");
+                // A seed whose next draw from the board's range is its top number, 50.
+                UnityEngine.Random.seed = Enumerable.Range(0, 1000).First(n => { UnityEngine.Random.seed = n; return UnityEngine.Random.Range(1, 51) == 50; });
+                Click("EventCurrencyController/" + egg.name);
                 run.Run(1f);
                 Assert.True(egg == null);
                 int number = int.Parse(TextAt("Canvas/UIEasterEggCollectAnimation/bingoNumber/number"));
+                Assert.Equal(50, number);
                 Bingo board = BingoController.Instance.Bingo;
                 bool onBoard = Enumerable.Range(0, 25).Any(i => board.Board[i / 5, i % 5] == number && board.FilledBoard[i / 5, i % 5]);
                 Assert.Equal(onBoard ? 1 : 0, GameSave.TodayBingoHit);

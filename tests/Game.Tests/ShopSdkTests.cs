@@ -173,11 +173,12 @@ namespace Game.Tests
             using (var run = new GameRun(false))
             {
                 Directory.CreateDirectory(run.DataFolder);
-                File.WriteAllText(Path.Combine(run.DataFolder, "cargo.json"), "{\"ActiveBundles\": true}");
+                File.WriteAllText(Path.Combine(run.DataFolder, "cargo.json"), "{\"ActiveBundles\": true, \"EventEndDate\": \"" + DateTime.Now.AddDays(3).ToString("yyyy-MM-dd HH:mm:ss") + "\"}");
                 run.Start();
-                GameSave.EasterEventEndDate = DateTime.Now.AddDays(3).ToString();
                 run.UntilBattle();
                 Assert.True(run.RunUntil(() => PluginWrapper.Instance.ActiveBundles && PluginWrapper.Instance.CheckIsIAPAvailable()));
+                run.Run(1f);
+                Assert.StartsWith("2d ", Engine.Find("Canvas/BundleButton/timerText").GetComponent<TMPro.TextMeshProUGUI>().text);
                 Click("Canvas/BundleButton");
                 Assert.True(run.RunUntil(() => Open("BundleNotificationPopup(Clone)"), 2f));
                 Click("BundleNotificationPopup(Clone)/Frame/goButton");
@@ -212,9 +213,13 @@ namespace Game.Tests
                 Click("PowerCorePopup(Clone)/Frame/MainPage/heroIconList0/masterButton");
                 Assert.Equal(PowerCorePopup.PowerCorePopupPage.HeroPage, popup.CurrentPage);
                 double tapDamage = DataCenter.Instance.GetTapDamage();
-                // Nothing in the program scans a toy (OpenPowerCoreScanning is empty, nothing raises OnScanComplete):
-                // the scan's result is handed to the controller as the event would.
-                PowerCoreController.Instance.OnScanComplete(DataCenter.PowerCoreDataDic[0]);
+                // No toy before the device's camera: the scan finds nothing.
+                Click("PowerCorePopup(Clone)/Frame/HeroPage/scanButton");
+                run.Run(0.5f);
+                Assert.Equal(PowerCorePopup.PowerCorePopupPage.HeroPage, popup.CurrentPage);
+                File.WriteAllText(Path.Combine(run.DataFolder, "toy.txt"), DataCenter.PowerCoreDataDic[0].SKU);
+                Click("PowerCorePopup(Clone)/Frame/HeroPage/scanButton");
+                run.Run(0.5f);
                 Assert.Equal(PowerCorePopup.PowerCorePopupPage.RewardPage, popup.CurrentPage);
                 Click("PowerCorePopup(Clone)/Frame/RewardPage/rewardButton");
                 Assert.Equal(PowerCorePopup.PowerCorePopupPage.MainPage, popup.CurrentPage);
@@ -225,7 +230,9 @@ namespace Game.Tests
                 run.Run(1f);
                 Click("Canvas/PowerCore/PowerCoreButton");
                 run.Run(0.5f);
-                PowerCoreController.Instance.OnScanComplete(DataCenter.PowerCoreDataDic[0]);
+                Click("PowerCorePopup(Clone)/Frame/MainPage/heroIconList0/masterButton");
+                Click("PowerCorePopup(Clone)/Frame/HeroPage/scanButton");
+                run.Run(0.5f);
                 Assert.Equal(PowerCorePopup.PowerCorePopupPage.FailPage, run.Find<PowerCorePopup>().CurrentPage);
                 Assert.Empty(GameRun.GameErrors);
             }
