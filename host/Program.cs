@@ -1,5 +1,6 @@
 // The console host: it plays the engine's part. It starts the engine stand-in on the layout's first scene and reads
-// one command a line from standard input (wait, call, click, drag, key, show, quit), printing Debug.Log lines as they come.
+// one command a line from standard input (wait, call, click, drag, key, pause, example, show, quit), printing Debug.Log
+// lines as they come.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -61,6 +62,13 @@ public static class Program
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                 Engine.Step();
                 break;
+            case "pause":
+                Engine.SetPaused(bool.Parse(words[1]));
+                break;
+            case "example":
+                if (words[1] == "sdk") SdkExample.Run();
+                else Console.WriteLine("! unknown example: " + words[1] + " (sdk)");
+                break;
             case "show":
                 Show(rest);
                 break;
@@ -68,7 +76,7 @@ public static class Program
                 Engine.Quit();
                 break;
             default:
-                Console.WriteLine("! unknown command: " + words[0] + " (wait S, call Type.Method args, click PATH, drag PATH x1 y1 x2 y2 ..., key NAME, show [PATH|Type], quit)");
+                Console.WriteLine("! unknown command: " + words[0] + " (wait S, call Type.Method args, click PATH, drag PATH x1 y1 x2 y2 ..., key NAME, pause true|false, example sdk, show [PATH|Type], quit)");
                 break;
         }
     }

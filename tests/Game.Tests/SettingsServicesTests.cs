@@ -365,17 +365,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PausingSchedulesTheGoldRemindersOutsideQuietHoursAndNoneWhenSwitchedOff()
+        public void PausingSchedulesTheGoldRemindersUnlessSwitchedOffAndComingBackOffersOfflineGold()
         {
-            using (var run = new GameRun())
+            using (var run = GameRun.StartWith(() => GameSave.GeneralTutorial = -1))
             {
-                run.UntilBattle();
+                Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
                 int hour = DateTime.Now.Hour;
                 int expected = new[] { 6, 12 }.Count(h => hour + h >= 9 && hour + h <= 21);
                 Engine.SetPaused(true);
                 Assert.Equal(expected, Pushwoosh.Instance.LocalNotifications.Count);
                 Assert.All(Pushwoosh.Instance.LocalNotifications, n => Assert.Contains("gold is waiting", n.Key));
+                GameSave.LastEffectiveServerGameTime -= 1000; // away 1000 s
                 Engine.SetPaused(false);
+                Assert.True(run.RunUntil(() => GameSave.OfflineBonus > 0));
                 GameSave.NotificationOn = false;
                 Engine.SetPaused(true);
                 Assert.Empty(Pushwoosh.Instance.LocalNotifications);
