@@ -79,7 +79,12 @@ public class FairyController : SceneInstance<FairyController> {
 
     void Start()
     {
-        InitFairy();
+        // Only when no tutorial runs (as TutorialController.Start decides from the same save);
+        // otherwise EndOfRountineTutorial starts the fairy.
+        if (GameSave.GeneralTutorial == -1 || GameSave.GeneralTutorial >= 11)
+        {
+            InitFairy();
+        }
     }
 
     public void InitFairy()

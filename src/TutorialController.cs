@@ -260,9 +260,10 @@ public class TutorialController : SceneInstance<TutorialController>
                     }
                 }
 
-                // Saved one step ahead, so after a restart the walkthrough waits at step 3's
-                // trigger and does not send the player back to the tab.
-                GameSave.GeneralTutorial = step + 1;
+                // Saved one step ahead of step 2, whatever step the branches above moved on to, so
+                // after a restart the walkthrough waits at step 4's trigger and does not send the
+                // player back to the tab.
+                GameSave.GeneralTutorial = 3;
                 GameSave.TaskTutorial = 1;
                 break;
             case 3:
@@ -318,7 +319,7 @@ public class TutorialController : SceneInstance<TutorialController>
                     }
                 }
 
-                GameSave.GeneralTutorial = step + 1;
+                GameSave.GeneralTutorial = 6;
                 GameSave.TaskTutorial = 2;
                 break;
             case 6:
@@ -374,7 +375,7 @@ public class TutorialController : SceneInstance<TutorialController>
                 }
                 // Saved three ahead, as step 10; a restart then resumes at step 11, past the skill
                 // menu steps 8 to 10.
-                GameSave.GeneralTutorial = step + 3;
+                GameSave.GeneralTutorial = 10;
                 GameSave.TaskTutorial = 3;
                 break;
             case 8:

@@ -82,7 +82,7 @@ namespace Game.Tests
         {
             using (var run = StartWith(() => { PastTheTutorial(); GameSave.KilledMonster = 99; GameSave.MainCurrency = 1e6; }))
             {
-                var heroes = Engine.Find("Canvas/MenuButtons/ButtonBG/bg2/Heroes").GetComponent<NoticeIcon>();
+                var heroes = Engine.Find("Canvas/MenuButtons/ButtonBG/bg2/Notice").GetComponent<NoticeIcon>();
                 var achievements = Engine.Find("Canvas/AchievementButton").GetComponent<NoticeIcon>();
                 Assert.True(heroes.CurrentStatus);
                 Assert.False(achievements.CurrentStatus);
@@ -92,6 +92,30 @@ namespace Game.Tests
                 SceneInstance<ActionController>.Instance.CollectAchievementReward((int)Achievement.DEFEAT_MONSTERS);
                 Assert.False(achievements.CurrentStatus);
                 Assert.False(Open("Canvas/AchievementButton/New(Clone)"));
+            }
+        }
+
+        [Fact]
+        public void TheSkillBadgeComesOnAfterTheTutorialThatCopiedTheSkillTabEnds()
+        {
+            using (var run = StartWith(() => { GameSave.GeneralTutorial = 6; GameSave.SetHeroLevel(0, 50); GameSave.MainCurrency = 1e6; }))
+            {
+                const string steps = "Canvas/TutorialController/GeneralStep(Clone)/";
+                foreach (string copy in new[] { "MainHero(Clone)", "LevelupButton(Clone)", "Skill(Clone)", "executeButton(Clone)" })
+                {
+                    Assert.True(run.TapUntil(() => Open(steps + copy), 20), copy);
+                    Click(steps + copy);
+                }
+                SceneInstance<ActionController>.Instance.GainRelics(100);
+                Assert.True(run.RunUntil(() => Open("TutorialHints(Clone)"), 2f));
+                Click("Canvas/PopupContainer/TutorialHints(Clone)/Frame/confirmButton");
+                foreach (string copy in new[] { "Artifacts(Clone)", "LevelUpButton(Clone)" })
+                {
+                    Assert.True(run.RunUntil(() => Open(steps + copy), 2f), copy);
+                    Click(steps + copy);
+                }
+                Assert.False(TutorialController.IsTutorial);
+                Assert.True(run.TapUntil(() => Open("Canvas/MenuButtons/ButtonBG/bg0/Notice/New(Clone)"), 50));
             }
         }
 
@@ -140,13 +164,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRelicStepsEndTheTutorialAtTheFirstArtifact()
+        public void TheWeakPointStepWaitsForTheBossAndTheMastersTabOpenedBeforeStep5ResumesAfterARestart()
         {
-            using (var run = StartWith(() => { GameSave.GeneralTutorial = 10; GameSave.TaskTutorial = 3; GameSave.Relics = 100; }))
+            using (var run = StartWith(() => GameSave.GeneralTutorial = 3))
             {
                 const string steps = "Canvas/TutorialController/";
+                Assert.True(run.TapUntil(() => Open(steps + "StepWeakPoint(Clone)")));
+                Assert.Equal(EnemyType.Boss, DataCenter.Instance.CurrentEnemy.Type);
+                Assert.True(run.TapUntil(() => !Open(steps + "StepWeakPoint(Clone)")));
+                Click("Canvas/MenuButtons/ButtonBG/bg2/Heroes");
+                Assert.True(run.TapUntil(() => Open(steps + "GeneralStep(Clone)/Upgrade(Clone)")));
+                run.Restart(() => { GameSave.SetHeroLevel(0, 20); GameSave.MainCurrency = 500; }); // skill 0's unlock and cost
+                Assert.True(run.TapUntil(() => Open(steps + "GeneralStep(Clone)/MainHero(Clone)")));
+            }
+        }
+
+        [Fact]
+        public void TheRelicStepsEndTheTutorialAtTheFirstArtifactAndOnlyThenStartTheFairy()
+        {
+            using (var run = StartWith(() => { GameSave.GeneralTutorial = 10; GameSave.TaskTutorial = 3; GameSave.Relics = 100; GameSave.FairyCountDown = 1f; }))
+            {
+                const string steps = "Canvas/TutorialController/", fairy = "Canvas/ButtonLayoutGroupRight/FairyButton(Clone)/TimeText";
                 Assert.True(TutorialController.IsTutorial);
                 Assert.True(Open("Canvas/TutorialExtraUI(Clone)"));
+                Assert.False(Open(fairy));
                 SceneInstance<ActionController>.Instance.GainRelics(1);
                 Assert.True(run.RunUntil(() => Open("TutorialHints(Clone)"), 2f));
                 Assert.Equal(-1, GameSave.GeneralTutorial);
@@ -162,6 +203,7 @@ namespace Game.Tests
                 Assert.False(Open("Canvas/TutorialExtraUI(Clone)"));
                 Click("Canvas/PopupContainer/TaskPopup(Clone)/Frame/closeButton");
                 Assert.True(run.RunUntil(() => run.Find<SpinPopup>() != null, 2f));
+                Assert.True(run.RunUntil(() => TextAt(fairy) == Localization.Get("txt_daily_bonus_collect_btn"), 3f));
             }
         }
 
@@ -191,7 +233,7 @@ namespace Game.Tests
         [Fact]
         public void TheFairyComesWhenItsCountdownEndsAndItsBonusIsCollectedFromThePopup()
         {
-            using (var run = StartWith(() => GameSave.FairyCountDown = 1f))
+            using (var run = StartWith(() => { PastTheTutorial(); GameSave.FairyCountDown = 1f; }))
             {
                 const string button = "Canvas/ButtonLayoutGroupRight/FairyButton(Clone)";
                 Assert.True(run.RunUntil(() => TextAt(button + "/TimeText") == Localization.Get("txt_daily_bonus_collect_btn"), 3f));
