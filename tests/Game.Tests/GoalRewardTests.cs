@@ -203,6 +203,12 @@ namespace Game.Tests
                 Assert.False(Open("Canvas/TutorialExtraUI(Clone)"));
                 Click("Canvas/PopupContainer/TaskPopup(Clone)/Frame/closeButton");
                 Assert.True(run.RunUntil(() => run.Find<SpinPopup>() != null, 2f));
+                Click("SpinPopup(Clone)/Frame/spinButton"); // one draw, not a second one behind it
+                Assert.True(run.RunUntil(() => Open("Canvas/SpinResultHandler/resultIconEffect"), 3f));
+                Click("Canvas/SpinResultHandler/resultIconEffect");
+                Assert.True(run.RunUntil(() => run.Find<SpinPopup>() == null, 3f));
+                run.Run(1f);
+                Assert.Null(run.Find<SpinPopup>());
                 Assert.True(run.RunUntil(() => TextAt(fairy) == Localization.Get("txt_daily_bonus_collect_btn"), 3f));
             }
         }
