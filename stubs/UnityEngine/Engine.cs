@@ -118,14 +118,27 @@ namespace UnityEngine
                 return AllGameObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == parts[0]);
             foreach (GameObject root in Roots().Where(r => r.activeInHierarchy && r.name == parts[0]))
             {
-                Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                Transform t = FindActive(root.transform, parts, 1);
+                if (t != null) return t.gameObject;
             }
             // also a path that starts below a root
             foreach (GameObject g in AllGameObjects().Where(g => g.activeInHierarchy && g.name == parts[0]))
             {
-                Transform t = g.transform.Find(string.Join("/", parts.Skip(1)));
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                Transform t = FindActive(g.transform, parts, 1);
+                if (t != null) return t.gameObject;
+            }
+            return null;
+        }
+
+        /// <summary>The active object down the path's names, among same-named siblings the first active one that leads
+        /// on (a closed popup beside an open one of the same name is passed over).</summary>
+        static Transform FindActive(Transform t, string[] parts, int i)
+        {
+            if (i == parts.Length) return t;
+            foreach (Transform child in t.children.Where(c => !c.destroyed && c.name == parts[i] && c.gameObject.activeInHierarchy))
+            {
+                Transform found = FindActive(child, parts, i + 1);
+                if (found != null) return found;
             }
             return null;
         }
