@@ -379,6 +379,9 @@ public class AchievementHandler : GameSaveObject
 
 	private void SetGPGSList()
 	{
+		// In the Achievement order, so an achievement's id indexes its game services id.
+		GPGSAchievements.AddRange(new[] { defeatMonstersId, collectGoldId, reachStageId, collectKeysId, ownArtifactsId, salvageArtifactsId, reachMasterDPSId, defeatBossesId,
+			tapTapTapId, timeTravelId, levelUpMastersId, defeatImpsId, getOrkoPresentsId, getCriticalHitsId, castSkillsId, tapWeakPointsId });
 	}
 
 	private void ReportGPGSAchievement(int id, int level)
@@ -428,6 +431,7 @@ public class AchievementHandler : GameSaveObject
 
 	private void ReportGPGSLeaderboard()
 	{
+		SceneInstance<GPGSController>.Instance.PostLeaderBoard(highRoundLeaderboard, GameSave.HighestRound);
 	}
 
 	private void TryPostAchievementsAgain()

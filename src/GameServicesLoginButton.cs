@@ -11,7 +11,7 @@ public class GameServicesLoginButton : MonoBehaviour {
 	Button button;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		button = GetComponent<Button> ();
 	}
 	void OnEnable()

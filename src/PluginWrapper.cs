@@ -1007,6 +1007,13 @@ public class PluginWrapper : MonoBehaviour, ICallback, ITakeoverCallback
             LogFlurryEvent("Showing_Credits");
         }
     }
+    public void ShowStory()
+    {
+        if (IsNetworkAvailable) {
+			AppEvents.report("Story").execute();
+            LogFlurryEvent("Showing_Story");
+        }
+    }
 
     /// <summary>
     /// Reports an app event through AppEvents, with optional string parameters. A null dictionary

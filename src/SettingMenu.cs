@@ -118,8 +118,12 @@ public class SettingMenu : MonoBehaviour
         PluginWrapper.Instance.PurchaseRestore();
     }
 
+    /// <summary>
+    /// Show story page.
+    /// </summary>
     public void ShowStory()
     {
+        PluginWrapper.Instance.ShowStory();
     }
 
     /// <summary>

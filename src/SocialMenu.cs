@@ -709,6 +709,17 @@ public class SocialMenu : MonoBehaviour
     }
 
     /// <summary>
+    /// Shows the friends' leaderboard and lays it out.
+    /// </summary>
+    public void ShowLeaderboardPopup()
+    {
+        Hashtable data = new Hashtable();
+        data[PopupProperty.Prefab] = SceneInstance<PopupManager>.Instance.GetPopupPrefab(PopupPrefab.LeaderboardPopup);
+        leaderboardPopup = SceneInstance<PopupManager>.Instance.ShowPopup(data);
+        ((LeaderboardPopup)leaderboardPopup).InitPopupUI();
+    }
+
+    /// <summary>
     /// Closes the currently active popup before opening the share popup, then plays the click
     /// sound.
     /// </summary>

@@ -13,10 +13,16 @@ public class VoiceOverController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Always returns null without playing anything.
+	/// Plays the clip of that name under Resources/Audio on the voice source and returns it; null when there is no
+	/// such clip.
 	/// </summary>
 	public AudioClip PlayVoiceOverByName(string name) {
-        return null;
+        AudioClip clip = Resources.Load<AudioClip>("Audio/" + name);
+        if (clip != null) {
+            voAudioSource.BaseAudioSource.clip = clip;
+            voAudioSource.Play();
+        }
+        return clip;
 	}
 	
 	public void StopVoiceOver() {

@@ -29,6 +29,7 @@ public class WhatsNewHandler : MonoBehaviour
 
 	void Start() {
 		if (AppDataManager.IsNetworkReachable) {
+			CheckAndDisplayWhatsNewPopup();
 		}
 	}
 

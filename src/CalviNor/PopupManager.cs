@@ -170,13 +170,14 @@ namespace CalviNor
         }
 
         /// <summary>
-        /// Shows the loading popup.
+        /// Shows the loading popup under this persistent manager, so it outlives a scene change
+        /// as the listener that closes it does.
         /// </summary>
         public SimplePopup ShowLoadingPopup()
         {
             Hashtable ht = new Hashtable();
             ht[PopupProperty.Prefab] = GetPopupPrefab(PopupPrefab.LoadingPopup);
-            return ShowPopup(ht);
+            return ShowPopup(ht, transform);
         }
 
         public SimplePopup ShowAdvanceLoadingPopup(ConditionResult condition, MethodVoid timeoutCallback, float timeout)

@@ -17,6 +17,7 @@ public enum PopupPrefab
     FairyPopup,
     GameServicesPopup,
     HeroDetailPopup,
+    LeaderboardPopup,
     LoadingPopup,
     MainHeroDetailPopup,
     MathGatePopup,

@@ -104,7 +104,7 @@ namespace Game.Tests
                 SceneInstance<MainUIController>.Instance.ShowSetting();
                 Assert.True(run.RunUntil(() => Open("SettingPopup(Clone)"), 2f));
                 run.Run(1f);
-                run.Find<SettingPopup>().SwitchPage((int)SettingPopup.SettingPage.Statistics);
+                Click("SettingPopup(Clone)/Frame/MainPage/statisticsPageButton");
                 run.Run(1f);
                 const string page = "Canvas/PopupContainer/SettingPopup(Clone)/Frame/StatisticsPage/";
                 Assert.Equal("30", TextAt(page + "totalHit"));

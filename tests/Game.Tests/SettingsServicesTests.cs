@@ -24,7 +24,7 @@ namespace Game.Tests
             SettingPopup popup = run.Shown<SettingPopup>();
             if (page != SettingPopup.SettingPage.MainPage)
             {
-                popup.SwitchPage((int)page);
+                Click(Settings + "MainPage/" + char.ToLower(page.ToString()[0]) + page.ToString().Substring(1) + "PageButton");
                 run.Run(0.5f);
             }
             return popup;
@@ -39,6 +39,8 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
+                AudioSource voice = Engine.Find("VoiceOverController").GetComponent<AudioSource>();
+                Assert.True(run.RunUntil(() => voice.clip.name == "txt_app_name" && voice.isPlaying, 1f));
                 run.UntilBattle();
                 OpenSettings(run);
                 Click(Settings + "MainPage/musicButton");
@@ -54,6 +56,7 @@ namespace Game.Tests
                 Click(Settings + "MainPage/musicButton");
                 Click(Settings + "MainPage/notificationButton");
                 Assert.True(GameSave.MusicOn);
+                Assert.Contains(Engine.Find("SoundManager").GetComponentsInChildren<AudioSource>(), a => a.isPlaying && a.clip.name.StartsWith("bgm"));
                 Assert.True(GameSave.NotificationOn);
                 Assert.Equal("normalSprite", Engine.Find(Settings + "MainPage/notificationButton").GetComponent<Image>().sprite.name);
             }
@@ -136,13 +139,18 @@ namespace Game.Tests
                     Click(Settings + "MainPage/" + button);
                     run.Run(3f);
                 }
-                run.Find<SettingPopup>().SwitchPage((int)SettingPopup.SettingPage.Tutorial);
+                Click(Settings + "MainPage/storyButton");
+                Click(Settings + "MainPage/tutorialPageButton");
+                run.Run(0.5f);
                 Click(Settings + "TutorialPage/tutorialButton");
                 run.Run(3f);
-                run.Find<SettingPopup>().SwitchPage((int)SettingPopup.SettingPage.Credits);
+                Click(Settings + "backButton");
+                run.Run(0.5f);
+                Click(Settings + "MainPage/creditsPageButton");
+                run.Run(0.5f);
                 Click(Settings + "CreditsPage/creditsButton");
                 run.Run(3f);
-                var opened = new[] { "customersupport", "privacypolicy", "moreapps", "FBPage", "News_Eng", "Tutorial_Eng", "Credits" };
+                var opened = new[] { "customersupport", "privacypolicy", "moreapps", "FBPage", "News_Eng", "Story", "Tutorial_Eng", "Credits" };
                 Assert.Equal(opened, AppEvents.Reported.Select(e => e.Name).Where(opened.Contains));
                 Assert.True(PluginWrapper.Instance.IsTakeoverEnd);
                 Assert.True(GameSave.SfxOn);
@@ -203,8 +211,7 @@ namespace Game.Tests
                 File.WriteAllText(Path.Combine(run.DataFolder, "cargo.json"), "{\"NewsVersion\":3}");
                 run.Start();
                 run.UntilBattle();
-                Assert.True(run.RunUntil(() => PluginWrapper.Instance.NewsVersionNum == 3));
-                run.Find<WhatsNewHandler>().CheckAndDisplayWhatsNewPopup();
+                Assert.Equal(3, PluginWrapper.Instance.NewsVersionNum);
                 WhatsNewPopup popup = run.Shown<WhatsNewPopup>();
                 WebViewObject view = popup.GetComponentInChildren<WebViewObject>();
                 Assert.Equal(PluginWrapper.Instance.EventNewsLink, view.Url);
@@ -309,6 +316,7 @@ namespace Game.Tests
                     UnityEngine.Debug.Output = log;
                     Click("Canvas/gameServicesButton");
                     run.Shown<GameServicesPopup>();
+                    Assert.Equal("Log Out", Text("GameServicesPopup(Clone)/Frame/MainPage/loginButton/Label"));
                     Click("GameServicesPopup(Clone)/Frame/MainPage/loginButton");
                     Assert.False(Social.localUser.authenticated);
                     Assert.True(run.RunUntil(() => run.Find<GameServicesPopup>() == null, 3f));
@@ -329,6 +337,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAchievementsThirdLevelReachesTheGameServicesAndTheHighestStageIsPostedEveryMinute()
+        {
+            using (var run = StartWith(() => { GameSave.SetAchievementLevel((int)Achievement.TAP_TAP_TAP, 2); GameSave.TapAllTimes = 9999; GameSave.HighestRound = 12; }))
+            {
+                Social.ReportedAchievements.Clear();
+                Social.ReportedScores.Clear();
+                run.Tap();
+                Assert.Contains(Social.ReportedAchievements, a => a.id == "GPGS_ACHIEVEMENT_ID_08" && a.percentCompleted == 100.0);
+                run.Run(60f);
+                Assert.Contains(new System.Collections.Generic.KeyValuePair<string, long>("GPGS_LEADERBOARD_ID_HIGHEST_STAGE", 12), Social.ReportedScores);
+            }
+        }
+
+        [Fact]
         public void FacebookLogsInAndOutInvitesFriendsAndSharesTheStatistics()
         {
             using (var run = new GameRun())
@@ -344,6 +366,12 @@ namespace Game.Tests
                     Assert.Equal("Log Out", Engine.Find(page + "loginButton/Label").GetComponent<TMPro.TextMeshProUGUI>().text);
                     Click(page + "inviteButton");
                     Assert.True(SocialMenu.Instance.IsReadPermissionGranted());
+                    Click(page + "leaderboardButton");
+                    LeaderboardPopup board = run.Shown<LeaderboardPopup>();
+                    Assert.True(run.RunUntil(() => Open("LeaderboardPopup(Clone)/Frame/middle/scrollView/content"), 3f));
+                    Assert.Contains(SocialMenu.Instance.GamePlayer, SocialMenu.Instance.PlayerList);
+                    board.BackAction();
+                    run.Run(1f);
                     AppEvents.Reported.Clear();
                     Click(page + "selfieButton");
                     Assert.True(run.RunUntil(() => AppEvents.Reported.Any(e => e.Name == "Share_Statistics"), 2f));
