@@ -135,7 +135,7 @@ public static class Program
         return System.Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
     }
 
-    static void Click(string path)
+    public static void Click(string path)
     {
         GameObject go = Engine.Find(path);
         if (go == null) throw new InvalidOperationException("no active object at " + path);
@@ -157,7 +157,7 @@ public static class Program
 
     /// <summary>A drag on the object at PATH through screen points: pointer down at the first, a frame and a drag
     /// to each next one, then pointer up, with Input.mousePosition following.</summary>
-    static void Drag(string path, float[] xy)
+    public static void Drag(string path, params float[] xy)
     {
         GameObject go = Engine.Find(path);
         if (go == null) throw new InvalidOperationException("no active object at " + path);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -52,47 +51,12 @@ namespace Game.Tests
             return run;
         }
 
-        /// <summary>A tap on the object at the path, as the host's `click`: its Button, else its pointer handlers, else
+        /// <summary>A tap on the object at the path, by the host's `click`: its Button, else its pointer handlers, else
         /// OnMouseDown.</summary>
-        public static void Click(string path)
-        {
-            GameObject go = Engine.Find(path);
-            Assert.True(go != null, "no active object at " + path);
-            Input.mousePosition = go.transform.position;
-            var data = new PointerEventData(null) { position = go.transform.position };
-            var button = go.GetComponent<UnityEngine.UI.Button>();
-            if (button != null)
-            {
-                button.OnPointerClick(data);
-                return;
-            }
-            bool handled = false;
-            foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) { h.OnPointerDown(data); handled = true; }
-            foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) { h.OnPointerUp(data); handled = true; }
-            foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) { h.OnPointerClick(data); handled = true; }
-            if (!handled) go.SendMessage("OnMouseDown");
-        }
+        public static void Click(string path) { Program.Click(path); }
 
-        /// <summary>A drag on the object at the path through screen points, as the host's `drag`.</summary>
-        public static void Drag(string path, params float[] xy)
-        {
-            GameObject go = Engine.Find(path);
-            Assert.True(go != null, "no active object at " + path);
-            var data = new PointerEventData(null) { position = new Vector2(xy[0], xy[1]) };
-            Input.mousePosition = data.position;
-            foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-            for (int i = 2; i < xy.Length; i += 2)
-            {
-                Engine.Step();
-                var point = new Vector2(xy[i], xy[i + 1]);
-                data.delta = point - data.position;
-                data.position = point;
-                Input.mousePosition = point;
-                foreach (IDragHandler h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
-            }
-            Engine.Step();
-            foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-        }
+        /// <summary>A drag on the object at the path through screen points, by the host's `drag`.</summary>
+        public static void Drag(string path, params float[] xy) { Program.Drag(path, xy); }
 
         /// <summary>The errors logged, but the engine's refusals of the weak point's empty path in rounds 1 to 4 (it
         /// keeps the point where it is).</summary>
