@@ -34,6 +34,7 @@ namespace Game.Tests
             using (var run = new GameRun())
             {
                 run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero kills the monster meanwhile
+                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.NormalMonster)); // not the wave's chest
                 var generator = run.Find<WeakPointGenerator>();
                 Assert.True(run.RunUntil(() => MovingWeakPoint(generator) != null, 40f));
                 Assert.Equal(1, generator.WeakPointCount);
@@ -58,6 +59,7 @@ namespace Game.Tests
             using (var run = new GameRun())
             {
                 run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero kills the monster meanwhile
+                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.NormalMonster)); // not the wave's chest
                 var generator = run.Find<WeakPointGenerator>();
                 Assert.True(run.RunUntil(() => MovingWeakPoint(generator) != null, 40f));
                 WeakPointHandler first = MovingWeakPoint(generator);

@@ -83,13 +83,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                run.UntilBattle();
-                Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
-                run.Restart(() =>
-                {
-                    GameSave.LastEffectiveServerGameTime = Now - 1000;
-                    GameSave.GeneralTutorial = -1; // no offline gold while the first-run tutorial runs
-                });
+                run.RestartAway(1000);
                 Assert.True(run.RunUntil(() => GameSave.OfflineBonus > 0));
                 double bonus = GameSave.OfflineBonus;
                 SceneInstance<MainUIController>.Instance.CollectOfflineBonus(false);

@@ -43,6 +43,20 @@ namespace Game.Tests
             UntilBattle();
         }
 
+        /// <summary>A later launch after the given seconds away (past the first-run tutorial, which holds back the
+        /// offline gold), with the save changed further.</summary>
+        public void RestartAway(int seconds, Action changeSave = null)
+        {
+            UntilBattle();
+            Assert.True(RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
+            Restart(() =>
+            {
+                GameSave.LastEffectiveServerGameTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - seconds;
+                GameSave.GeneralTutorial = -1;
+                changeSave?.Invoke();
+            });
+        }
+
         /// <summary>A new game launched again with the save changed.</summary>
         public static GameRun StartWith(Action changeSave)
         {

@@ -15,8 +15,6 @@ namespace Game.Tests
     /// gem store, restore purchases, the age gates and costumes, through the SDK stand-ins.</summary>
     public class ShopSdkTests
     {
-        static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-
         /// <summary>The text of an open simple popup with this title, or null.</summary>
         static string PopupText(string title)
         {
@@ -30,14 +28,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                run.UntilBattle();
-                Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
-                run.Restart(() =>
-                {
-                    GameSave.LastEffectiveServerGameTime = Now - 1000;
-                    GameSave.GeneralTutorial = -1; // no offline gold while the first-run tutorial runs
-                    GameSave.IsShownHintsOffline = true;
-                });
+                run.RestartAway(1000, () => GameSave.IsShownHintsOffline = true);
                 Assert.True(run.RunUntil(() => GameSave.OfflineBonus > 0 && Open("OfflineBonus(Clone)")));
                 double bonus = GameSave.OfflineBonus;
                 Click("OfflineBonus(Clone)");
