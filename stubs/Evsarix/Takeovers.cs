@@ -88,7 +88,7 @@ namespace Evsarix.Takeover
         static readonly string[] campaigns =
         {
             "videoOffer", "customersupport", "privacypolicy", "moreapps", "Rate", "FBPage", "TermsOfService", "Credits",
-            "Tutorial_Eng", "News_Eng"
+            "Story", "Tutorial_Eng", "News_Eng"
         };
 
         public static TakeoverAvailability checkAvailability(string eventName)

@@ -114,7 +114,7 @@ namespace UnityEngine
                 // As the engine: a position that is not a number is refused with an error, the old one kept.
                 if (float.IsNaN(value.x) || float.IsNaN(value.y) || float.IsNaN(value.z))
                 {
-                    Debug.LogError("transform.localPosition assign attempt for '" + name + "' is not valid. Input localPosition is { " + value.x + ", " + value.y + ", " + value.z + " }.");
+                    Debug.LogError("Transform " + name + ": refused a position that is not a number (" + value.x + ", " + value.y + ", " + value.z + ")");
                     return;
                 }
                 localPos = value;

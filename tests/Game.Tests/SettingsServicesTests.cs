@@ -139,7 +139,13 @@ namespace Game.Tests
                     Click(Settings + "MainPage/" + button);
                     run.Run(3f);
                 }
+                var log = new StringWriter();
+                UnityEngine.Debug.Output = log;
                 Click(Settings + "MainPage/storyButton");
+                run.Run(3f);
+                UnityEngine.Debug.Output = TextWriter.Null;
+                Assert.Contains("[Evsarix] showing takeover Story", log.ToString());
+                Assert.Contains("[Evsarix] closed takeover Story", log.ToString());
                 Click(Settings + "MainPage/tutorialPageButton");
                 run.Run(0.5f);
                 Click(Settings + "TutorialPage/tutorialButton");
