@@ -75,7 +75,7 @@ namespace Game.Tests
         /// <summary>The errors logged, but the engine's refusals of the weak point's empty path in rounds 1 to 4 (it
         /// keeps the point where it is).</summary>
         public static System.Collections.Generic.IEnumerable<string> GameErrors =>
-            System.Linq.Enumerable.Where(Engine.Errors, e => !e.StartsWith("Transform WeakpointAnimation: refused"));
+            System.Linq.Enumerable.Where(Engine.Errors, e => !e.StartsWith("Transform WeakpointAnimation(Clone): refused"));
 
         public static bool Open(string path) { return Engine.Find(path) != null; }
 
