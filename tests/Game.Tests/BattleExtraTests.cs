@@ -28,15 +28,23 @@ namespace Game.Tests
             return generator.GetComponentsInChildren<WeakPointHandler>(true).FirstOrDefault(w => w.IsMoving);
         }
 
+        /// <summary>A new start with no hero (none kills the monster meanwhile), past the wave's chest (no weak point
+        /// comes on it), until a weak point moves on the monster.</summary>
+        static WeakPointGenerator UntilAWeakPoint(GameRun run)
+        {
+            run.Restart(() => GameSave.SetHeroLevel(1, 0));
+            Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.NormalMonster));
+            var generator = run.Find<WeakPointGenerator>();
+            Assert.True(run.RunUntil(() => MovingWeakPoint(generator) != null, 40f));
+            return generator;
+        }
+
         [Fact]
         public void AWeakPointComesOnAMonsterAndATapOnItHitsForWeakPointDamage()
         {
             using (var run = new GameRun())
             {
-                run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero kills the monster meanwhile
-                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.NormalMonster)); // not the wave's chest
-                var generator = run.Find<WeakPointGenerator>();
-                Assert.True(run.RunUntil(() => MovingWeakPoint(generator) != null, 40f));
+                var generator = UntilAWeakPoint(run);
                 Assert.Equal(1, generator.WeakPointCount);
                 WeakPointHandler point = MovingWeakPoint(generator);
                 run.Run(0.5f); // in round 1 its path has no length: the engine keeps it where it is
@@ -58,10 +66,7 @@ namespace Game.Tests
         {
             using (var run = new GameRun())
             {
-                run.Restart(() => GameSave.SetHeroLevel(1, 0)); // no hero kills the monster meanwhile
-                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentEnemy.Type == EnemyType.NormalMonster)); // not the wave's chest
-                var generator = run.Find<WeakPointGenerator>();
-                Assert.True(run.RunUntil(() => MovingWeakPoint(generator) != null, 40f));
+                var generator = UntilAWeakPoint(run);
                 WeakPointHandler first = MovingWeakPoint(generator);
                 float duration = generator.GetDuration();
                 run.Run(duration - 0.5f);
