@@ -321,7 +321,7 @@ public class AchievementHandler : GameSaveObject
 
 		if (nextLevel <= 5)
 		{
-			Debug.Log("AchievementCompleted: " + id + " ; Level: " + nextLevel + 1);
+			Debug.Log("AchievementCompleted: " + id + " ; Level: " + (nextLevel + 1));
 
 			GameSave.SetAchievementLevel(id, nextLevel);
 
@@ -356,12 +356,12 @@ public class AchievementHandler : GameSaveObject
 	{
 		if (checkList.ContainsKey(id))
 		{
+			progressList[id] = progress;
+
 			if (progress >= checkList[id])
 			{
 				AchievementCompleted(id);
 			}
-
-			progressList[id] = progress;
 		}
 	}
 
@@ -390,7 +390,7 @@ public class AchievementHandler : GameSaveObject
 		{
 			bool acquired = GameSave.GetAchievementAcquired(id);
 
-			if (level == 3 && !acquired)
+			if (level >= 3 && !acquired)
 			{
 				Debug.Log("GPGS ACHIEVEMENTS: " + id);
 

@@ -53,6 +53,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AKillPastTwoThresholdsCompletesBothLevelsAtOnce()
+        {
+            using (var run = StartWith(() => GameSave.KilledMonster = 999))
+            {
+                Assert.True(run.TapUntil(() => GameSave.GetAchievementLevel((int)Achievement.DEFEAT_MONSTERS) > 0));
+                Assert.Equal(2, GameSave.GetAchievementLevel((int)Achievement.DEFEAT_MONSTERS));
+            }
+        }
+
+        [Fact]
         public void GoldFinishesTheFirstTaskStepAndTheTaskPopupLeadsOnToTheNextTask()
         {
             using (var run = StartWith(() => GameSave.MainCurrency = 1000))
