@@ -24,6 +24,7 @@ public class ActiveEffectController : GameSaveObject
 
     public Timer GuardianShieldTimer;
     private float holdTimeCount;
+    private Coroutine autoTapRoutine;
 
     private List<int> skillList;
 
@@ -524,7 +525,9 @@ public class ActiveEffectController : GameSaveObject
                     InputHandler.IsAutoTap = true;
                     // Auto tap runs for 96 seconds at 15 taps a second, and only while the player
                     // is holding.
-                    StartCoroutine(HoldForTap(96f, 1f / 15));
+                    if (autoTapRoutine != null)
+                        StopCoroutine(autoTapRoutine);
+                    autoTapRoutine = StartCoroutine(HoldForTap(96f, 1f / 15));
                     break;
                 case 3:
                     // A second shield purchase while one is active does not extend it, although
