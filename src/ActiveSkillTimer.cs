@@ -81,6 +81,15 @@ public class ActiveSkillTimer : MonoBehaviour {
         }
     }
 
+    private void OnDestroy() {
+        if(ActiveEffectController.Instance != null && ActiveEffectController.Instance.CoolDownTimer.ContainsKey(Id)) {
+            ActiveEffectController.Instance.CoolDownTimer[Id].OnCounting -= OnCoolDownCounting;
+        }
+        if(ActiveEffectController.Instance != null && ActiveEffectController.Instance.ActiveEffectTimer.ContainsKey(Id)) {
+            ActiveEffectController.Instance.ActiveEffectTimer[Id].OnCounting -= OnTimerCounting;
+        }
+    }
+
     public virtual void StartSkill() {
         // A pooled Skill_BT effect is parented to the button's container and centred over it, with
         // unit scale.
