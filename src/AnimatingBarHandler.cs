@@ -43,7 +43,7 @@ public class AnimatingBarHandler : BarHandler
     /// <param name="nameParameters">顯示名稱插值.</param>
     public override void UpdateContent(string nameKey, string hp, float progress, params object[] nameParameters)
     {
-        if (progress > currentProgress || progress == 0)
+        if (progress > targetProgress || progress == 0)
         {
             currentProgress = progress;
             delayHpBar.fillAmount = progress;
