@@ -21,10 +21,14 @@ public class AutoDeactivater : MonoBehaviour {
 
 	public void Play () {
 		// A second Play during the countdown is ignored.
-		if (!isCounting) {
+		if (!isCounting && isActiveAndEnabled) {
 			isCounting = true;
 			StartCoroutine (Count ());
 		}
+	}
+
+	void OnDisable () {
+		isCounting = false;
 	}
 
 	IEnumerator Count () {
