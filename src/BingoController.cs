@@ -308,11 +308,11 @@ public class BingoController : SceneInstance<BingoController>, GameSaveInterface
             DateTime lastBingoDay;
             if (DateTime.TryParse(GameSave.LastEasterBingoDate, out lastBingoDay))
             {
-                // The streak continues when fewer than two whole days have passed and the day of
-                // the month has changed; for example, 23:00 on the 10th followed by 08:00 on the
+                // The streak continues when the calendar date is exactly one day after the last
+                // one; for example, 23:00 on the 10th followed by 08:00 on the
                 // 11th continues it. A same-day call or a gap of two days resets it to 1. If the
                 // stored date can't be parsed, the streak is left as it is.
-                if ((date - lastBingoDay).Days <= 1 && lastBingoDay.Day != date.Day)
+                if ((date.Date - lastBingoDay.Date).Days == 1)
                 {
                     GameSave.ContinuousEasterBingoDay++;
                     // From day 21 on, each special id that is still in today's pool and not in
@@ -326,6 +326,7 @@ public class BingoController : SceneInstance<BingoController>, GameSaveInterface
                             {
                                 prizes.CachedPrizes.Add(SpecialPrize[i]);
                                 prizes.PrizePool.Remove(SpecialPrize[i]);
+                                collectedPrize.Add(SpecialPrize[i]);
                                 add = true;
                             }
                         }
