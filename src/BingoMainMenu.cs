@@ -50,6 +50,7 @@ public class BingoMainMenu : MonoBehaviour
         InGameTimer.TimeUpdateEvent -= TimeUpdateEvent;
         BingoController.OnPrizesAdded -= OnPrizesAdded;
         BingoController.OnBoardReset -= RefreshBoard;
+        showingNewLineAnimation = false;
     }
 
     private void TimeUpdateEvent()
@@ -132,7 +133,7 @@ public class BingoMainMenu : MonoBehaviour
         if (isHit)
         {
             SetNumberStatus(point, BingoNumber.NumberBoardStatus.Hit);
-            if (lines != null)
+            if (lines != null && lines.Count > 0)
             {
                 foreach (BoardLine line in lines)
                 {
@@ -141,8 +142,10 @@ public class BingoMainMenu : MonoBehaviour
                         SetNumberStatus(p, BingoNumber.NumberBoardStatus.HitLine);
                     }
                 }
+                bool wasShowing = showingNewLineAnimation;
                 NewLineAnimation();
-                Singleton<SoundManager>.Instance.Play("BingoScore");
+                if (wasShowing || !showingNewLineAnimation)
+                    Singleton<SoundManager>.Instance.Play("BingoScore");
             }
         }
         lineCount.text = "Bingo: " + BingoController.Instance.Bingo.Lines.Count;
@@ -228,14 +231,15 @@ public class BingoMainMenu : MonoBehaviour
             {
                 Lines[i].gameObject.SetActive(true);
                 Lines[i].transform.eulerAngles = new Vector3(0, 0, angle);
+                Lines[i].transform.localScale = new Vector3(Vector3.Distance(headP,lastP) * 110.0f , 15f, 1);
                 Lines[i].transform.position = NumberInstances[center.X, center.Y].transform.position;
             }
             else
             {
                 GameObject temp = (Resources.Load("Prefab/Line") as GameObject).ToInstantiate(lineContainer);
                 temp.transform.position = NumberInstances[center.X, center.Y].transform.position;
-                // The scale comes only at creation: world distance times 110 sets the length and
-                // 15 the thickness. Reused lines keep their first scale.
+                // The scale is set from world distance times 110 for the length and
+                // 15 for the thickness; reused lines are rescaled the same way.
                 temp.transform.localScale = new Vector3(Vector3.Distance(headP,lastP) * 110.0f , 15f, 1);
                 Debug.Log("Distance: "+ Vector3.Distance(headP,lastP));
                 temp.transform.eulerAngles = new Vector3(0, 0, angle);
