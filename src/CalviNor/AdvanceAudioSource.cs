@@ -69,11 +69,12 @@ namespace CalviNor
 
         public virtual void Pause()
         {
+            // Adds how much of the delay had run so UnPause can resume it; a second Pause adds nothing.
+            if (IsInvoking("PlayDelayed") || IsInvoking("AudioSourceFinish"))
+                this.DelayedTime += Time.realtimeSinceStartup - StartTime;
             this.BaseAudioSource.Pause();
             CancelInvoke("PlayDelayed");
             CancelInvoke("AudioSourceFinish");
-            // Records how much of the delay had run so UnPause can resume it.
-            this.DelayedTime = Time.realtimeSinceStartup - StartTime;
         }
 
         public virtual void UnPause()
@@ -86,6 +87,7 @@ namespace CalviNor
             this.BaseAudioSource.Stop();
             CancelInvoke("PlayDelayed");
             CancelInvoke("AudioSourceFinish");
+            this.DelayedTime = 0;
             // Only the GameObject is destroyed, so this may remove a shared host.
             if (this.DestroyOnStop)
             {
@@ -95,6 +97,7 @@ namespace CalviNor
 
         protected virtual void PlayDelayed()
         {
+            this.DelayedTime = 0;
             if (this.AudioSourceWillStart != null)
             {
                 this.AudioSourceWillStart(this);
