@@ -48,9 +48,11 @@ namespace CalviNor
 				
 				// File.Create truncates an existing file, so the content replaces it instead of
 				// being appended.
-				StreamWriter file = new StreamWriter(File.Create(APP_DIRECTORY + filename));
-				file.Write(content);
-				file.Close();
+				using (StreamWriter file = new StreamWriter(File.Create(APP_DIRECTORY + filename)))
+				{
+					file.Write(content);
+					file.Close();
+				}
 				
 			}
 			catch (IOException e)
