@@ -81,6 +81,7 @@ namespace CalviNor
             {
                 if (parameters.ContainsKey(PopupProperty.Title))
                 {
+                    titleText.transform.parent.gameObject.SetActive(true);
                     titleText.text = Localization.Get((string)parameters[PopupProperty.Title]);
                 }
                 else
@@ -94,6 +95,7 @@ namespace CalviNor
                 if (parameters.ContainsKey(PopupProperty.Description))
                 {
                     // The description parameter is a localization key, not display text.
+                    descriptionText.gameObject.SetActive(true);
                     descriptionText.text = Localization.Get((string)parameters[PopupProperty.Description]);
                 }
                 else
