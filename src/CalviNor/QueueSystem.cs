@@ -111,14 +111,15 @@ namespace CalviNor
                 
                 try
                 {
-                    // If QueueStart throws, the step is marked completed but listening never
-                    // starts, so Update never moves to the next step.
+                    // If QueueStart throws, the step is marked completed and still listened to,
+                    // so Update moves on to the next step.
                     currentQueue.QueueStart();
                     StartListen();
                 }
                 catch (Exception ex)
                 {
                     Debug.LogError(ex.Message);
+                    StartListen();
                     currentQueue.QueueCompleted();
                 }
             }
