@@ -110,7 +110,7 @@ namespace CalviNor
             //清除 tagDict 中的資源,以及 objectToTagDict
             string tag;
             // Tagged objects leave their tag list and the reverse map first; the return value
-            // reports only whether the name entry existed.
+            // reports only whether the name entry for this object existed.
             if (objectToTagDict.TryGetValue(obj, out tag))
             {
                 tagDict[tag].Remove(obj);
@@ -118,7 +118,10 @@ namespace CalviNor
             }
 
             //清除 resourcesDict
-            return resourcesDict.Remove(obj.name);
+            Object current;
+            if (resourcesDict.TryGetValue(obj.name, out current) && object.ReferenceEquals(current, obj))
+                return resourcesDict.Remove(obj.name);
+            return false;
         }
 
         /// <summary>
