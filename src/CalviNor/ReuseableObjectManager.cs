@@ -45,10 +45,9 @@ namespace CalviNor
                     //發現未被使用的則直接利用
                     if (poolObjects[i].activeSelf == false)
                     {
-                        // Reused objects get the pose as local values, while new clones get it as
-                        // world values; the two agree only when the object has no parent.
-                        poolObjects[i].transform.localPosition = position;
-                        poolObjects[i].transform.localRotation = rotation;
+                        // Reused objects get the pose as world values, like new clones.
+                        poolObjects[i].transform.position = position;
+                        poolObjects[i].transform.rotation = rotation;
                         poolObjects[i].gameObject.SetActive(true);
 
                         return poolObjects[i];
@@ -136,6 +135,12 @@ namespace CalviNor
             // Walks backwards so RemoveAt does not shift entries that are still to be visited.
             for (int i = poolObjects.Count-1; i>=0; i--)
             {
+                if (poolObjects[i] == null)
+                {
+                    poolObjects.RemoveAt(i);
+                    continue;
+                }
+
                 // remainingObjectsNumber only acts as a switch: 0 destroys every instance, and any
                 // other value destroys every inactive instance and keeps the active ones.
                 if (remainingObjectsNumber == 0 || poolObjects[i].activeSelf == false)
