@@ -41,6 +41,7 @@ namespace CalviNor
         /// </summary>
         protected GameObject targetButtonObj;
         protected Button targetButton;
+        private GameObject clonedButtonObj;
         [SerializeField]
         protected Animator tutorialAnimator;
         [SerializeField]
@@ -168,6 +169,11 @@ namespace CalviNor
             }
             targetButton = null;
             targetButtonObj = null;
+            if (clonedButtonObj)
+            {
+                Destroy(clonedButtonObj);
+            }
+            clonedButtonObj = null;
             if (highlightButton)
             {
                 highlightButton.enabled = false;
@@ -197,6 +203,7 @@ namespace CalviNor
                     GameObject t = Object.Instantiate(obj, obj.transform.position, obj.transform.rotation) as GameObject;
                     t.transform.SetParentAndKeepScale(transform);
                     targetButtonObj = t;
+                    clonedButtonObj = t;
                     targetButton = t.GetComponentInChildren<Button>();
                 }
             }
