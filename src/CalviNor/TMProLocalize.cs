@@ -25,16 +25,16 @@ namespace CalviNor
         }
 
         protected override void TextSetter(){
-            if (textField)
+            if (TextField)
             {
                 // The serialized field is passed by ref to Localization, which fills in the text.
-                // An unassigned field skips the write.
+                // A missing text component skips the write.
                 Localization.SetText(key, ref textField);
             }
         }
 
         protected override void TextSetterWithParameters(){
-            if (textField)
+            if (TextField)
             {
                 Localization.SetTextWithParameters(key, ref textField, parameters);
             }
