@@ -16,9 +16,9 @@ namespace CalviNor.UIAnimation
         protected float frameRate = 0.2f;
 
         /// <summary>
-        /// Starts at 1, so the first swap shows sprites[2 % Length], not the first frame.
+        /// Starts at 0, so the first swap shows sprites[1 % Length], the second frame.
         /// </summary>
-        private int index = 1;
+        private int index = 0;
 
         private float count;
 
