@@ -53,6 +53,7 @@ namespace CalviNor.UIAnimation
             // Frame number reached at this point in time; it wraps by modulo when progress exceeds
             // the sprite count.
             var i = (int)(this.progress / this.updatePeroid);
+            if (i == this.sprites.Length) i = this.sprites.Length - 1;
             if (i != this.spriteIndex)
             {
                 this.spriteIndex = i % this.sprites.Length;
