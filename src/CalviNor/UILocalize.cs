@@ -25,16 +25,16 @@ namespace CalviNor
         }
 
         protected override void TextSetter(){
-            if (textField)
+            if (TextField)
             {
                 // The serialized field is passed by ref, and Localization fills in its text. A
-                // null field skips the update.
+                // missing Text component skips the update.
                 Localization.SetText(key, ref textField);
             }
         }
 
         protected override void TextSetterWithParameters(){
-            if (textField)
+            if (TextField)
             {
                 Localization.SetTextWithParameters(key, ref textField, parameters);
             }
