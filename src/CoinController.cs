@@ -112,7 +112,7 @@ public class CoinController : SceneInstance<CoinController>
     {
         // Drops Coin-type coins at the targeted enemy's position.
         var currentTank = SceneInstance<TankCenter>.Instance.GetTargetEnemyData(-1);
-        DropCoin(amount, coinValue, currentTank.Position, Currency.Coin);
+        DropCoin(amount, coinValue, currentTank.Position, Currency.Coin, isContainSpecial);
     }
 
     /// <summary>
