@@ -71,12 +71,13 @@ public abstract class CurrencyUpdater : MonoBehaviour {
 
 	public void SetTarget(Currency currency)
 	{
-		targetCurrency = currency;
 		if(targetCurrency != currency && listening)
 		{
 			OnDisable();
+			targetCurrency = currency;
 			OnEnable();
 		}
+		targetCurrency = currency;
 		// Always refreshes the display for the currency now set.
 		OnCurrencyChange (targetCurrency);
 	}
