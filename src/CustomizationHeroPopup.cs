@@ -103,10 +103,10 @@ public class CustomizationHeroPopup : SimplePopup {
 			isModifiedCustomization = true;
 		}
 
-		// Once a long weapon is previewed, the mode stays true for later previews until the reset
-		// on close.
-		if(data.Catergory == "weapon" && data.WeaponSystem == "long"){
-			previewLongDistanceMode = true;
+		// Each previewed weapon sets the mode from its own weapon system; other categories keep
+		// the current mode.
+		if(data.Catergory == "weapon"){
+			previewLongDistanceMode = data.WeaponSystem == "long";
 		}
 		
 		SpineSetter.SetAttachment(data.Mark);
