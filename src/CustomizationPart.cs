@@ -172,6 +172,10 @@ public class CustomizationPart : Locker
         {
             newAlert.SetActive(data.NewSign);
         }
+        else
+        {
+            newAlert.SetActive(false);
+        }
 
         effectRecTransform.anchoredPosition = lockedPosition;
     }
@@ -188,6 +192,7 @@ public class CustomizationPart : Locker
         blackImage.enabled = false;
 
         unlockButton.gameObject.SetActive(false);
+        newAlert.SetActive(false);
         effectRecTransform.anchoredPosition = unlockedPosition;
     }
 
