@@ -71,9 +71,12 @@ public class Encryption : SceneInstance<Encryption> {
             for(int i=0; i<timeServers.Length; i++)
             {
                 var client = new TcpClient();
+                try
+                {
                 var result = client.BeginConnect(timeServers[i], 13, null, null);
                 // Waits up to timeout seconds for this server. On success the whole reply is read
-                // and parsed, and no further servers are tried.
+                // and parsed, and no further servers are tried
+                // once it gives a time.
                 bool success = result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(timeout)); 
                 if (success)
                 {
@@ -83,11 +86,20 @@ public class Encryption : SceneInstance<Encryption> {
                     Debug.Log("Server time in Unix" + time);
 
                     client.Close();
-                    break; 
+                    if (time != -1) break; 
                 }
                 else
                 {
                     Debug.Log("Fail to connect time server");
+                    client.Close();
+                }
+                }
+                catch
+                {
+                    Debug.Log("Exception: Fail to connect time server");
+                }
+                finally
+                {
                     client.Close();
                 }
             }
