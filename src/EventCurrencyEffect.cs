@@ -51,7 +51,7 @@ public class EventCurrencyEffect : MonoBehaviour {
 
     private void SetSkin()
     {
-        skinNum = UnityEngine.Random.Range(0, skins.Length - 1);
+        skinNum = UnityEngine.Random.Range(0, skins.Length);
         spriteRenderer.sprite = skins[skinNum];
     }
     public void Collect(bool isClick)
