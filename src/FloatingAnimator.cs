@@ -109,7 +109,7 @@ using UnityEngine.Events;
 			floatingVector = new Vector3 (floatingDirection == DirectionType.Horizontal ? dif : 0.0f, floatingDirection == DirectionType.Vertical ? dif : 0.0f);
 			movingVector = Vector3.Lerp(movingFrom, movingTo, progress) + floatingVector; 
 			this.transform.position = movingVector;
-		}else
+		}else if (isPlaying)
 		{
 			isPlaying = false;
 			if (Callback != null) {
