@@ -255,7 +255,7 @@ public class GPGSController : SceneInstance<GPGSController>
     {
         if (status == SavedGameRequestStatus.Success)
         {
-            SaveGame(game, PGCloudSavedGameManager.Instance.GetGameSave(), new TimeSpan((int)(GameSave.TimePlayedInSeconds / 60.0 / 24.0),0,0, (int)GameSave.TimePlayedInSeconds));
+            SaveGame(game, PGCloudSavedGameManager.Instance.GetGameSave(), new TimeSpan(0,0,0, (int)GameSave.TimePlayedInSeconds));
         }
         else
         {
@@ -299,6 +299,10 @@ public class GPGSController : SceneInstance<GPGSController>
 
     public void CaptureScreenshot()
     {
+        if (savedImage != null)
+        {
+            Destroy(savedImage);
+        }
         savedImage = new Texture2D(Screen.width, Screen.height);
         savedImage.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         savedImage.Apply();
