@@ -144,17 +144,17 @@ public class GeneralPopupAnimation : CalviNor.PopupAnimation
         }
         else if (isPlaying)
         {
-            // On the final frame the exact end values are forced, then the callback runs before
-            // the state returns to idle.
+            // On the final frame the exact end values are forced, then the callback runs; the state
+            // returns to idle unless the callback started a new transition.
             target.localScale = Vector3.Lerp(mCurrentScale, mTargetScale, mCurve.Evaluate(1f));
             if (alphaCross)
             {
                 targetCanvas.alpha = mTargetAlpha;
             }
 
-            TransitionCallback();
-            transitionStatus = TRANSITION_IDLE;
             isPlaying = false;
+            TransitionCallback();
+            if (!isPlaying) transitionStatus = TRANSITION_IDLE;
         }
     }
 
@@ -162,8 +162,9 @@ public class GeneralPopupAnimation : CalviNor.PopupAnimation
     {
         if (mCallback != null)
         {
-            mCallback.Invoke();
+            CalviNor.MethodVoid callback = mCallback;
             mCallback = null;
+            callback.Invoke();
         }
     }
 }
