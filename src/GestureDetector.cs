@@ -33,6 +33,7 @@ public class GestureDetector : CalviNor.Singleton<GestureDetector>
     protected bool isAnalyzing = false;
     protected bool isAnalyzeCompleted = false;
     protected GestureShape returnedResult = GestureShape.None;
+    private readonly object resultLock = new object();
 
     /// <summary>
     /// Base values are in units of a 703-pixel-tall screen and are rescaled in Init.
@@ -330,9 +331,12 @@ public class GestureDetector : CalviNor.Singleton<GestureDetector>
     protected void ThreadGestureRecognize(object points)
     {
         List<Vector3> pointList = (List<Vector3>)points;
-        returnedResult = GestureRecognize(pointList);
-        isAnalyzing = false;
-        isAnalyzeCompleted = true;
+        GestureShape result = GestureRecognize(pointList);
+        lock (resultLock)
+        {
+            returnedResult = result;
+            isAnalyzeCompleted = true;
+        }
     }
 
     public void OnAnalyzeCompleted()
@@ -349,10 +353,16 @@ public class GestureDetector : CalviNor.Singleton<GestureDetector>
     /// </summary>
     void Update()
     {
-        if(isAnalyzeCompleted)
+        bool completed;
+        lock (resultLock)
         {
-            OnAnalyzeCompleted();
+            completed = isAnalyzeCompleted;
             isAnalyzeCompleted = false;
+        }
+        if(completed)
+        {
+            isAnalyzing = false;
+            OnAnalyzeCompleted();
         }
     }
 }
