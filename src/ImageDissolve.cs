@@ -29,6 +29,7 @@ public class ImageDissolve : MonoBehaviour
     private void OnDisable()
     {
         imageRenderer.color = to;
+        isPlaying = false;
     }
 
     public void Play()
@@ -39,7 +40,7 @@ public class ImageDissolve : MonoBehaviour
     public void Play(float delay)
     {
         // Does nothing while inactive, since a coroutine cannot start on an inactive object.
-        if (isPlaying || !gameObject.activeSelf) {
+        if (isPlaying || !gameObject.activeInHierarchy) {
             return;
         }
 
@@ -47,6 +48,7 @@ public class ImageDissolve : MonoBehaviour
         // 0 steps and the colour jumps straight to to.
         int count = (int)(time/updatePeriod);
         thread = Playing(count, delay);
+        isPlaying = true;
         StartCoroutine(thread);   
     }
 
