@@ -17,6 +17,11 @@ public class InitGame : SceneInstance<InitGame>
     {
         instance = this;
     }
+
+    void OnEnable()
+    {
+        Enable();
+    }
     
     void Start()
     {
