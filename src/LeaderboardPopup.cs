@@ -103,7 +103,8 @@ public class LeaderboardPopup : SimplePopup
         List<Player> playerList = SocialMenu.Instance.PlayerList;
         Player currentPlayer = SocialMenu.Instance.GamePlayer;
         // The current player is added before sorting so their rank sits among friends.
-        playerList.Add(currentPlayer);
+        if(playerList != null && !playerList.Contains(currentPlayer))
+            playerList.Add(currentPlayer);
         float offset = -topOffset;
         float totalHeight = topOffset;
 
