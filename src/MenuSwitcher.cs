@@ -2,6 +2,7 @@ using UnityEngine;
 using CalviNor.UIAnimation;
 using UnityEngine.Events;
 
+[System.Serializable]
 public class MenuCallback : UnityEvent<int>
 {
 }
