@@ -47,7 +47,7 @@ public class OfflinePopup : SimplePopup
         // on each show.
         collectButton.onClick.RemoveAllListeners();
         // Close is added before the action, so the popup closes before the reward logic runs.
-        collectButton.onClick.AddListener(Close);
+        collectButton.onClick.AddListener(() => base.Close());
         collectButton.onClick.AddListener(dismissButtonFormat.ButtonAction.Invoke);
         freeVideoButton.onClick.RemoveAllListeners();
         freeVideoButton.onClick.AddListener(Close);
