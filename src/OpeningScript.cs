@@ -45,6 +45,7 @@ public class OpeningScript : MonoBehaviour
             // once.
             OpeningAnimator.Play(OpeningAnimator.GetCurrentAnimatorStateInfo(0).shortNameHash, -1, 1f);
             isEndedClip = true;
+            currentClip++;
         }
         else
         {
@@ -59,6 +60,7 @@ public class OpeningScript : MonoBehaviour
     /// </summary>
     public void EndClip()
     {
+        if (isEndedClip) return;
         isEndedClip = true;
         // Without this increment, NextClip would replay the same state.
         currentClip++;
