@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Newtonsoft.Json;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// Singleton that moves the save between ObscuredPrefs and the cloud and shows the confirmation
@@ -198,8 +199,8 @@ public class PGCloudSavedGameManager : CalviNor.Singleton<PGCloudSavedGameManage
         SetValue<int>(GameSave.IntKey, ObscuredPrefs.SetInt, int.TryParse, saveData);
         SetValue<long>(GameSave.LongKey, ObscuredPrefs.SetLong, long.TryParse, saveData);
         SetValue<string>(GameSave.StringKey, ObscuredPrefs.SetString, StringConvert, saveData);
-        SetValue<double>(GameSave.DoubleKey, ObscuredPrefs.SetDouble, double.TryParse, saveData);
-        SetValue<float>(GameSave.FloatKey, ObscuredPrefs.SetFloat, float.TryParse, saveData);
+        SetValue<double>(GameSave.DoubleKey, ObscuredPrefs.SetDouble, DoubleConvert, saveData);
+        SetValue<float>(GameSave.FloatKey, ObscuredPrefs.SetFloat, FloatConvert, saveData);
         SetValue<bool>(GameSave.BoolKey, ObscuredPrefs.SetBool, bool.TryParse, saveData);
         // Set even when the dictionary is empty, in which case every listed key has just been
         // deleted.
@@ -261,6 +262,16 @@ public class PGCloudSavedGameManager : CalviNor.Singleton<PGCloudSavedGameManage
         return true;
     }
 
+    private bool DoubleConvert(string input, out double output)
+    {
+        return double.TryParse(input, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out output);
+    }
+
+    private bool FloatConvert(string input, out float output)
+    {
+        return float.TryParse(input, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out output);
+    }
+
     private byte[] SerializeGameSave(Dictionary<string, object> data)
     {
         // Values are written with their JSON types but read back as strings; with
@@ -284,7 +295,7 @@ public class PGCloudSavedGameManager : CalviNor.Singleton<PGCloudSavedGameManage
         result = DecryptSavedGame(msg);
         // Missing or unparseable currencies display as 0 rather than failing the preview.
         double cashAmount;
-        if (!result.ContainsKey("MAIN_CURRENCY") || !double.TryParse(result["MAIN_CURRENCY"], out cashAmount))
+        if (!result.ContainsKey("MAIN_CURRENCY") || !DoubleConvert(result["MAIN_CURRENCY"], out cashAmount))
         {
             cashAmount = 0;
         }
@@ -313,7 +324,7 @@ public class PGCloudSavedGameManager : CalviNor.Singleton<PGCloudSavedGameManage
         
         float totalArtifactDamageModifier;
         if (!result.ContainsKey("TOTAL_ARTIFACT_DAMAGE_MODIFIER") 
-            || !float.TryParse(result["TOTAL_ARTIFACT_DAMAGE_MODIFIER"], out totalArtifactDamageModifier))
+            || !FloatConvert(result["TOTAL_ARTIFACT_DAMAGE_MODIFIER"], out totalArtifactDamageModifier))
         {
             totalArtifactDamageModifier = 0;
         }
