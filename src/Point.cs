@@ -23,7 +23,9 @@ public class Point
 
 	public bool IsNeighbor(Point p)
 	{
-		return UnityEngine.Mathf.Abs(p.X - X) == 1 || UnityEngine.Mathf.Abs(p.Y - Y) == 1;
+		int dx = UnityEngine.Mathf.Abs(p.X - X);
+		int dy = UnityEngine.Mathf.Abs(p.Y - Y);
+		return (dx == 1 && dy <= 1) || (dy == 1 && dx <= 1);
 	}
 
 	public override string ToString()
