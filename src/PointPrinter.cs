@@ -49,7 +49,15 @@ public class PointPrinter : Singleton<PointPrinter>
     {
         while (shapeList.Count > 0)
         {
-            Destroy(shapeList.Dequeue());
+            GameObject shape = shapeList.Dequeue();
+            if (shape != null)
+            {
+                LineRenderer l = shape.GetComponent<LineRenderer>();
+                if (l != null) Destroy(l.sharedMaterial);
+                MeshRenderer r = shape.GetComponentInChildren<MeshRenderer>();
+                if (r != null) Destroy(r.sharedMaterial);
+            }
+            Destroy(shape);
         }
     }
 }

@@ -42,6 +42,8 @@ namespace UnityEngine
         public int sortingOrder { get => m_SortingOrder; set => m_SortingOrder = value; }
 
         public Material material { get => m_Material; set => m_Material = value; }
+
+        public Material sharedMaterial { get => m_Material; set => m_Material = value; }
     }
 
     public class SpriteRenderer : Renderer
