@@ -147,7 +147,10 @@ public class PointToPointAnimator : AnimatingUpdater
             if (count >= duration)
             {
                 nextPosition = formular(duration);
-                transform.eulerAngles = new Vector3(0, 0, Calculation.CalculateAngle(transform.position, nextPosition) + angleCorrention);
+                if (isFollowAngle)
+                {
+                    transform.eulerAngles = new Vector3(0, 0, Calculation.CalculateAngle(transform.position, nextPosition) + angleCorrention);
+                }
                 transform.position = nextPosition;
                 End();
             }
