@@ -70,9 +70,9 @@ public class SettingPopup : SimplePopup
     public void SwitchPage(int pageIndex)
     {
         int i = (int)currentPage;
-        // The event fires whenever the current page was What's New, even when pageIndex is that
-        // same page again.
-        if (i == (int)SettingPage.WhatsNew)
+        // The event fires when the current page was What's New and pageIndex is a different
+        // page.
+        if (i == (int)SettingPage.WhatsNew && i != pageIndex)
         {
             if (whatsNewClosed != null)
             {
