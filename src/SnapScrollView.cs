@@ -27,6 +27,9 @@ public class SnapScrollView : ScrollRect
 			isSnapping = false;
 			isCheckSnap = false;
 		}
+
+		// A new drag also ends any pending snap check from the previous drag.
+		isCheckSnap = false;
 	}
 
 	public override void OnEndDrag(PointerEventData eventData)
