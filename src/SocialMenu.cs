@@ -375,6 +375,7 @@ public class SocialMenu : MonoBehaviour
 
         // The PNG bytes are sent as the multipart field named image in the photo upload.
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
         ShareSelfieContainer.Instance.Controller.TakeScreenShotEffect();
 
         var wwwForm = new WWWForm();
@@ -391,7 +392,7 @@ public class SocialMenu : MonoBehaviour
 
         Dictionary<string, string> param = new Dictionary<string, string>();
         param.Add("Highest_Stage: ", PluginWrapper.Instance.FlurryParamRounding(GameSave.HighestRound, 100));
-        PluginWrapper.Instance.LogFlurryEvent("Share_Statistics", null);
+        PluginWrapper.Instance.LogFlurryEvent("Share_Statistics", param);
     }
 
     /// <summary>
