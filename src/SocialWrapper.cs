@@ -152,6 +152,7 @@ public class SocialWrapper : MonoBehaviour
         tex.Apply();
 
         screenshotForSharing = tex.EncodeToPNG();
+        Destroy(tex);
 
         if(OnComplete != null)
         {
@@ -211,6 +212,7 @@ public class SocialWrapper : MonoBehaviour
 		for(int i = 0 ; i < num ; i++) {
 			AndroidJavaObject appInfo = appList.Call<AndroidJavaObject>("get", i);
 			string packageNew = appInfo.Get<string>("packageName");
+			appInfo.Dispose();
 			if(packageNew.CompareTo(package)==0) { 
 				return true;
 			}

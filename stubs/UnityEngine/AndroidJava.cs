@@ -30,6 +30,9 @@ namespace UnityEngine
             return (T)Answer(this, fieldName, null);
         }
 
+        // The stand-in holds no Java reference, so there is nothing to release.
+        public void Dispose() { }
+
         static object Answer(AndroidJavaObject target, string member, object[] args)
         {
             switch (target.className + "." + member)
