@@ -64,12 +64,12 @@ public class SpinPopup : SimplePopup
         base.Close();
         Singleton<SoundManager>.Instance.Play("UIButtonClick");
         SceneInstance<SpinResultHandler>.Instance.Close();
-        // Effects spawned for each draw are destroyed here; rarityEffect is not cleared, so
-        // destroyed entries stay in the list.
+        // Effects spawned for each draw are destroyed here, and rarityEffect is then cleared.
         foreach (GameObject effect in rarityEffect)
         {
             Destroy(effect);
         }
+        rarityEffect.Clear();
     }
 
     private void Start()
