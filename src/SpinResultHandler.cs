@@ -66,6 +66,7 @@ public class SpinResultHandler : SceneInstance<SpinResultHandler> {
         {
             Destroy(go);
         }
+        effectList.Clear();
     }
 
     public virtual void ShowLighting(ArtifactData data)
