@@ -54,9 +54,9 @@ public class SplineWalker : MonoBehaviour {
         var point = spline.GetPoint(speed.Evaluate(progress));
         transform.localPosition = point;
 		if (lookForward) {
-			// Direction is sampled at raw progress, while the position above uses the remapped
-			// value.
-			transform.LookAt(point + spline.GetDirection(progress));
+			// Direction is sampled at the same remapped progress as the position above, using the
+			// remapped value.
+			transform.LookAt(point + spline.GetDirection(speed.Evaluate(progress)));
 		}
 	}
 }
