@@ -48,9 +48,13 @@ public class StatisticsHandler : GameSaveObject
 
     }
 
+    void OnDisable()
+    {
+        Disable();
+    }
+
     /// <summary>
-    /// Unity calls OnDisable, not Disable, so these handlers stay subscribed unless this is called
-    /// directly.
+    /// Unsubscribes the handlers; Unity reaches it through OnDisable.
     /// </summary>
     protected void Disable()
     {
@@ -106,7 +110,7 @@ public class StatisticsHandler : GameSaveObject
                 if (level % 10 == 0)
                 {
                     Dictionary<string, string> articleParams = new Dictionary<string, string>();
-                    articleParams.Add("Highest_Stage: ", PluginWrapper.Instance.FlurryParamRounding(GameSave.HighestRound, 10));
+                    articleParams.Add("Highest_Stage: ", PluginWrapper.Instance.FlurryParamRounding(highestLevelData, 10));
                     PluginWrapper.Instance.LogFlurryEvent("MaxStage", articleParams);
                 }
             }
@@ -115,7 +119,7 @@ public class StatisticsHandler : GameSaveObject
                 if (level % 100 == 0)
                 {
                     Dictionary<string, string> articleParams = new Dictionary<string, string>();
-                    articleParams.Add("Highest_Stage: ", PluginWrapper.Instance.FlurryParamRounding(GameSave.HighestRound, 100));
+                    articleParams.Add("Highest_Stage: ", PluginWrapper.Instance.FlurryParamRounding(highestLevelData, 100));
                     PluginWrapper.Instance.LogFlurryEvent("MaxStage", articleParams);
                 }
             }
@@ -155,6 +159,7 @@ public class StatisticsHandler : GameSaveObject
     {
         totalHeroLevelData = 0;
         GameSave.PrestigeTime = 0;
+        alreadyAddedPrestigeTime = Time.timeSinceLevelLoad;
     }
 
     public string CalculatePlayedTimeString(int timeInSeconds)
