@@ -163,7 +163,10 @@ public class TaskPopup : SimplePopup
 		UITweenFadeCrossAnimation u = copyTarget.GetComponent<UITweenFadeCrossAnimation>();
 		u.ResetPosition();
 		u.FadeIn();
-		refresh();
+		if (refresh != null)
+		{
+			refresh();
+		}
 	}
 
 	public void UpdateProgress(int step, int progress)
