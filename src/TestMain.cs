@@ -71,8 +71,10 @@ public class TestMain : MonoBehaviour {
 		}
 
 		if(GUI.Button(new Rect(0,50,100,50), "Print")){
-			// Throws if Print is pressed before Init creates the board.
-			b.PrintBoard();
+			// Does nothing if Print is pressed before Init creates the board.
+			if(b != null){
+				b.PrintBoard();
+			}
 		}
 
 		input = GUI.TextField(new Rect(0, 100, 200, 50), input);
