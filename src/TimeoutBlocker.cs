@@ -59,6 +59,7 @@ public class TimeoutBlocker : MonoBehaviour
 
     public void Close()
     {
+        this.timeout = -1;
         HideBlocker();
     }
 
