@@ -114,9 +114,8 @@ public class TopProgress : SceneInstance<TopProgress>
                 icons [i].SetBossFight (false);
                 nextStageIcon = icons [i];
             }
-            // Compares an array index to the icon number while the array is reordered, so after
-            // shifts this can disagree with the name match above.
-            if (i != nextStageIconNumber) {
+            // Every icon other than the name-matched next icon is marked as activated.
+            if (icons[i].transform.name != "Icon_" + nextStageIconNumber) {
                 icons [i].StageFrame.sprite = activatedFrame;
                 icons [i].StageFrame.SetNativeSize ();
                 icons [i].SetBossFight (true);
