@@ -59,8 +59,9 @@ public class TransitionHandler : SceneInstance<TransitionHandler> {
         }
         if (stageTransitionCallback != null)
         {
-            stageTransitionCallback();
+            MethodVoid callback = stageTransitionCallback;
             stageTransitionCallback = null;
+            callback();
         }
         Debug.Log("End");
     }
