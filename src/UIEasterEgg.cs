@@ -49,8 +49,14 @@ public class UIEasterEgg : MonoBehaviour
     public void Show()
     {
         gameObject.SetActive(true);
-        // Built only once; later calls just turn the object back on, keeping the same skin and
-        // listeners.
+        // Built again only after a collect; other calls just turn the object back on, keeping the
+        // same skin and listeners.
+        if (eggInstance != null && randomNumberChosen != -1)
+        {
+            Destroy(eggInstance);
+            eggInstance = null;
+            randomNumberChosen = -1;
+        }
         if (eggInstance == null)
         {
             eggInstance = Instantiate(Resources.Load<GameObject>("UIEasterEgg/EasterEggUI"));
