@@ -119,6 +119,7 @@ public class UIWebView : MonoBehaviour
                 }
                 else
                 {
+                    if (!File.Exists(src)) continue;
                     result = File.ReadAllBytes(src);
                 }
 
