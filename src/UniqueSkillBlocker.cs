@@ -4,7 +4,7 @@ using UnityEngine.Events;
 /// <summary>
 /// Blocker that fades in and out along a curve over the timeout and invokes a callback when hidden.
 /// </summary>
-[RequireComponent(typeof(Sprite))]
+[RequireComponent(typeof(SpriteRenderer))]
 public class UniqueSkillBlocker : TimeoutBlocker
 {
     public static UniqueSkillBlocker Instance;
