@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 
         public override void CalculateLayoutInputHorizontal()
         {
-            if (isAutoSpaceing) {
+            if (isAutoSpaceing && rectChildren.Count > 1) {
                     // With a width of 400, fixedWidth 100 and 3 children, this gives (400 - 300) /
                     // 2 = 50. Negative results become 0.
                     spacing = Mathf.Max(0, (rectTransform.rect.size [0] - fixedWidth * rectChildren.Count) / (rectChildren.Count - 1));
