@@ -91,8 +91,9 @@ public class WeakPointHandler : MonoBehaviour {
 		targetPosition = (Vector3)WeakPointGenerator.WeakPointCenterPosition;
         // Dividing by distance keeps world speed constant: for example, a distance of 2 at speed
         // 0.16 takes 12.5 seconds.
-        modifier = 1 / Vector3.Distance(fromPosition, targetPosition) * WeakPointGenerator.Instance.GetSpeed();
-        count = 0;
+        float distance = Vector3.Distance(fromPosition, targetPosition);
+        modifier = distance > 0f ? 1 / distance * WeakPointGenerator.Instance.GetSpeed() : 0f;
+        count = distance > 0f ? 0f : 1f;
 	}
 
 }

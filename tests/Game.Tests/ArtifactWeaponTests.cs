@@ -33,7 +33,7 @@ namespace Game.Tests
                 Assert.Equal(1, GameSave.GetHeroLevel(0));
                 Assert.Equal(1, DataCenter.Instance.CurrentStage.CurrentRound);
                 Assert.True(run.RunUntil(() => DataCenter.Instance.Relics == relics, 10f));
-                Assert.Empty(GameErrors);
+                Assert.Empty(Engine.Errors);
             }
         }
 

@@ -101,7 +101,7 @@ namespace Game.Tests
                 Assert.True(DataCenter.Instance.TotalHeroDPS > dps);
                 Transform bar = SceneInstance<FairyEffectTimerHandler>.Instance.GestureBarContainer;
                 Assert.True(run.RunUntil(() => bar.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.enabled && t.text == "+50% DPS"), 3f));
-                Assert.Empty(GameRun.GameErrors);
+                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -324,7 +324,7 @@ namespace Game.Tests
                 Assert.True(used[1] - used[0] >= 2f);
                 Assert.Contains(AttackType.Heroes, hits);
                 Assert.Contains(sounds, name => name.EndsWith("WindSlash"));
-                Assert.Empty(GameRun.GameErrors);
+                Assert.Empty(Engine.Errors);
             }
         }
     }

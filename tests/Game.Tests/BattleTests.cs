@@ -20,7 +20,7 @@ namespace Game.Tests
                 Assert.Equal(1, DataCenter.Instance.CurrentStage.CurrentRound);
                 Assert.Equal(0, DataCenter.Instance.MainCurrency);
                 Assert.NotEqual(EnemyType.Boss, DataCenter.Instance.CurrentEnemy.Type); // a monster of the wave, or its chest
-                Assert.Empty(GameRun.GameErrors);
+                Assert.Empty(Engine.Errors);
             }
         }
 

@@ -72,11 +72,6 @@ namespace Game.Tests
         /// <summary>A drag on the object at the path through screen points, by the host's `drag`.</summary>
         public static void Drag(string path, params float[] xy) { Program.Drag(path, xy); }
 
-        /// <summary>The errors logged, but the engine's refusals of the weak point's empty path in rounds 1 to 4 (it
-        /// keeps the point where it is).</summary>
-        public static System.Collections.Generic.IEnumerable<string> GameErrors =>
-            System.Linq.Enumerable.Where(Engine.Errors, e => !e.StartsWith("Transform WeakpointAnimation(Clone): refused"));
-
         public static bool Open(string path) { return Engine.Find(path) != null; }
 
         /// <summary>Waits for an object of the type to show and lets its opening run.</summary>

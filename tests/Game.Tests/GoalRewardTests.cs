@@ -313,7 +313,7 @@ namespace Game.Tests
                 Click("Canvas/PopupContainer/BingoPrizesCollectPopup(Clone)/Frame/collectButton");
                 Assert.All(new[] { "easter_2_headpiece", "easter_2_weapon", "easter_2_outfit" },
                     mark => Assert.True(DataCenter.Instance.VellafenCustomization[DataCenter.CustomizationContentDic[mark].SaveCode]));
-                Assert.Empty(GameErrors);
+                Assert.Empty(Engine.Errors);
             }
         }
 

@@ -225,7 +225,7 @@ namespace Game.Tests
                 Click("PowerCorePopup(Clone)/Frame/HeroPage/scanButton");
                 run.Run(0.5f);
                 Assert.Equal(PowerCorePopup.PowerCorePopupPage.FailPage, run.Find<PowerCorePopup>().CurrentPage);
-                Assert.Empty(GameRun.GameErrors);
+                Assert.Empty(Engine.Errors);
             }
         }
 
@@ -260,7 +260,7 @@ namespace Game.Tests
                 Assert.Equal("effect_01", GameSave.GetSelectedCustomization("effect"));
                 Assert.Equal(0.1f, DataCenter.Instance.CustomizationEffect.GetEffectModifier("effect"), 4);
                 Assert.True(DataCenter.Instance.GetTapDamage() > tapDamage);
-                Assert.Empty(GameRun.GameErrors);
+                Assert.Empty(Engine.Errors);
             }
         }
     }
