@@ -150,9 +150,9 @@ public class WeaponListHandler : MonoBehaviour
 
         // The collection level is the lowest weapon level across ids; the loop stops as soon as
         // that drops to or below the saved value, since it cannot rise again. It starts at id 1
-        // and compares ids below Count.
+        // and compares ids up to Count.
         int curCollectionLevel = GameSave.GetWeaponLevel(1);
-        for (int i = 1; i < DataCenter.WeaponDataDic.Count; i++)
+        for (int i = 1; i <= DataCenter.WeaponDataDic.Count; i++)
         {
             if (GameSave.GetWeaponLevel(i) < curCollectionLevel)
             {

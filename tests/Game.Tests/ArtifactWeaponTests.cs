@@ -129,6 +129,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCollectionLevelRisesOnlyWithTheLastWeaponToo()
+        {
+            int last = DataCenter.WeaponDataDic.Count;
+            using (var run = StartWith(() => { for (int id = 1; id < last; id++) GameSave.SetWeaponLevel(id, 20); GameSave.WeaponPoints = 12; }))
+            {
+                Click("Canvas/MainUI/rewardButtonGroup/WeaponUpgrade(Clone)");
+                run.Shown<WeaponSpinPopup>().StartSpin();
+                Assert.Equal(GameSave.GetWeaponLevel(last), GameSave.WeaponCollectionLevel);
+            }
+        }
+
+        [Fact]
         public void TheWeaponCollectionListsTheWeaponsAndShowsATappedWeaponsDetails()
         {
             using (var run = StartWith(() => GameSave.SetWeaponLevel(3, 2)))
