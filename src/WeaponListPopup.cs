@@ -193,6 +193,7 @@ public class WeaponListPopup : HeroPopup
 		foreach (WeaponListIcon icon in icons)
 		{
 			icon.SetLock();
+			icon.SetLevelText();
 			icon.SetWeaponFrame();			
 		}
 	}
