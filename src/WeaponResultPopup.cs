@@ -138,6 +138,7 @@ public class WeaponResultPopup : SimplePopup
         {
             Destroy(icon);
         }
+        iconGoList.Clear();
 
         confirmButton.gameObject.SetActive(false);
         spinAgainButton.gameObject.SetActive(false);
