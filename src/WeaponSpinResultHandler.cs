@@ -78,6 +78,7 @@ public class WeaponSpinResultHandler : SpinResultHandler
         // animations of this spin end.
         showResultPopup.onClick.RemoveAllListeners();
         onClickAdded = false;
+        noSwirlEffect = false;
         effectList.Add(ReuseableObjectManager.Instantiate("Prefab/Effect/SpinEffect/item_effect", resultEffectContainer.transform));
         effectList.Add(ReuseableObjectManager.Instantiate("Prefab/Effect/SpinEffect/itembg_effect", resultEffectContainer.transform));
         weaponResultMenu.SetActive(true);
@@ -168,9 +169,9 @@ public class WeaponSpinResultHandler : SpinResultHandler
         {
             totalElements = 1;
         }
-        // Integer division: 360/7 gives 51, so slots of uneven counts do not close the circle
-        // exactly.
-        float position = (360 / totalElements) * elementNum;
+        // Float division: 360/7 gives about 51.43, so slots of uneven counts close the circle
+        // evenly.
+        float position = (360f / totalElements) * elementNum;
         return position;
     }
 
@@ -226,6 +227,7 @@ public class WeaponSpinResultHandler : SpinResultHandler
         {
             Destroy(item);
         }
+        effectList.Clear();
         ResetWeaponResultMenu();
     }
 
