@@ -22,7 +22,8 @@ public class ZoomFadeTransition : MonoBehaviour
 	public void PlayTransition(Sprite sprite)
 	{
 		replaceImage = sprite;
-		transitionAnimator.Play("ZoomFade");
+		transitionAnimator.enabled = true;
+		transitionAnimator.Play("ZoomFade", -1, 0f);
 	}
 
 	public void ImageChange() 

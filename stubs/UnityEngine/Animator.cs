@@ -59,6 +59,8 @@ namespace UnityEngine
 
         public void Play(string stateName) { Enter(stateName); }
 
+        public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName); }
+
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             AnimationClipData c = m_Clips.FirstOrDefault(x => Hash(x.state) == stateNameHash);
