@@ -8,7 +8,7 @@ using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 21, 22, 24 to 27: prestige, drawing, salvaging and browsing artifacts, drawing weapons and the
+    /// <summary>Prestige, drawing, salvaging and browsing artifacts, drawing weapons and the
     /// weapon collection, from the host's start with the state set through the save before a restart.</summary>
     public class ArtifactWeaponTests
     {

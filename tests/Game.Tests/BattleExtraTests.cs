@@ -8,7 +8,7 @@ using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 10, 11, 12, 19 and 20: weak points, drawn gestures, hero death and revive, the active skills and
+    /// <summary>Weak points, drawn gestures, hero death and revive, the active skills and
     /// the heroes' unique skills.</summary>
     public class BattleExtraTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 1 to 9: the start, saving, server time, offline gold and the battle, from the host's start.</summary>
+    /// <summary>The start, saving, server time, offline gold and the battle, from the host's start.</summary>
     public class BattleTests
     {
         [Fact]

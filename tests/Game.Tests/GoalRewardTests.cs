@@ -9,7 +9,7 @@ using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 28 to 34, 36 and 37: achievements, tasks, the first-run tutorial, notice badges, statistics, the
+    /// <summary>Achievements, tasks, the first-run tutorial, notice badges, statistics, the
     /// daily reward, the fairy, bingo and the event eggs, from the host's start with the state set through the save
     /// before a restart.</summary>
     public class GoalRewardTests

@@ -7,7 +7,7 @@ using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 16 and 17: an evolved hero's levels and the hero detail popup, from the heroes menu.</summary>
+    /// <summary>An evolved hero's levels and the hero detail popup, from the heroes menu.</summary>
     public class HeroTests
     {
         [Fact]

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The platform SDK's commands through the bridge to the device stand-in and back (job 56), and a
-    /// takeover that a settings button opens (job 47).</summary>
+    /// <summary>The platform SDK's commands through the bridge to the device stand-in and back, and a
+    /// takeover that a settings button opens.</summary>
     public class PlatformSdkTests
     {
         static Member CreateMember(string identityId)

@@ -12,7 +12,7 @@ using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 45 to 52, 54 and 55: the settings popup's switches, language, info pages and news, rating, cloud
+    /// <summary>The settings popup's switches, language, info pages and news, rating, cloud
     /// save, game services, Facebook, local notifications and the back key, from the host's start.</summary>
     public class SettingsServicesTests
     {

@@ -11,7 +11,7 @@ using static Game.Tests.GameRun;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 35, 38 to 40, 42 to 44 and 53: video rewards, power core toys, event bundles, gifted credits, the
+    /// <summary>Video rewards, power core toys, event bundles, gifted credits, the
     /// gem store, restore purchases, the age gates and costumes, through the SDK stand-ins.</summary>
     public class ShopSdkTests
     {
