@@ -272,6 +272,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASkippedDayEndsTheBingoStreak()
+        {
+            DateTime last = DateTime.UtcNow.Date.AddDays(-2).AddHours(23).AddMinutes(59);
+            using (var run = StartWith(() => { GameSave.ContinuousEasterBingoDay = 5; GameSave.LastEasterBingoDate = last.ToString(); GameSave.LastEffectiveServerGameTime = Now - 86400; GameSave.TodayBingoHit = 3; }))
+            {
+                Assert.True(run.RunUntil(() => GameSave.TodayBingoHit == 0));
+                Assert.Equal(1, GameSave.ContinuousEasterBingoDay);
+            }
+        }
+
+        [Fact]
         public void AFilledLineOnTheBingoBoardGivesItsPrizeAndANewDayBringsANewBoard()
         {
             using (var run = NewGame())
