@@ -148,6 +148,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AKillAfterARestartIsCountedOnceByEnemy()
+        {
+            using (var run = StartWith(PastTheTutorial))
+            {
+                int heard = 0, before = DataCenter.EnemyDataDic.Keys.Sum(GameSave.GetDefeatedMonsterCountId);
+                ActionController.OnMonsterBeKilledMethodEnemy += e => heard++;
+                Assert.True(run.TapUntil(() => heard > 0));
+                Assert.Equal(before + heard, DataCenter.EnemyDataDic.Keys.Sum(GameSave.GetDefeatedMonsterCountId));
+            }
+        }
+
+        [Fact]
         public void ANewGameWalksTheTutorialFromTheTapStepToTheCommanderUpgrade()
         {
             using (var run = NewGame())
