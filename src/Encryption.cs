@@ -75,8 +75,7 @@ public class Encryption : SceneInstance<Encryption> {
                 {
                 var result = client.BeginConnect(timeServers[i], 13, null, null);
                 // Waits up to timeout seconds for this server. On success the whole reply is read
-                // and parsed, and no further servers are tried
-                // once it gives a time.
+                // and parsed, and no further servers are tried once it gives a time.
                 bool success = result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(timeout)); 
                 if (success)
                 {

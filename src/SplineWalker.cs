@@ -54,8 +54,7 @@ public class SplineWalker : MonoBehaviour {
         var point = spline.GetPoint(speed.Evaluate(progress));
         transform.localPosition = point;
 		if (lookForward) {
-			// Direction is sampled at the same remapped progress as the position above, using the
-			// remapped value.
+			// Direction is sampled at the same remapped progress as the position above.
 			transform.LookAt(point + spline.GetDirection(speed.Evaluate(progress)));
 		}
 	}
