@@ -153,8 +153,10 @@ namespace Game.Tests
             using (var run = StartWith(PastTheTutorial))
             {
                 int heard = 0, before = DataCenter.EnemyDataDic.Keys.Sum(GameSave.GetDefeatedMonsterCountId);
-                ActionController.OnMonsterBeKilledMethodEnemy += e => heard++;
+                MethodEnemy hear = e => heard++;
+                ActionController.OnMonsterBeKilledMethodEnemy += hear;
                 Assert.True(run.TapUntil(() => heard > 0));
+                ActionController.OnMonsterBeKilledMethodEnemy -= hear;
                 Assert.Equal(before + heard, DataCenter.EnemyDataDic.Keys.Sum(GameSave.GetDefeatedMonsterCountId));
             }
         }
