@@ -434,8 +434,8 @@ public class ActionController : SceneInstance<ActionController> {
 
     /// <summary>
     /// Books the full amount as pending rain relics, then drops at most ten key coins. With amount
-    /// 25: 10 coins worth max(1, round(2)) = 2 each; with amount 5: 5 coins worth max(1, 0) = 1
-    /// each. The integer division happens before rounding.
+    /// 25: 10 coins worth max(1, round(2)) = 2 each and one more of the 5 left; with amount 5: 5
+    /// coins worth max(1, 0) = 1 each. The integer division happens before rounding.
     /// </summary>
     public void DropRelics(long amount)
     {
@@ -444,6 +444,8 @@ public class ActionController : SceneInstance<ActionController> {
         int createAmount = 10;
         
         SceneInstance<CoinController>.Instance.DropCoin((int)Math.Min(amount, createAmount), System.Math.Max(1, Mathf.Round(amount / createAmount)), CoinController.MonsterGoldDropPosition, Currency.Key);
+        if (amount > createAmount && amount % createAmount > 0)
+            SceneInstance<CoinController>.Instance.DropCoin(1, amount % createAmount, CoinController.MonsterGoldDropPosition, Currency.Key);
     }
 
     /// <summary>

@@ -38,11 +38,11 @@ public class GameObjectAlignment : MonoBehaviour {
 
 		switch ((Vertical)v) {
 		case Vertical.Bottom:
-			pos.y = -screenBorder.y;
+			pos.y = screenBorder.y;
 			break;
 
 		case Vertical.Top:
-			pos.y = screenBorder.y;
+			pos.y = -screenBorder.y;
 			break;
 
 		case Vertical.None:

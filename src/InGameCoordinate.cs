@@ -40,12 +40,11 @@ public class InGameCoordinate : SceneInstance<InGameCoordinate>
         switch (v)
         {
             case Vertical.Down:
-                // Down is the negated bottom value and Up the value itself, so which way is up
-                // depends on the sign ScreenToWorldPoint gives.
-                returnValue.y = -extent.y;
+                returnValue.y = extent.y;
                 break;
             case Vertical.Up:
-                returnValue.y = extent.y;
+                // Up is the negated bottom edge.
+                returnValue.y = -extent.y;
                 break;
             case Vertical.Center:
                 returnValue.y = 0;

@@ -104,10 +104,10 @@ public class Timer
                 OnCounting(Mathf.Max(0,remainTime), totalTime);
             if (remainTime <= 0)
             {
-                // Stops first so a callback that restarts the timer is not stopped afterwards;
-                // remainTime is then clamped to 0.
-                StopTimerAndExecuteCallback();
+                // remainTime is clamped to 0 and the timer stopped before the callback, so a
+                // callback that restarts the timer keeps its new time and is not stopped afterwards.
                 remainTime = 0;
+                StopTimerAndExecuteCallback();
             }
         }
     }

@@ -429,12 +429,13 @@ public class TutorialController : SceneInstance<TutorialController>
                 break;
             //relic
             case 11:
-                // Artifacts already owned set step to 13; completing it moves to 14, which no case
-                // handles, so no relic steps appear.
+                // Artifacts already owned skip the relic steps: step 13 is completed and the
+                // walkthrough ends, as the tap on step 13 does.
                 if (DataCenter.Instance.ArtifactsList.Count > 0) //already unlocked
                 {
                     step = 13;
                     OnStepCompleted();
+                    EndOfRountineTutorial();
                 }
                 else
                 {

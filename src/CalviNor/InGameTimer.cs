@@ -241,7 +241,6 @@ namespace CalviNor
             GameSave.LastSystemGameTime = currentTime != -1 ? currentTime : CurrentSystemTime;
             if (currentTime != -1)
             {
-                GameSave.OfflineTime = 0;
                 VerifyNewDay(currentTime);
 
                 if (isOfflineVerify)
@@ -278,6 +277,7 @@ namespace CalviNor
                 }
 
                 // Set effective time
+                GameSave.OfflineTime = 0;
                 GameSave.LastEffectiveServerGameTime = currentTime;
 
                 if (OnServerTimeUpdated != null) OnServerTimeUpdated(currentTime);

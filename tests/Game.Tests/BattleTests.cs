@@ -139,6 +139,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheRoundTenBossDropsAllItsRelicsAsKeys()
+        {
+            using (var run = GameRun.StartWith(() =>
+            {
+                GameSave.TotalRound = 9; // round 10, before its boss
+                GameSave.EnemyIndex = 9;
+                GameSave.SetHeroLevel(0, 300);
+                GameSave.StoreRelicsPermanentMultiplier = 8.4f; // 3 relics become 25
+            }))
+            {
+                Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentStage.CurrentRound == 11));
+                Assert.True(run.RunUntil(() => GameSave.RainCachedRelics == 0));
+                Assert.Equal(25, DataCenter.Instance.Relics);
+            }
+        }
+
+        [Fact]
         public void TheBossCanBeLeftAndRetriedAndItsTimerEndsTheFight()
         {
             using (var run = new GameRun())

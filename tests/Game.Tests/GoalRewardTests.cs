@@ -238,6 +238,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnArtifactOwnedBeforeTheRelicStepsEndsTheTutorialAtOnce()
+        {
+            using (var run = StartWith(() => { GameSave.GeneralTutorial = 10; GameSave.TaskTutorial = 3; GameSave.Relics = 100000; GameSave.SetArtifactLevel(1, 1); }))
+            {
+                Assert.True(TutorialController.IsTutorial);
+                SceneInstance<ActionController>.Instance.GainRelics(1);
+                run.Run(0.1f);
+                Assert.False(TutorialController.IsTutorial);
+                Assert.False(Open("Canvas/TutorialController"));
+                Assert.False(Open("Canvas/TutorialExtraUI(Clone)"));
+            }
+        }
+
+        [Fact]
         public void TheDailyRewardIsOfferedAfterADayAndItsClaimWaitsForTheNextDay()
         {
             using (var run = StartWith(PastTheTutorial))

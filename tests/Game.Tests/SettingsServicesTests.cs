@@ -404,6 +404,10 @@ namespace Game.Tests
             using (var run = GameRun.StartWith(() => GameSave.GeneralTutorial = -1))
             {
                 Assert.True(run.RunUntil(() => GameSave.LastEffectiveServerGameTime != -1));
+                run.Run(40f); // played, so not away
+                int away = 0;
+                InGameTimer.OnGameResume += Away;
+                void Away(int seconds) { away = seconds; }
                 int hour = DateTime.Now.Hour;
                 int expected = new[] { 6, 12 }.Count(h => hour + h >= 9 && hour + h <= 21);
                 Engine.SetPaused(true);
@@ -412,6 +416,8 @@ namespace Game.Tests
                 GameSave.LastEffectiveServerGameTime -= 1000; // away 1000 s
                 Engine.SetPaused(false);
                 Assert.True(run.RunUntil(() => GameSave.OfflineBonus > 0));
+                InGameTimer.OnGameResume -= Away;
+                Assert.InRange(away, 300, 1000 - 20);
                 GameSave.NotificationOn = false;
                 Engine.SetPaused(true);
                 Assert.Empty(Pushwoosh.Instance.LocalNotifications);

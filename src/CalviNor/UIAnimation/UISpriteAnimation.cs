@@ -39,12 +39,7 @@ namespace CalviNor.UIAnimation
         /// </summary>
         public override void Stop()
         {
-            // base.Stop already raises onAnimationCompleted, so listeners receive it twice.
             base.Stop();
-            if (this.onAnimationCompleted != null)
-            {
-                this.onAnimationCompleted.Invoke();
-            }
         }
 
         public override void AnimationUpdate(float deltaTime)

@@ -42,8 +42,8 @@ namespace CalviNor.UIAnimation
         {
             base.Stop();
             // In ping-pong mode each finish swaps the ends and restarts, and the completion event
-            // fires on every leg.
-            if (this.isPingPong)
+            // fires on every leg; a Stop before the end stops it.
+            if (this.isPingPong && this.progress >= this.Duration)
             {
                 this.Swap(ref this.fromScale, ref this.toScale);
                 // Play, not PlayForward, so the swapped ends stay in force.
