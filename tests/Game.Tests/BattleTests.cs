@@ -121,15 +121,18 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A save at the given round's last monster before its boss, with a main hero strong enough to kill it.</summary>
+        static void BeforeTheBossOfRound(int round)
+        {
+            GameSave.TotalRound = round - 1;
+            GameSave.EnemyIndex = 9;
+            GameSave.SetHeroLevel(0, 300);
+        }
+
         [Fact]
         public void PastTheFifthBossTheNextStageFightsOnAndTheStageStripMoves()
         {
-            using (var run = GameRun.StartWith(() =>
-            {
-                GameSave.TotalRound = 4; // round 5, before its boss
-                GameSave.EnemyIndex = 9;
-                GameSave.SetHeroLevel(0, 300);
-            }))
+            using (var run = GameRun.StartWith(() => BeforeTheBossOfRound(5)))
             {
                 Assert.True(run.TapUntil(() => DataCenter.Instance.CurrentStage.CurrentRound == 7));
                 int Size(int icon) => Engine.Find("Canvas/TopProgress/Icon_" + icon + "/stageNumber").GetComponent<UnityEngine.UI.Text>().fontSize;
@@ -143,9 +146,7 @@ namespace Game.Tests
         {
             using (var run = GameRun.StartWith(() =>
             {
-                GameSave.TotalRound = 9; // round 10, before its boss
-                GameSave.EnemyIndex = 9;
-                GameSave.SetHeroLevel(0, 300);
+                BeforeTheBossOfRound(10);
                 GameSave.StoreRelicsPermanentMultiplier = 8.4f; // 3 relics become 25
             }))
             {
